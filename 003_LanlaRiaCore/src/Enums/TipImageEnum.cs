@@ -1,0 +1,10 @@
+namespace LanlaRia.Core.Enums
+{
+    /// <summary>
+    /// Keys for tip images; it currently holds a single member.
+    /// </summary>
+    public enum TipImageEnum
+    {
+        Discount
+    }
+}
