@@ -20,7 +20,7 @@ namespace sollalix
 
         public SollaLixService(string apiServerUrl)
         {
-            chatApi = RestService.For<IChatAPI>(apiServerUrl);
+            chatApi = RestService.For<IChatAPI>(apiServerUrl, new RefitSettings(new NewtonsoftJsonContentSerializer()));
         }
 
         public async Task<ChatResponse> GetChat(string authToken, string fromUserId, string toUserId, bool createIfNotExist = true)

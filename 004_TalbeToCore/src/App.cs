@@ -8,6 +8,7 @@ using FFImageLoading.Config;
 using LanlaRia.Core.Services;
 using LanlaRia.Core.Services.Interfaces;
 using LanlaRia.Core.Utils;
+using sollalix;
 using TalbeTo.Core.ViewModels.Base;
 using CyveVia.Core.Utils;
 using CyveVia.Core.ViewModels.Base;

@@ -144,10 +144,10 @@ namespace LanlaRia.Core.Rest
         {
             if (instance.httpClientWithLogging != null)
             {
-                return RestService.For<T>(instance.httpClientWithLogging);
+                return RestService.For<T>(instance.httpClientWithLogging, new RefitSettings(new NewtonsoftJsonContentSerializer()));
             }
 
-            return RestService.For<T>(ConfigurationConstants.ApiServerUrl);
+            return RestService.For<T>(ConfigurationConstants.ApiServerUrl, new RefitSettings(new NewtonsoftJsonContentSerializer()));
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using LanlaRia.Core.Models.Downloads;
 using LanlaRia.Core.Services.Interfaces;
-using LanlaRia.Core.Utils;
 
 namespace LanlaRia.Core.Services
 {

@@ -1,6 +1,5 @@
 using LanlaRia.Core.Constants;
 using LanlaRia.Core.Models;
-using LanlaRia.Core.Models.Admin;
 using LanlaRia.Core.Models.Payment;
 using LanlaRia.Core.Models.Professional;
 using LanlaRia.Core.Rest;

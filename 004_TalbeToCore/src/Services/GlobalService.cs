@@ -82,7 +82,7 @@ namespace TalbeTo.Core.Services
                 await _uploadService.PerformUploadAsync(result.Message.Media.Url.Url, mediaType, bytes);
                 // The profile is fetched again just before saving so only AvatarURL changes, and
                 // it is set to the media's external ID, not its URL.
-                var proData = await _professionalService.GetProfessional(_cacheService.Get<string>(Keys.PROFESSIONAL_ID));
+                var proData = await _professionalService.GetProfessional(_cacheService.Get<string>(Keys.ProId));
                 proData.Message.Pro.AvatarURL = result.Message.Media.ExternalId;
                 DefaultResponseData<GetProfessionalResponseData> updatedProResult =
                     await _professionalService.SaveProfessional(proData.Message);
@@ -91,7 +91,7 @@ namespace TalbeTo.Core.Services
                 if (result.Message.Media.ThumbnailUrl != null && !string.IsNullOrEmpty(result.Message.Media.ThumbnailUrl.Url))
                 {
                     // Cached only when the response has a non-empty thumbnail URL.
-                    _cacheService.Set(Keys.SIGNED_COOKIE, result.Message.Media.ThumbnailUrl);
+                    _cacheService.Set(Keys.ProAvatarUrl, result.Message.Media.ThumbnailUrl);
                 }
 
             }
@@ -117,7 +117,7 @@ namespace TalbeTo.Core.Services
             if (!string.IsNullOrEmpty(receivedDeviceToken))
             {
                 Logs.Write("Registering Remote Notifications Token");
-                var jsonPlatformDeviceInfo = _secureStorageService.GetValue(Keys.DEVICE_INFO);
+                var jsonPlatformDeviceInfo = _secureStorageService.GetValue(Keys.HkDeviceInformation);
                 // An empty stored value means no device has been saved yet.
                 var deviceInfo = string.IsNullOrEmpty(jsonPlatformDeviceInfo) ? null : JsonConvert.DeserializeObject<PlatformDeviceInfo>(jsonPlatformDeviceInfo);
 
@@ -133,7 +133,7 @@ namespace TalbeTo.Core.Services
                 }
 
                 deviceInfo.DeviceToken = receivedDeviceToken;
-                _secureStorageService.SetValue(Keys.DEVICE_INFO, JsonConvert.SerializeObject(deviceInfo));
+                _secureStorageService.SetValue(Keys.HkDeviceInformation, JsonConvert.SerializeObject(deviceInfo));
                 SharedAppSettings.RequiresDeviceRegistration = true;
             }
         }
@@ -144,7 +144,7 @@ namespace TalbeTo.Core.Services
         /// </summary>
         public async Task RefreshDeviceOnAutoLogin()
         {
-            var deviceInfoRaw = _secureStorageService.GetValue(Keys.DEVICE_INFO);
+            var deviceInfoRaw = _secureStorageService.GetValue(Keys.HkDeviceInformation);
             var deviceInfo = string.IsNullOrEmpty(deviceInfoRaw) ? null : JsonConvert.DeserializeObject<PlatformDeviceInfo>(deviceInfoRaw);
             if(deviceInfo == null)
             {
@@ -162,14 +162,14 @@ namespace TalbeTo.Core.Services
         {
             if (SharedAppSettings.RequiresDeviceRegistration)
             {
-                var deviceInfoRaw = _secureStorageService.GetValue(Keys.DEVICE_INFO);
+                var deviceInfoRaw = _secureStorageService.GetValue(Keys.HkDeviceInformation);
                 var deviceInfo = string.IsNullOrEmpty(deviceInfoRaw) ? null : JsonConvert.DeserializeObject<PlatformDeviceInfo>(deviceInfoRaw);
                 if (deviceInfo != null)
                 {
                     try
                     {
                         var successResponse = await _userService.RegisterDevice(deviceInfo);
-                        _secureStorageService.SetValue(Keys.DEVICE_INFO, JsonConvert.SerializeObject(successResponse));
+                        _secureStorageService.SetValue(Keys.HkDeviceInformation, JsonConvert.SerializeObject(successResponse));
                     }
                     catch (Exception ex)
                     {
@@ -183,7 +183,7 @@ namespace TalbeTo.Core.Services
                 {
                     // With no stored info the flag is still cleared below, so nothing is retried
                     // until a new token arrives.
-                    Logs.Write("Registering For Remote Notifications Invoked, but no '" + Keys.DEVICE_INFO + "' found");
+                    Logs.Write("Registering For Remote Notifications Invoked, but no '" + Keys.HkDeviceInformation + "' found");
                 }
             }
             // mark as done

@@ -159,7 +159,7 @@ namespace TalbeTo.Core.ViewModels
         {
             try
             {
-                var proId = _cacheService.Get<string>(Keys.ProfessionalId);
+                var proId = _cacheService.Get<string>(Keys.ProId);
 
                 // An open task is marked done. A done task is marked deleted. Each branch removes
                 // the row on the UI thread, then publishes RefreshHomeTasksMessage, which this
@@ -199,7 +199,7 @@ namespace TalbeTo.Core.ViewModels
         private async Task AddTask()
         {
             (ParentViewModel as LandingViewModel).IsNavigating = true;
-            _navigationService.Navigate<TaskCreateViewModel, BaseHkTask>(new HkTask(_cacheService.Get<string>(Keys.ProfessionalId)));
+            _navigationService.Navigate<TaskCreateViewModel, BaseHkTask>(new HkTask(_cacheService.Get<string>(Keys.ProId)));
         }
 
         private async Task DoAddNewInvoice()
@@ -293,7 +293,7 @@ namespace TalbeTo.Core.ViewModels
         {
             try
             {
-                var proId = _cacheService.Get<string>(Keys.ProfessionalId);
+                var proId = _cacheService.Get<string>(Keys.ProId);
 
                 if (ViewConstants.TaskOpen.Equals(item.Task.Status))
                 {
@@ -342,7 +342,7 @@ namespace TalbeTo.Core.ViewModels
 
         private string GetGreeting()
         {
-            var user = _cacheService.Get<string>(Keys.UserName);
+            var user = _cacheService.Get<string>(Keys.ProDisplayName);
             // This uses device local time. Hours 0–11 give morning, 12–16 afternoon, and 17–23
             // evening. At 16:59 the greeting is "Good Afternoon", and at 17:00 it is "Good
             // Evening".
@@ -388,7 +388,7 @@ namespace TalbeTo.Core.ViewModels
 
         private async Task LoadTasks()
         {
-            var proId = _cacheService.Get<string>(Keys.ProfessionalId);
+            var proId = _cacheService.Get<string>(Keys.ProId);
             var results = await _taskService.GetTasksForStatus(
                 new GetTasksForStatusRequestData
                 {
@@ -401,7 +401,7 @@ namespace TalbeTo.Core.ViewModels
             // One delete command is created per load and shared by every task row built below.
             var deleteCommand = new MvxAsyncCommand<HkTask>(DeleteTask);
 
-            var ProId = _cacheService.Get<string>(Keys.ProfessionalId);
+            var ProId = _cacheService.Get<string>(Keys.ProId);
             List<HkTask> taskList = new List<HkTask>();
             foreach (ElsaRiaTask result in results.Message.Tasks)
             {
@@ -425,7 +425,7 @@ namespace TalbeTo.Core.ViewModels
         {
             try
             {
-                var proId = _cacheService.Get<string>(Keys.ProfessionalId);
+                var proId = _cacheService.Get<string>(Keys.ProId);
                 var loadedInvoiceList = await _invoiceService.GetUnPaidInvoices(
                     new GetInvoiceRequestData()
                     {
@@ -564,7 +564,7 @@ namespace TalbeTo.Core.ViewModels
         {
             // Totals come from the server in one call, separate from the paged lists, so they
             // count every item, not just the 3 shown.
-            var proId = _cacheService.Get<string>(Keys.ProfessionalId);
+            var proId = _cacheService.Get<string>(Keys.ProId);
             var countTotal = await _proService.GetTotals(proId);
             CustomerCount = countTotal.Message.CustomerCount.ToString();
             TaskCount = countTotal.Message.TaskOpenCount.ToString();

@@ -116,7 +116,7 @@ namespace TalbeTo.Core.ViewModels
             _cacheService = cacheService;
             _invoiceService = invoiceService;
             _messenger = messenger;
-            var data = _cacheService.Get<string>(Keys.Settings);
+            var data = _cacheService.Get<string>(Keys.ProId);
             Invoice = new HkInvoice(data);
             AddMaterialCommand = new MvxCommand(DoAddMaterial);
             AddServiceCommand = new MvxAsyncCommand(DoAddService);

@@ -293,7 +293,7 @@ namespace TalbeTo.Core.ViewModels
         /// </summary>
         public override async Task GetTotals()
         {
-            var proId = _cacheService.Get<string>(Keys.Id); //ElsaRia Api ID for this business
+            var proId = _cacheService.Get<string>(Keys.ProId); //ElsaRia Api ID for this business
             var countTotal = await _proService.GetTotals(proId);
             DraftCount = countTotal.Message.InvoiceDraftCount.ToString();
             SentCount = countTotal.Message.InvoiceSendCount.ToString();
@@ -311,7 +311,7 @@ namespace TalbeTo.Core.ViewModels
         {
             try
             {
-                var proId = _cacheService.Get<string>(Keys.Id); //ElsaRia Api ID for this business
+                var proId = _cacheService.Get<string>(Keys.ProId); //ElsaRia Api ID for this business
 
                 DefaultResponseData<GetInvoicesResponseData> results = null;
                 switch (_status)

@@ -299,14 +299,14 @@ namespace TalbeTo.Core.ViewModels
                 avatarURL = new
                     SignedCookieUrl {Url = LanlaRia.Core.Constants.ViewConstants.GeneratedAvatar_NavDrawer + firstName.Substring(0, 1) + surname.Substring(0, 1)};
 
-            // Keys.Id holds the ProId. InvoicesViewModel reads it for its totals and invoice
+            // Keys.ProId holds the ProId. InvoicesViewModel reads it for its totals and invoice
             // queries.
-            _cacheService.Set(Keys.Id, proId);
-            _cacheService.Set(Keys.UserFirstName, firstName);
-            _cacheService.Set(Keys.AvatarUrl, avatarURL);
-            _cacheService.Set(Keys.CompanyName, proInfo.Message.Pro.BusinessName);
+            _cacheService.Set(Keys.ProId, proId);
+            _cacheService.Set(Keys.ProDisplayName, firstName);
+            _cacheService.Set(Keys.ProAvatarUrl, avatarURL);
+            _cacheService.Set(Keys.ProBusinessName, proInfo.Message.Pro.BusinessName);
             _cacheService.Set(Keys.UserId, userProfile.UserId);
-            _cacheService.Set(Keys.ProPlanType, proInfo.Message.Pro.ProfileType);
+            _cacheService.Set(Keys.ProfileType, proInfo.Message.Pro.ProfileType);
 
 
 

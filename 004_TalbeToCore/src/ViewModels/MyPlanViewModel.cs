@@ -270,7 +270,7 @@ namespace TalbeTo.Core.ViewModels
                 // Published so other views that show the profile type can refresh after the plan
                 // change.
                 _messenger.Publish(new TalbeTo.Core.Messages.UpdateProfileMessage(this));
-                _cacheService.Set<string>(Keys.MyPlan, _subscriptionInfo.Message.CurrentPlan);
+                _cacheService.Set<string>(Keys.ProfileType, _subscriptionInfo.Message.CurrentPlan);
                 await GetSubscriptionInfo();
                 IsBusy = false;
                  PageInitialVisibility = true;
@@ -729,7 +729,7 @@ namespace TalbeTo.Core.ViewModels
                 // The save is started but not awaited. The cache and the navigation go ahead
                 // without waiting for the server's reply.
                 SavePaymentDetailToServerCommand.Execute(PaymentPlanType.FREEMIUM.ToString());
-                _cacheService.Set<string>(Keys.MyPlan, "FREEMIUM");
+                _cacheService.Set<string>(Keys.ProfileType, "FREEMIUM");
                 await _navigationService.Navigate<LandingViewModel>();
             }
             else if (PaymentType == PaymentPlanType.PREMIUM)

@@ -77,7 +77,7 @@ namespace TalbeTo.Droid.Views
                 SendBirdViewSupport.Instance.AddConnectionEventHandler(this);
                 var memoryCache = Mvx.IoCProvider.Resolve<IMemoryCacheService>();
                 var secureStorageService = Mvx.IoCProvider.Resolve<ISecureStorageService>();
-                SendBirdViewSupport.Instance.LoginConnect(memoryCache.Get<string>(Keys.SendBirdChatId), secureStorageService.GetValue(Keys.UserID));
+                SendBirdViewSupport.Instance.LoginConnect(memoryCache.Get<string>(Keys.UserId), secureStorageService.GetValue(Keys.HkAuthToken));
             }
 
             // Must be assigned before SetupTabEvents and before the binding is applied, because

@@ -16,6 +16,7 @@ using Android.Util;
 using CyveVia.Core.ViewModels;
 using MvvmCross.Droid.Support.V7.AppCompat;
 using LanlaRia.Core.Utils;
+using sollalix;
 
 namespace CyveVia.Droid.Views
 {

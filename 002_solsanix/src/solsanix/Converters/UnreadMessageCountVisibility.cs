@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using jalretor.Core.Converters;
 using sendbirdconnect.Models;
 
 namespace solsanix.Converters

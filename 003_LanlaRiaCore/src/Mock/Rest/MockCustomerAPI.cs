@@ -3,7 +3,6 @@ using LanlaRia.Core.Rest.Interfaces;
 using System.Threading.Tasks;
 using LanlaRia.Core.Models;
 using LanlaRia.Core.Models.Ideas;
-using LanlaRia.Core.Models.Task;
 using Newtonsoft.Json;
 using LanlaRia.Core.Models.User;
 using Refit;

@@ -11,6 +11,6 @@ namespace LanlaRia.Core.Models.Invoice
         public string ProId { get; set; }
 
         [JsonProperty("pagingInfo")]
-        public LanlaRia.Core.Models.Invoice.PagingInfo PagingInfo { get; set; }
+        public LanlaRia.Core.Models.PagingInfo PagingInfo { get; set; }
     }
 }

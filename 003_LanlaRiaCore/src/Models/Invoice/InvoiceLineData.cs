@@ -1,4 +1,3 @@
-using LanlaRia.Core.Utils;
 using Newtonsoft.Json;
 
 namespace LanlaRia.Core.Models.Invoice

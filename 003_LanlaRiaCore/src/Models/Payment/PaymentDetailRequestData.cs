@@ -14,7 +14,7 @@ namespace LanlaRia.Core.Models.Payment
         public PaymentDetailRequestData()
         {
             PaymentInfo = new PaymentInfoData();
-            PaymentInfo.BillingAddress = new Professional.AddressData();
+            PaymentInfo.BillingAddress = new AddressData();
         }
 
         /// <summary>

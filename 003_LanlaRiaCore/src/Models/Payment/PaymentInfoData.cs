@@ -17,6 +17,6 @@ namespace LanlaRia.Core.Models.Payment
         /// Left out of the JSON when null.
         /// </summary>
         [JsonProperty(PropertyName = "billingAddress", NullValueHandling = NullValueHandling.Ignore)]
-        public Professional.AddressData BillingAddress { get; set; }
+        public AddressData BillingAddress { get; set; }
     }
 }

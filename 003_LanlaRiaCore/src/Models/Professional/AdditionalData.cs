@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LanlaRia.Core.Utils;
 using Newtonsoft.Json;
 
 namespace LanlaRia.Core.Models.Professional

@@ -114,10 +114,10 @@ namespace TalbeTo.Core.ViewModels.Base
             // property so bindings reread the cache-backed getters.
             _proInfo = await _proService.GetProfessional(_cacheService.Get<string>(Keys.ProId));
             // Update the cached info
-            var avatarUrl = _cacheService.Get<SignedCookieUrl>(Keys.AvatarUrl);
+            var avatarUrl = _cacheService.Get<SignedCookieUrl>(Keys.ProAvatarUrl);
             // The avatar URL is read from the cache and written back unchanged.
-            _cacheService.Set(Keys.AvatarUrl, avatarUrl);
-            _cacheService.Set(Keys.Name, _proInfo.Message.Pro.BusinessName);
+            _cacheService.Set(Keys.ProAvatarUrl, avatarUrl);
+            _cacheService.Set(Keys.ProBusinessName, _proInfo.Message.Pro.BusinessName);
             _cacheService.Set(Keys.ProfileType, _proInfo.Message.Pro.ProfileType);
 
             RaiseAllPropertiesChanged();
@@ -149,10 +149,10 @@ namespace TalbeTo.Core.ViewModels.Base
         }
 
         public SignedCookieUrl AvatarUrl =>
-            _cacheService.Get<SignedCookieUrl>(Keys.AvatarUrl);
+            _cacheService.Get<SignedCookieUrl>(Keys.ProAvatarUrl);
 
         public string Name =>
-            _cacheService.Get<string>(Keys.Name);
+            _cacheService.Get<string>(Keys.ProBusinessName);
 
         public string ProId =>
             _cacheService.Get<string>(Keys.ProId);

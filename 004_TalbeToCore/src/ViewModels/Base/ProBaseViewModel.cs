@@ -18,7 +18,7 @@ namespace TalbeTo.Core.ViewModels.Base
         /// <summary>
         /// Any plan value other than "FREEMIUM", including a missing one, counts as premium.
         /// </summary>
-        public bool IsFreemium => _cacheService.Get<string>(Keys.PLAN) == "FREEMIUM";
-        public bool IsPremium => _cacheService.Get<string>(Keys.PLAN) != "FREEMIUM";
+        public bool IsFreemium => _cacheService.Get<string>(Keys.ProfileType) == "FREEMIUM";
+        public bool IsPremium => _cacheService.Get<string>(Keys.ProfileType) != "FREEMIUM";
     }
 }

@@ -89,8 +89,8 @@ namespace TalbeTo.Core.ViewModels.Customers
             ProCustomer = new ProCustomerData();
             // A new customer starts with the pro id from the cache, and a new invoice is created
             // for that same pro. Edit mode stays off unless Prepare is called.
-            ProCustomer.ProId = _cacheService.Get<string>(Proid);
-            Invoice = new HkInvoice(_cacheService.Get<string>(Proid));
+            ProCustomer.ProId = _cacheService.Get<string>(ProId);
+            Invoice = new HkInvoice(_cacheService.Get<string>(ProId));
         }
 
         /// <summary>

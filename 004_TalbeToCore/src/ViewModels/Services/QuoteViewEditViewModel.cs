@@ -395,7 +395,7 @@ namespace TalbeTo.Core.ViewModels.Services
       private async Task LoadProCustomer()
       {
          var requestData = new LanlaRia.Core.Models.User.GetProCustomerRequestData() {
-            ProId = _cacheService.Get<string>(Keys.CurrentProId),
+            ProId = _cacheService.Get<string>(Keys.ProId),
             ConsumerId = QuoteModel.ElsaRiaQuote.Task.RelatedInfo.ConsumerId,
             PropertyId = QuoteModel.ElsaRiaQuote.Task.PropertyId
          };
@@ -534,7 +534,7 @@ namespace TalbeTo.Core.ViewModels.Services
          QuoteData.Description = WorkDescription;
          QuoteData.EstimatedCost = EstimatedCost;
          QuoteData.Status = QuoteModel.QuoteStatus;
-         QuoteData.ProId = _cacheService.Get<string>(Keys.CurrentProId);
+         QuoteData.ProId = _cacheService.Get<string>(Keys.ProId);
          QuoteData.QuoteId = QuoteModel.ElsaRiaQuote.Quote.QuoteId;
          QuoteData.QuoteRequested = QuoteModel.ElsaRiaQuote.Quote.QuoteRequested;
          QuoteData.QuoteSend = QuoteModel.ElsaRiaQuote.Quote.QuoteSend;

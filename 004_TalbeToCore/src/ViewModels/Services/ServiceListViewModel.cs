@@ -179,7 +179,7 @@ namespace TalbeTo.Core.ViewModels.Services
             {
                 // The professional id comes from the memory cache, so it must already be cached
                 // before this screen loads.
-                string proId = _cacheService.Get<string>(LanlaRia.Core.Services.Interfaces.Keys.ProfessionalId);
+                string proId = _cacheService.Get<string>(LanlaRia.Core.Services.Interfaces.Keys.ProId);
                 DefaultResponseData<List<ProService>> results = await _invoiceService.GetProServicesWithPrecannedServices(proId);
                 List<HkService> proServiceList = new List<HkService>();
 

@@ -72,7 +72,7 @@ namespace TalbeTo.Core.ViewModels.Services
             AddValidationRules();
             // Create mode starts from a blank service owned by the cached professional; Prepare
             // replaces it when a service is passed in.
-            string currProfessionalId = _cacheService.Get<string>(LanlaRia.Core.Services.Interfaces.Keys.ProfessionalId);
+            string currProfessionalId = _cacheService.Get<string>(LanlaRia.Core.Services.Interfaces.Keys.ProId);
             ProService = new HkService(currProfessionalId);
             // Sets the initial 200-character counter; TaskDescription is still empty here, so it
             // starts at zero.

@@ -245,7 +245,7 @@ namespace TalbeTo.Core.ViewModels.SignUp
          IsBusy = true;
          // This writes into the request object handed over by Prepare, so the caller's
          // PaymentDetailRequestData is changed as well.
-         _paymentDetailRequest.ProId = _cacheService.Get<string>(Keys.UserProId);
+         _paymentDetailRequest.ProId = _cacheService.Get<string>(Keys.ProId);
          _paymentDetailRequest.PaymentInfo.CardHolderName = CardHolderName;
 
          _paymentDetailRequest.PaymentInfo.BillingAddress.City = City;
@@ -315,7 +315,7 @@ namespace TalbeTo.Core.ViewModels.SignUp
       private async Task UpdateProfileFlow()
       {
          var request = new UpdatePaymentDetailsRequestData();
-         request.UserId = _cacheService.Get<string>(Keys.ElsariaUserId);
+         request.UserId = _cacheService.Get<string>(Keys.UserId);
          request.PaymentInfo = _paymentDetailRequest.PaymentInfo;
 
          var response = await _paymentService.UpdatePaymentDetails(request);

@@ -213,10 +213,10 @@ namespace TalbeTo.Core.ViewModels.SignUp
                             // and that lands in the catch block as a sign-up failure.
                             string avatarURL = ApiViewConstants.GeneratedAvatar_NavDrawer + firstName.Substring(0, 1) + surname.Substring(0, 1);
                             _cacheService.Set(Keys.ProId, successResponse.Message.UserProfile.ProId);
-                            _cacheService.Set(Keys.UserFirstName, firstName);
-                            _cacheService.Set(Keys.CompanyName, CompanyName);
+                            _cacheService.Set(Keys.ProDisplayName, firstName);
+                            _cacheService.Set(Keys.ProBusinessName, CompanyName);
                             _cacheService.Set(Keys.UserId, successResponse.Message.UserProfile.UserId);
-                            _cacheService.Set(Keys.UserAvatarUrl, new SignedCookieUrl { Url = avatarURL });
+                            _cacheService.Set(Keys.ProAvatarUrl, new SignedCookieUrl { Url = avatarURL });
 
                             // The new ProId is passed on, and the cache entries above are written
                             // before plan selection opens.

@@ -75,7 +75,7 @@ namespace TalbeTo.Core.ViewModels.Tasks
             try
             {
                 //Check current status & move item accordingly
-                string proId = _cacheService.Get<string>(LanlaRia.Core.Services.Interfaces.Keys.ProfessionalId);
+                string proId = _cacheService.Get<string>(LanlaRia.Core.Services.Interfaces.Keys.ProId);
                 // An open task becomes done and a done task becomes deleted, and each step removes
                 // the item from this list. Both checks read item.Task.Status again, so whether the
                 // second branch also runs depends on whether UpdateTask changed that status.

@@ -9,7 +9,6 @@ using Android.Views;
 using Android.Widget;
 using jalretor.Droid.Controls;
 using jalretor.Core.Constants;
-using jalretor.Core.Models;
 using jalretor.Core.Services;
 using jalretor.Core.ViewModels;
 using solsanix.Converters;

@@ -1,0 +1,9 @@
+using MvvmCross.ViewModels;
+
+namespace jalretor.Core.ViewModels
+{
+    /// <summary>The camera/gallery picker sheet; its view does the work.</summary>
+    public class BottomSheetViewModel : MvxViewModel
+    {
+    }
+}
