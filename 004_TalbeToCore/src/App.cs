@@ -30,7 +30,7 @@ namespace TalbeTo.Core
         {
             // The API settings are static and must be set before any service built below reads
             // them.
-            ApiConfigurationConstants.ApiServerUrl = "https://api.elsaria.example/api";
+            ApiConfigurationConstants.ApiServerUrl = Environment.GetEnvironmentVariable("TALBETO_API_URL") ?? "https://api.elsaria.example/api";
             ApiConfigurationConstants.AppVersion = "1.0";
             ApiConfigurationConstants.BuildMode = "RELEASE";
             ApiConfigurationConstants.StubServerApi = false;

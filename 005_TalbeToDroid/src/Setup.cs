@@ -108,7 +108,7 @@ namespace TalbeTo.Droid
             SharedAppSettings.Platform = ViewConstants.Android;
             var channelID = "YOUR_CHAT_CHANNEL_ID";
             var clientName = "HK_Pro_Droid";
-            var baseApiURL = "https://api.service.example/api/v1";
+            var baseApiURL = (System.Environment.GetEnvironmentVariable("TALBETO_API_URL") ?? "https://api.service.example/api") + "/v1";
             var appVersion = "1.0";
             var isOldCustomer = true;
             var workspace = "";

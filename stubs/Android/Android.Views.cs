@@ -254,7 +254,7 @@ namespace Android.Views
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
         public ViewGroup Parent { get; internal set; }
         public View RootView => Parent?.RootView ?? this;
-        public IBinder WindowToken { get; } = new Binder();
+        public IBinder WindowToken { get; } = new Android.OS.Binder();
         public int Left { get; set; }
         public int Top { get; set; }
         public int Right { get; set; }
@@ -356,13 +356,14 @@ namespace Android.Views
         }
 
         public void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
-        public void SetBackgroundResource(int resid) { }
+        public void SetBackgroundResource(int resid) => Background = new ColorDrawable(Color.Transparent);
         public void SetBackgroundDrawable(Drawable d) => Background = d;
         public void SetBackground(Drawable d) => Background = d;
         public void SetMinimumHeight(int minHeight) { }
         public void SetTag(int key, Java.Lang.Object tag) => Tag = tag;
         public bool Post(Action action) { action(); return true; }
         public void Invalidate() { }
+        public void StartAnimation(Android.Views.Animations.Animation animation) { }
         public void RequestLayout() { }
 
         public View FindViewById(int id) => Find(id) ?? AddFound(Android.App.DeviceHooks.MakeUnknownView(id, Context), id);

@@ -28,6 +28,24 @@ namespace Java.Lang
         protected virtual void Dispose(bool disposing)
         {
         }
+
+        public static implicit operator Object(int value) => new Integer(value);
+
+        public static implicit operator Object(string value) => value == null ? null : new String(value);
+    }
+
+    public sealed class Integer : Object
+    {
+        public Integer(int value)
+        {
+            Value = value;
+        }
+
+        public int Value { get; }
+
+        public int IntValue() => Value;
+
+        public override string ToString() => Value.ToString();
     }
 
     public sealed class String : Object, ICharSequence

@@ -82,9 +82,11 @@ namespace ApiServer
             User = user;
         }
 
-        public T Body<T>() => JsonConvert.DeserializeObject<T>(Text, Api.Settings) ?? throw Api.Fail(400, "com.elsaria.field.required");
+        public T Body<T>() => JsonConvert.DeserializeObject<T>(Text, Api.Settings) ?? throw Store.Fail(400, "com.elsaria.field.required");
 
         public string this[string key] => Ctx.Request.RouteValues[key]?.ToString();
+
+        public string Token => Ctx.Request.Headers["X-Auth-Token"];
 
         public string Base => $"{Ctx.Request.Scheme}://{Ctx.Request.Host}";
     }
@@ -109,10 +111,9 @@ namespace ApiServer
             MapConsumer();
         }
 
-        public static ApiError Fail(int code, object error) => new ApiError(code, error);
-
         /// <summary>
-        /// Maps "VERB /path" under /api/v1; the handler's result is the message of the ok envelope.
+        /// Maps "VERB /path" under /api/v1; the handler's result is the message of the ok envelope, or
+        /// the bytes of a PDF.
         /// </summary>
         private void Map(string route, Func<Req, object> handler, bool auth = true)
         {
@@ -124,9 +125,10 @@ namespace ApiServer
                 {
                     if (auth && req.User == null)
                     {
-                        throw Fail(401, "com.elsaria.auth.failed");
+                        throw Store.Fail(401, "com.elsaria.auth.failed");
                     }
-                    return Json(200, new { status = "ok", message = handler(req) });
+                    var result = handler(req);
+                    return result is byte[] pdf ? Results.Bytes(pdf, "application/pdf") : Json(200, new { status = "ok", message = result });
                 }
                 catch (ApiError e)
                 {
@@ -193,7 +195,7 @@ namespace ApiServer
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
             {
                 var property = base.CreateProperty(member, memberSerialization);
-                if (!property.Writable)
+                if (!property.Writable && member.DeclaringType.Assembly == typeof(PagingInfo).Assembly)
                 {
                     property.ShouldSerialize = _ => false;
                 }

@@ -130,11 +130,11 @@ namespace TalbeTo.Core.Constants
 
         /// <summary>
         /// "F" gives two decimals in the current culture. For example, "$" and 12.5 give "$12.50
-        /// per month". Every type other than YEARLY is described as per month.
+        /// per month". Every type other than PREMIUM_YEARLY is described as per month.
         /// </summary>
         public static string GetPaymentPlanDescription(PaymentPlanType p, string currencySymbol, decimal Price)
         {
-            return p == PaymentPlanType.YEARLY ? currencySymbol + Price.ToString("F") + " per year" : currencySymbol + Price.ToString("F") + " per month";
+            return p == PaymentPlanType.PREMIUM_YEARLY ? currencySymbol + Price.ToString("F") + " per year" : currencySymbol + Price.ToString("F") + " per month";
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace TalbeTo.Core.Constants
         /// </summary>
         public static string GetPaymentPlanDescriptionDetail(PaymentPlanType p, string currencySymbol, decimal Price)
         {
-            return p == PaymentPlanType.YEARLY ? "One time upfront payment per year" : "Monthly recurring plan";
+            return p == PaymentPlanType.PREMIUM_YEARLY ? "One time upfront payment per year" : "Monthly recurring plan";
         }
 
         /// <summary>

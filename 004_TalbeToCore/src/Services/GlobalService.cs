@@ -109,6 +109,16 @@ namespace TalbeTo.Core.Services
         }
 
         /// <summary>
+        /// Upload only: the steps of PerformAvatarUploadAndUpdateAsync without the profile save.
+        /// </summary>
+        public async Task PerformAvatarUploadAsync(string url, byte[] bytes)
+        {
+            var mediaType = "image/jpeg";
+            var result = await _uploadService.RequestAvatarUploadURLAsync(_uploadService.GetUniqueUploadUrlRequestDataFor(mediaType));
+            await _uploadService.PerformUploadAsync(result.Message.Media.Url.Url, mediaType, bytes);
+        }
+
+        /// <summary>
         /// Keeps stored device info, creating it once, and refreshes only the token; flags that the
         /// device must be registered again.
         /// </summary>

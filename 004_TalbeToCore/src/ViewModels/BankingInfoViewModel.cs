@@ -19,6 +19,7 @@ using MvvmCross.Navigation;
 using MvvmCross.UI;
 using MvvmCross.ViewModels;
 using MvvmValidation;
+using ViewConstants = CyveVia.Core.Constants.ViewConstants;
 
 namespace TalbeTo.Core.ViewModels
 {

@@ -81,7 +81,7 @@ namespace TalbeTo.Core.ViewModels
         {
             // The URL is the base address, then PdfApiUrl, then RequiredId, joined with no
             // separator, so PdfApiUrl must end with any slash that is needed.
-            GetFileFromUrlData result = await _downloadService.GetFileFromUrlAsync("https://api.elsaria.example/api" + PdfApiUrl + RequiredId, _authService.GetAuthToken());
+            GetFileFromUrlData result = await _downloadService.GetFileFromUrlAsync(LanlaRia.Core.Constants.ConfigurationConstants.ApiServerUrl + PdfApiUrl + RequiredId, _authService.GetAuthToken());
             
             string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
             // Every PDF shares one file name, so a new download replaces the previous one.

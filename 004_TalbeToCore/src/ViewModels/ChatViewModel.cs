@@ -1,10 +1,7 @@
 using LanlaRia.Core.Models;
-using LanlaRia.Core.Models.Message;
 using LanlaRia.Core.Models.Professional;
-using LanlaRia.Core.Models.Requests;
 using LanlaRia.Core.Rest;
 using System;
-using CyveVia.Core.Services.ImageCachingService;
 using MvvmCross.Logging;
 using System.Windows.Input;
 using MvvmCross.Navigation;
@@ -13,7 +10,6 @@ using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using System.Windows;
 using LanlaRia.Core.Services.Interfaces;
-using LanlaRia.Core.Models.Chat;
 using CyveVia.Core.Utils;
 using CyveVia.Core.Resources;
 using CyveVia.Core.ViewModels.Base;

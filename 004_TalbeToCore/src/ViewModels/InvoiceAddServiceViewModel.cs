@@ -290,7 +290,7 @@ namespace TalbeTo.Core.ViewModels
             // Throws if the response or its Message is null, and nothing here catches it.
             foreach (var result in results.Message.Tasks)
             {
-                taskList.Add(new HkTask(result, deleteItemcommand: deleteCommand ));
+                taskList.Add(new HkTask(result, deleteCommand: deleteCommand ));
             }
 
 			Tasks.Clear();

@@ -1,4 +1,3 @@
-using LanlaRia.Core.Models.DataModels;
 using LanlaRia.Core.Models.Invoice;
 using LanlaRia.Core.Models.User;
 using LanlaRia.Core.Services.Interfaces;

@@ -16,10 +16,8 @@ using MvvmCross.ViewModels;
 using IDialogService = LanlaRia.Core.Services.Interfaces.IDialogService;
 using MvvmCross.Commands;
 using MvvmCross.Plugin.Messenger;
-using LanlaRia.Core.Models.Customer;
 using CyveVia.Core.Utils;
 using CyveVia.Core.ViewModels.Base;
-using CyveVia.Core.ViewModels.Item;
 using IMemoryCacheService = LanlaRia.Core.Services.Interfaces.IMemoryCacheService;
 
 namespace TalbeTo.Core.ViewModels

@@ -106,7 +106,7 @@ namespace TalbeTo.Core.ViewModels
                     // The generic invalid message is used unless the validator reports Empty,
                     // which gets its own message. The same rule applies to the password.
                     var errorMessage = UiStrings.SignIn_Email_Invalid;
-                    if (errorCode == ValidationErrorEnum.Empty)
+                    if (errorCode == ValidationErrorEnum.EmailEmpty)
                     {
                         errorMessage = UiStrings.SignIn_Email_Empty;
                     }
@@ -152,7 +152,7 @@ namespace TalbeTo.Core.ViewModels
                 else
                 {
                     var errorMessage = UiStrings.SignIn_Password_Invalid;
-                    if (errorCode == ValidationErrorEnum.Empty)
+                    if (errorCode == ValidationErrorEnum.PasswordEmpty)
                     {
                         errorMessage = UiStrings.SignIn_Password_Empty;
                     }

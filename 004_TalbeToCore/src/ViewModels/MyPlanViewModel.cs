@@ -3,9 +3,7 @@ using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using LanlaRia.Core.Services.Interfaces;
 using System.Collections.Generic;
-using LanlaRia.Core.Rest.ApiRequestModels;
 using System.Threading.Tasks;
-using LanlaRia.Core.Diagnostics;
 using TalbeTo.Core.ViewModels.Base;
 using System;
 using CyveVia.Core.ViewModels.Base;
@@ -15,14 +13,13 @@ using LanlaRia.Core.Models;
 using LanlaRia.Core.Models.Payment;
 using LanlaRia.Core.Constants;
 using TalbeTo.Core.Constants;
-using LanlaRia.Core.Services.Interfaces.GATracking;
 using System.Windows.Input;
 using MvvmCross.UI;
 using TalbeTo.Core.ViewModels.SignUp;
 using MvvmCross.Plugin.Messenger;
 using TalbeTo.Core.Messages;
-using LanlaRia.Core.Models.MedicalProfile;
 using Plugin.SecureStorage;
+using ViewConstants = TalbeTo.Core.Constants.ViewConstants;
 
 namespace TalbeTo.Core.ViewModels
 {
@@ -732,7 +729,7 @@ namespace TalbeTo.Core.ViewModels
                 _cacheService.Set<string>(Keys.ProfileType, "FREEMIUM");
                 await _navigationService.Navigate<LandingViewModel>();
             }
-            else if (PaymentType == PaymentPlanType.PREMIUM)
+            else if (PaymentType != PaymentPlanType.FREEMIUM)
             {
                 // Every plan in Plans is passed on, together with the false flag used from plan
                 // selection.

@@ -4,7 +4,6 @@ using MvvmCross.ViewModels;
 using CyveVia.Core.ViewModels.Base;
 using LanlaRia.Core.Services.Interfaces;
 using TalbeTo.Core.ViewModels.Base;
-using LanlaRia.Core.Models.Internal;
 using CyveVia.Core.Utils;
 using TalbeTo.Core.Services;
 using System;

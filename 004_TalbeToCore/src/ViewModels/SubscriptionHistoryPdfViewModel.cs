@@ -1,5 +1,4 @@
 using LanlaRia.Core.Services.Interfaces;
-using CyveVia.Core.Service.Interfaces;
 using TalbeTo.Core.ViewModels.Base;
 using MvvmCross.Navigation;
 

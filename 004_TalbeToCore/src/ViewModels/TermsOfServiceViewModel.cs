@@ -2,7 +2,6 @@ namespace TalbeTo.Core.ViewModels
 {
     using System.Threading.Tasks;
     using LanlaRia.Core.Models;
-    using LanlaRia.Core.Models.Sellers;
     using LanlaRia.Core.Services.Interfaces;
     using TalbeTo.Core.Constants;
     using TalbeTo.Core.Resources;

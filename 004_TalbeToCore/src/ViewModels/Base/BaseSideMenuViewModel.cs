@@ -31,6 +31,7 @@ namespace TalbeTo.Core.ViewModels.Base
     {
         private readonly IHKViewPresenter _viewPresenter;
         protected readonly IMvxNavigationService _navigationService;
+        protected IMvxNavigationService NavigationService => _navigationService;
         private readonly IAuthenticationService _authService;
         public readonly IDialogService _dialogService;
         public readonly IMemoryCacheService _cacheService;

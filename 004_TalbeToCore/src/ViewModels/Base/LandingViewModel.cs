@@ -7,7 +7,6 @@ using FFImageLoading.Work;
 using LanlaRia.Core.Models.MediaStorage;
 using LanlaRia.Core.Models.Professional;
 using LanlaRia.Core.Services.Interfaces;
-using TalbeTo.Core.ViewModels.More;
 using CyveVia.Core.Utils;
 using MvvmCross.Commands;
 using MvvmCross.IoC;
@@ -277,7 +276,7 @@ namespace TalbeTo.Core.ViewModels.Base
             if (!string.IsNullOrEmpty(deeplink))
             {
                 SharedAppSettings.DeepLinkPostLogin = "";
-                SelectTabFromDeepLink(Core.Services.DeepLinkRoutingFacade.FormatQueryParamsAsJson(deeplink));
+                SelectTabFromDeepLink(DeepLinkRoutingFacade.FormatQueryParamsAsJson(deeplink));
             }
         }
 

@@ -1,6 +1,5 @@
 using LanlaRia.Core.Models.User;
 using TalbeTo.Core.Resources;
-using TalbeTo.Core.ViewModels.ForgotPassword;
 using CyveVia.Core.Constants;
 using CyveVia.Core.Extensions;
 using CyveVia.Core.ViewModels.Base;
@@ -109,7 +108,7 @@ namespace TalbeTo.Core.ViewModels.ChangePassword
             IsBusy = true;
             try
             {
-                var result = await _userService.ChangePassword(new ChangePasswordRequestData(currPassWord: CurrentPassword, newPassWord: NewPassword));
+                var result = await _userService.ChangePassword(new ChangePasswordRequestData(currentPassword: CurrentPassword, newPassword: NewPassword));
                 _dialogService.Alert("Thank You", "Your password has been changed", "Ok");
                 IsBusy = false;
             }

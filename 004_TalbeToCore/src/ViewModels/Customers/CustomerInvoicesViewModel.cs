@@ -18,7 +18,7 @@ namespace TalbeTo.Core.ViewModels.Customers
     /// Lists one customer's invoices a page at a time; when the passed invoice carries a task, only
     /// draft invoices are fetched so the user can pick one.
     /// </summary>
-    public class CustomerInvoicesViewModel : InvoiceListViewModel<HkInvoice, HkInvoice>, INavigationBarViewModel
+    public class CustomerInvoicesViewModel : InvoiceListViewModel<HkInvoice, HkInvoice>, INavigationBarViewModel, Pager
     {
         private readonly MvxSubscriptionToken _token;
         public IMvxCommand CloseViewCommand { get; set; }

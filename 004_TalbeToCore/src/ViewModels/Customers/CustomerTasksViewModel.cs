@@ -14,7 +14,7 @@ namespace TalbeTo.Core.ViewModels.Customers
     /// <summary>
     /// Lists one customer's tasks a page at a time and enables chat for them.
     /// </summary>
-    public class CustomerTasksViewModel : TaskListViewModel<ProCustomerData>, INavigationBarViewModel
+    public class CustomerTasksViewModel : TaskListViewModel<ProCustomerData>, INavigationBarViewModel, Pager
     {
         private ProCustomerData customerData;
         public IMvxCommand CloseViewCommand { get; set; }

@@ -1,14 +1,10 @@
 using FFImageLoading;
 using LanlaRia.Core.Models.User;
 using LanlaRia.Core.Services.Interfaces;
-using LanlaRia.Core.Sync;
 using LanlaRia.Core.Utils;
 using TalbeTo.Core.Resources;
 using TalbeTo.Core.Services.Interfaces;
-using CyveVia.Core.Helpers.ValidationHelpers;
 using CyveVia.Core.ViewModels.Base;
-using CyveVia.Core.ViewModels.Invoices;
-using CyveVia.Core.ViewModels.Jobs;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using MvvmCross.Plugin.Messenger;

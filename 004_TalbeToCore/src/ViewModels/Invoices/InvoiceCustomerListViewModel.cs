@@ -2,11 +2,11 @@ using LanlaRia.Core.Models.User;
 using LanlaRia.Core.Services.Interfaces;
 using TalbeTo.Core.ViewModels.Customers;
 using TalbeTo.Core.Services.Interfaces;
-using CyveVia.Core.ClientSideSorters;
 using CyveVia.Core.ViewModels.Base;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using MvvmCross.Plugin.Messenger;
+using MvvmCross.ViewModels;
 
 namespace TalbeTo.Core.ViewModels.Invoices
 {
@@ -73,6 +73,11 @@ namespace TalbeTo.Core.ViewModels.Invoices
 		private void DoCancelCustomerSelect()
 		{
 			_navigationService.Close(this);
+		}
+
+		public MvxNotifyTask SetNextPageNotifier(MvxNotifyTask task)
+		{
+			return task;
 		}
 	}
 }

@@ -20,6 +20,7 @@ using MvvmCross.Plugin.Messenger;
 using MvvmCross.UI;
 using MvvmCross.ViewModels;
 using MvvmValidation;
+using ViewConstants = CyveVia.Core.Constants.ViewConstants;
 
 namespace TalbeTo.Core.ViewModels.Services
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading.Tasks;
-using LanlaRia.Core.Helper;
 using LanlaRia.Core.Models.Invoice;
 using LanlaRia.Core.Services.Interfaces;
 using TalbeTo.Core.Messages;

@@ -16,12 +16,12 @@ using CyveVia.Core.Extensions;
 using CyveVia.Core.ViewModels.Base;
 using MvvmCross;
 using MvvmCross.Commands;
-using MvvmCross.Localization;
 using MvvmCross.Navigation;
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
 using MvvmCross.UI;
 using MvvmValidation;
+using ViewConstants = CyveVia.Core.Constants.ViewConstants;
 
 namespace TalbeTo.Core.ViewModels.SignUp
 {
@@ -324,7 +324,7 @@ namespace TalbeTo.Core.ViewModels.SignUp
          {
             _messenger.Publish(new UpdateProfileMessage(this));
 
-            await _navigationService.Close(this, new HkPaymentDetail(_paymentDetailRequest));
+            await _navigationService.Close(this, new HkPaymentDetail(_paymentDetailRequest, false));
          }
          else
          {

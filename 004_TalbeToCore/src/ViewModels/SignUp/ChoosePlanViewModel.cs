@@ -97,8 +97,8 @@ namespace TalbeTo.Core.ViewModels.SignUp
          {
             ProId = ProId,
             PlanNumber = 0,
-            Name = ViewConstants.DisplayNameForPaymentPlan(PaymentPlanType.Freemium),
-            PaymentType = PaymentPlanType.Freemium,
+            Name = ViewConstants.DisplayNameForPaymentPlan(PaymentPlanType.FREEMIUM),
+            PaymentType = PaymentPlanType.FREEMIUM,
             Price = 0.0m,
             CurrencySymbol = "$",
             Color = MvvmCross.UI.MvxColor.ParseHexString("#374048"),
@@ -111,14 +111,14 @@ namespace TalbeTo.Core.ViewModels.SignUp
          foreach (var plan in plans)
          {
             //Premium 
-            if (plan.GetPaymentPlanType() == PaymentPlanType.Premium)
+            if (plan.GetPaymentPlanType() != PaymentPlanType.FREEMIUM)
             {
                PaymentPlans.Add(new PaymentPlanSubViewModel(_navigationService, _paymentService, _dialogService)
                {
                   ProId = ProId,
                   PlanNumber = 1,
-                  Name = ViewConstants.DisplayNameForPaymentPlan(PaymentPlanType.Premium),
-                  PaymentType = PaymentPlanType.Premium,
+                  Name = ViewConstants.DisplayNameForPaymentPlan(plan.GetPaymentPlanType()),
+                  PaymentType = plan.GetPaymentPlanType(),
                   Price = plan.Price,
                   CurrencySymbol = "$",
                   Color = MvvmCross.UI.MvxColor.ParseHexString("#FF5A60"),

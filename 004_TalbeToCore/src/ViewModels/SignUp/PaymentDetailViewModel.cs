@@ -5,7 +5,6 @@ using System.Windows.Input;
 using LanlaRia.Core.Models.Payment;
 using LanlaRia.Core.Services.Interfaces;
 using TalbeTo.Core.Constants;
-using TalbeTo.Core.Nav.ViewModelData;
 using CyveVia.Core.ViewModels.Base;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
@@ -284,19 +283,19 @@ namespace TalbeTo.Core.ViewModels.SignUp
 
                 // The display strings are filled only when there are exactly two plans, one
                 // monthly and one yearly. Otherwise the earlier values are kept.
-                if (_plans != null && _plans.Count == 2 && _plans.Exists(x => x.GetPaymentPlanType() == PaymentPlanType.Monthly) && _plans.Exists(x => x.GetPaymentPlanType() == PaymentPlanType.Yearly))
+                if (_plans != null && _plans.Count == 2 && _plans.Exists(x => x.GetPaymentPlanType() == PaymentPlanType.PREMIUM_MONTHLY) && _plans.Exists(x => x.GetPaymentPlanType() == PaymentPlanType.PREMIUM_YEARLY))
                 {
                     // The backing fields are written directly, so Plans is the only change
                     // notification raised by this setter.
                     _yearlyDiscount = Convert.ToString(_paymentService.CalculateDiscountPercentage(
-                            _plans.Find(x => x.GetPaymentPlanType() == PaymentPlanType.Monthly).Price,
-                            _plans.Find(x => x.GetPaymentPlanType() == PaymentPlanType.Yearly).Price
+                            _plans.Find(x => x.GetPaymentPlanType() == PaymentPlanType.PREMIUM_MONTHLY).Price,
+                            _plans.Find(x => x.GetPaymentPlanType() == PaymentPlanType.PREMIUM_YEARLY).Price
                         ));
 
-                    _monthlyPrice = ViewConstants.GetPaymentPlanDescription(PaymentPlanType.Monthly, "$", _plans.Find(x => x.GetPaymentPlanType() == PaymentPlanType.Monthly).Price);
-                    _yearlyPrice = ViewConstants.GetPaymentPlanDescription(PaymentPlanType.Yearly, "$", _plans.Find(x => x.GetPaymentPlanType() == PaymentPlanType.Yearly).Price);
-                    _monthlyDescription = ViewConstants.GetPaymentPlanDescriptionDetail(PaymentPlanType.Monthly, "$", _plans.Find(x => x.GetPaymentPlanType() == PaymentPlanType.Monthly).Price);
-                    _yearlyDescription = ViewConstants.GetPaymentPlanDescriptionDetail(PaymentPlanType.Yearly, "$", _plans.Find(x => x.GetPaymentPlanType() == PaymentPlanType.Yearly).Price);
+                    _monthlyPrice = ViewConstants.GetPaymentPlanDescription(PaymentPlanType.PREMIUM_MONTHLY, "$", _plans.Find(x => x.GetPaymentPlanType() == PaymentPlanType.PREMIUM_MONTHLY).Price);
+                    _yearlyPrice = ViewConstants.GetPaymentPlanDescription(PaymentPlanType.PREMIUM_YEARLY, "$", _plans.Find(x => x.GetPaymentPlanType() == PaymentPlanType.PREMIUM_YEARLY).Price);
+                    _monthlyDescription = ViewConstants.GetPaymentPlanDescriptionDetail(PaymentPlanType.PREMIUM_MONTHLY, "$", _plans.Find(x => x.GetPaymentPlanType() == PaymentPlanType.PREMIUM_MONTHLY).Price);
+                    _yearlyDescription = ViewConstants.GetPaymentPlanDescriptionDetail(PaymentPlanType.PREMIUM_YEARLY, "$", _plans.Find(x => x.GetPaymentPlanType() == PaymentPlanType.PREMIUM_YEARLY).Price);
                 }
                 RaisePropertyChanged(() => Plans);
             }
@@ -315,7 +314,7 @@ namespace TalbeTo.Core.ViewModels.SignUp
             Nonce = result.Item1;
             // Anything that is not monthly is sent as yearly, including when neither plan is
             // selected.
-            _paymentDetailRequest.ProfileType = IsMonthly ? PaymentPlanType.Monthly.ToString() : PaymentPlanType.Yearly.ToString();
+            _paymentDetailRequest.ProfileType = IsMonthly ? PaymentPlanType.PREMIUM_MONTHLY.ToString() : PaymentPlanType.PREMIUM_YEARLY.ToString();
             await _navigationService.Navigate<BillingAddressViewModel, HkPaymentDetail>(new HkPaymentDetail(_paymentDetailRequest, IsPlanChange));
         }
 

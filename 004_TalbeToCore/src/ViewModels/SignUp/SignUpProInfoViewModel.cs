@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using LanlaRia.Core.Constants;
-using LanlaRia.Core.Extensions;
 using LanlaRia.Core.Models;
 using LanlaRia.Core.Models.Professional;
 using LanlaRia.Core.Models.User;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FFImageLoading.Transformations;
 using FFImageLoading.Work;
-using LanlaRia.Core.Models.Accounts;
 using LanlaRia.Core.Models.Tasks;
 using TalbeTo.Core.ViewModels.Interfaces;
 using CyveVia.Core.ViewModels;

@@ -5,7 +5,6 @@ using LanlaRia.Core.Models.User;
 using LanlaRia.Core.Rest;
 using LanlaRia.Core.Services.Interfaces;
 using TalbeTo.Core.Messages;
-using CyveVia.Core.Commands;
 using CyveVia.Core.Constants;
 using CyveVia.Core.Messages;
 using CyveVia.Core.ViewModels;

@@ -13,7 +13,6 @@ using CyveVia.Core.Constants;
 using CyveVia.Core.Messages;
 using CyveVia.Core.ViewModels;
 using CyveVia.Core.ViewModels.Base;
-using CyveVia.Core.ViewModels.Helpers;
 using CyveVia.Core.ViewModels.Tasks;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
@@ -24,6 +23,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
+using ViewConstants = TalbeTo.Core.Constants.ViewConstants;
 
 namespace TalbeTo.Core.ViewModels.Tasks
 {

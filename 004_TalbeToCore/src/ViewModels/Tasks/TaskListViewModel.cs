@@ -4,6 +4,7 @@ using MvvmCross.ViewModels;
 using MvvmCross.Navigation;
 using MvvmCross.Commands;
 using CyveVia.Core.ViewModels.Base;
+using CyveVia.Core.ViewModels;
 using System.Threading.Tasks;
 using TalbeTo.Core.ViewModels.Tasks;
 using TalbeTo.Core.Resources;

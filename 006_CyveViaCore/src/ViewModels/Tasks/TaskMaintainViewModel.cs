@@ -329,7 +329,7 @@ namespace CyveVia.Core.ViewModels.Tasks
             }
         }
         /// <summary>
-        /// Adds a Post entry holding the local bytes to both the visible list and the task, then
+        /// Adds a CREATE entry holding the local bytes to both the visible list and the task, then
         /// asks the view to scroll to it.
         /// </summary>
         public void AddMediaPlaceHolder(byte[] data, SignedResourceUrl media, string mediaType)
@@ -339,7 +339,7 @@ namespace CyveVia.Core.ViewModels.Tasks
                 Media = media,
                 ExternalId = media.ExternalId,
                 MediaType = mediaType,
-                MediaMethod = MediaData.MediaDataMethod.Post,
+                MediaMethod = MediaData.MediaDataMethod.CREATE,
                 MediaBytes = data,
                 PlaceHolder = "res:default_img_load.png",
             };
