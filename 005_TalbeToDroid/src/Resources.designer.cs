@@ -3,7 +3,7 @@ namespace TalbeTo.Droid {
     
     public partial class Resource {
         
-        public class Color {
+        public partial class Color {
             
             public const int limed_spruce_60 = 2131427561;
             

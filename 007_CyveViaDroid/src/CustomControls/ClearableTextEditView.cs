@@ -5,7 +5,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Support.Design.Widget;
 using Android.Support.V4.Widget;
-using Android.Telecom;
 using Android.Util;
 using Android.Views;
 using Android.Views.InputMethods;

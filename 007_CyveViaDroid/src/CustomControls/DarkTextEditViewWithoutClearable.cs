@@ -3,7 +3,6 @@ using Android.Content;
 using Android.Graphics;
 using Android.OS;
 using Android.Support.Design.Widget;
-using Android.Support.V4.Text;
 using Android.Util;
 using Android.Views;
 using Android.Views.InputMethods;

@@ -4,7 +4,6 @@ using Android.Graphics;
 using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Text;
-using Android.Text.Method;
 using Android.Views;
 using Android.Widget;
 using CyveVia.Core.Constants;

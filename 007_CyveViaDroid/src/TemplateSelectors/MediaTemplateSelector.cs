@@ -27,11 +27,11 @@ namespace CyveVia.Droid.TemplateSelectors
             // The cast throws if an item is not MediaData; every bound item must be MediaData.
             switch (((MediaData)forItemObject).MediaMethod)
             {
-                case MediaData.MediaDataMethod.FILE_STREAM:
+                case MediaData.MediaDataMethod.CREATE:
                     return MediaFromStream;
-                // Any method other than FILE_STREAM, including values added later, falls back to
+                // Any method other than CREATE, including values added later, falls back to
                 // the URL layout.
-                case MediaData.MediaDataMethod.PATH:
+                case MediaData.MediaDataMethod.LOAD:
                 default:
                     return MediaFromUrl;
             }

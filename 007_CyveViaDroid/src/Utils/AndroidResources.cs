@@ -22,12 +22,12 @@ namespace CyveVia.Droid.Utils
                 return CustomFonts;
             }
 
-            CustomFonts.Add(ViewConstants.Fonts.AvenirLTStdBook, Typeface.CreateFromAsset(assets, "Fonts/AvenirLTStd-Book.otf"));
-            CustomFonts.Add(ViewConstants.Fonts.AvenirLTStdLight, Typeface.CreateFromAsset(assets, "Fonts/AvenirLTStd-Light.otf"));
-            CustomFonts.Add(ViewConstants.Fonts.AvenirLTStdRoman, Typeface.CreateFromAsset(assets, "Fonts/AvenirLTStd-Roman.otf"));
-            CustomFonts.Add(ViewConstants.Fonts.AvenirLTStdMedium, Typeface.CreateFromAsset(assets, "Fonts/AvenirLTStd-Medium.otf"));
-            CustomFonts.Add(ViewConstants.Fonts.AvenirBlack, Typeface.CreateFromAsset(assets, "Fonts/Avenir-Black.otf"));
-            CustomFonts.Add(ViewConstants.Fonts.PlayfairDisplayBold, Typeface.CreateFromAsset(assets, "Fonts/PlayfairDisplay-Bold.ttf"));
+            CustomFonts.Add(ViewConstants.Fonts.Avenir_Book, Typeface.CreateFromAsset(assets, "Fonts/AvenirLTStd-Book.otf"));
+            CustomFonts.Add(ViewConstants.Fonts.Avenir_Light, Typeface.CreateFromAsset(assets, "Fonts/AvenirLTStd-Light.otf"));
+            CustomFonts.Add(ViewConstants.Fonts.Avenir_Roman, Typeface.CreateFromAsset(assets, "Fonts/AvenirLTStd-Roman.otf"));
+            CustomFonts.Add(ViewConstants.Fonts.Avenir_Medium, Typeface.CreateFromAsset(assets, "Fonts/AvenirLTStd-Medium.otf"));
+            CustomFonts.Add(ViewConstants.Fonts.Avenir_Black, Typeface.CreateFromAsset(assets, "Fonts/Avenir-Black.otf"));
+            CustomFonts.Add(ViewConstants.Fonts.PlayfairDisplay_Bold, Typeface.CreateFromAsset(assets, "Fonts/PlayfairDisplay-Bold.ttf"));
 
             return CustomFonts;
         }

@@ -11,10 +11,7 @@ using Android.Widget;
 using CyveVia.Core.Constants;
 using CyveVia.Core.ViewModels;
 using CyveVia.Droid.CustomControls;
-using CyveVia.Droid.Fragments;
 using System.Net;
-using Android.Telephony;
-using LanlaRia.Core.Models.ServiceRequest;
 
 namespace CyveVia.Droid.Utils
 {

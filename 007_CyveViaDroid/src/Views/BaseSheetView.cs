@@ -4,7 +4,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using CyveVia.Core.ViewModels;
-using CyveVia.Droid.Interfaces;
 using MvvmCross;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Droid.Support.Design;

@@ -6,7 +6,6 @@ using Android.Graphics;
 using Android.Net;
 using Android.Provider;
 using Android.Runtime;
-using Android.Text.Format;
 using Android.Widget;
 using LanlaRia.Core.Models;
 using CyveVia.Core;

@@ -1,7 +1,6 @@
 using Android.Content;
 using Android.Graphics.Drawables;
 using Android.OS;
-using Android.Preferences;
 using Android.Support.V4.Content;
 using Android.Support.V7.Widget;
 using Android.Support.V7.Widget.Helper;

@@ -1,10 +1,13 @@
 // Stand-in for MvvmCross's AppCompat support (not served here): the AppCompat setup and presenter (the Android ones),
-// the setup helper's target factories (none are needed: bindings are only recorded here) and the drawer toggle.
+// the setup helper's target factories (none are needed: bindings are only recorded here) and the drawer toggle, which
+// tells when the drawer opened.
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Android.App;
 using Android.Support.V4.Widget;
 using Android.Support.V7.App;
+using Android.Views;
 using MvvmCross.Binding.Bindings.Target.Construction;
 using MvvmCross.Platforms.Android.Core;
 using MvvmCross.Platforms.Android.Presenters;
@@ -42,5 +45,23 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
             : base(activity, drawerLayout, toolbar, openDrawerContentDescRes, closeDrawerContentDescRes)
         {
         }
+
+        public new event EventHandler<ActionBarDrawerEventArgs> DrawerOpened;
+
+        public override void OnDrawerOpened(View drawerView)
+        {
+            base.OnDrawerOpened(drawerView);
+            DrawerOpened?.Invoke(this, new ActionBarDrawerEventArgs(drawerView));
+        }
+    }
+
+    public class ActionBarDrawerEventArgs : EventArgs
+    {
+        public ActionBarDrawerEventArgs(View drawerView)
+        {
+            DrawerView = drawerView;
+        }
+
+        public View DrawerView { get; }
     }
 }
