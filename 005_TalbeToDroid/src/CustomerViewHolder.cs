@@ -1,5 +1,4 @@
 using System;
-using PCLStorage;
 using Android.Graphics;
 using FFImageLoading.Cross;
 using Android.Views;

@@ -18,7 +18,6 @@ using MvvmCross.Droid.Support.V7.RecyclerView;
 using MvvmCross.Droid.Support.V4;
 using MvvmCross.Droid.Support.V7.RecyclerView.ItemTemplates;
 using MvvmCross.Platforms.Android.Presenters;
-using FFImageLoading.Views.Helpers;
 using TalbeTo.Core;
 using CyveVia.Core;
 using CyveVia.Core.Constants;

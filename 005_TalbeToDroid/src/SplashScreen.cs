@@ -79,7 +79,7 @@ namespace TalbeTo.Droid
     }
 
     [Application]
-    public class MainApplication : MvxAppCompatApplication<Setup, App>
+    public class MainApplication : MvxAppCompatApplication<Setup, TalbeTo.Core.App>
     {
         public MainApplication() { }
 

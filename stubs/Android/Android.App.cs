@@ -353,12 +353,25 @@ namespace Android.App
         public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler)
         {
             var button = new Button(Context) { Text = text, Id = whichButton };
-            button.Click += (sender, e) =>
+            button.SetOnClickListener(new ButtonListener(() =>
             {
                 handler?.Invoke(this, new DialogClickEventArgs(whichButton));
                 Dismiss();
-            };
+            }));
             _buttons[whichButton] = button;
+        }
+
+        /// <summary>The dialog's own handling of a button: the handler runs, then the dialog goes (an app's Click handler replaces it).</summary>
+        private sealed class ButtonListener : Java.Lang.Object, View.IOnClickListener
+        {
+            private readonly Action _onClick;
+
+            public ButtonListener(Action onClick)
+            {
+                _onClick = onClick;
+            }
+
+            public void OnClick(View v) => _onClick();
         }
 
         /// <summary>The buttons set, positive first (stand-in: the device lists them).</summary>
@@ -386,6 +399,7 @@ namespace Android.App
             public Builder SetMessage(string message) { _dialog.SetMessage(message); return this; }
             public Builder SetIcon(int iconId) => this;
             public Builder SetView(View view) { _dialog.SetView(view); return this; }
+            public Builder SetView(View view, int left, int top, int right, int bottom) { _dialog.SetView(view); return this; }
             public Builder SetCancelable(bool cancelable) { _dialog.SetCancelable(cancelable); return this; }
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.SetButton((int)DialogButtonType.Positive, text, handler); return this; }
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.SetButton((int)DialogButtonType.Negative, text, handler); return this; }

@@ -269,9 +269,14 @@ namespace Android.Views
 
         private EventHandler _click;
 
+        /// <summary>As on Android, Click handlers and a click listener share one slot: the last one set wins.</summary>
         public event EventHandler Click
         {
-            add => _click += value;
+            add
+            {
+                _clickListener = null;
+                _click += value;
+            }
             remove => _click -= value;
         }
 
@@ -279,7 +284,11 @@ namespace Android.Views
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<LongClickEventArgs> LongClick;
 
-        public void SetOnClickListener(IOnClickListener l) => _clickListener = l;
+        public void SetOnClickListener(IOnClickListener l)
+        {
+            _clickListener = l;
+            _click = null;
+        }
 
         public void SetOnTouchListener(IOnTouchListener l) => _touchListener = l;
 
@@ -290,9 +299,16 @@ namespace Android.Views
         /// <summary>What a tap does: the click listener and the Click handlers run.</summary>
         public bool PerformClick()
         {
-            _clickListener?.OnClick(this);
-            _click?.Invoke(this, EventArgs.Empty);
-            return _clickListener != null || _click != null;
+            var handled = HasOnClickListeners;
+            if (_clickListener != null)
+            {
+                _clickListener.OnClick(this);
+            }
+            else
+            {
+                _click?.Invoke(this, EventArgs.Empty);
+            }
+            return handled;
         }
 
         public bool PerformLongClick()

@@ -121,6 +121,7 @@ namespace Android.Support.V7.App
             public Builder SetMessage(string message) { _dialog.SetMessage(message); return this; }
             public Builder SetIcon(int iconId) => this;
             public Builder SetView(View view) { _dialog.SetView(view); return this; }
+            public Builder SetView(View view, int left, int top, int right, int bottom) { _dialog.SetView(view); return this; }
             public Builder SetCancelable(bool cancelable) { _dialog.SetCancelable(cancelable); return this; }
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.SetButton((int)DialogButtonType.Positive, text, handler); return this; }
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.SetButton((int)DialogButtonType.Negative, text, handler); return this; }

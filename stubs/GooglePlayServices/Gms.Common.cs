@@ -87,13 +87,20 @@ namespace Android.Gms.Auth.Api
     {
         public static Android.Gms.Common.Apis.Api GOOGLE_SIGN_IN_API { get; } = new Android.Gms.Common.Apis.Api();
 
-        public static Android.Gms.Auth.Api.SignIn.GoogleSignInApi GoogleSignInApi { get; } = new Android.Gms.Auth.Api.SignIn.GoogleSignInApi();
+        public static Android.Gms.Auth.Api.SignIn.IGoogleSignInApi GoogleSignInApi { get; } = new Android.Gms.Auth.Api.SignIn.GoogleSignInApi();
     }
 }
 
 namespace Android.Gms.Auth.Api.SignIn
 {
-    public class GoogleSignInApi : Java.Lang.Object
+    public interface IGoogleSignInApi
+    {
+        Intent GetSignInIntent(Android.Gms.Common.Apis.GoogleApiClient client);
+
+        GoogleSignInResult GetSignInResultFromIntent(Intent data);
+    }
+
+    internal class GoogleSignInApi : Java.Lang.Object, IGoogleSignInApi
     {
         public Intent GetSignInIntent(Android.Gms.Common.Apis.GoogleApiClient client)
         {

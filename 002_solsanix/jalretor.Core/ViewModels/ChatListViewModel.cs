@@ -26,7 +26,7 @@ namespace jalretor.Core.ViewModels
 
         public MvxObservableCollection<ChannelInfo> Channels { get; } = new MvxObservableCollection<ChannelInfo>();
 
-        public IMvxCommand<ChannelInfo> OpenChannelCommand { get; }
+        public IMvxAsyncCommand<ChannelInfo> OpenChannelCommand { get; }
 
         public string SearchText
         {

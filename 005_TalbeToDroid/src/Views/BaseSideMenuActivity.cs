@@ -12,14 +12,11 @@ using Android.Widget;
 using FFImageLoading;
 using FFImageLoading.Cross;
 using FFImageLoading.Transformations;
-using FFImageLoading.Views;
 using FFImageLoading.Work;
 using LanlaRia.Core.Services.Interfaces;
-using LanlaRia.Core.Models.Other;
 using TalbeTo.Core.ViewModels.Base;
 using CyveVia.Core.Constants;
 using CyveVia.Core.Messages;
-using CyveVia.Core.Models.ServiceModels.Databases;
 using CyveVia.Droid.Utils;
 using CyveVia.Droid.Views;
 using MvvmCross;
@@ -195,7 +192,7 @@ namespace TalbeTo.Droid.Views
         /// </summary>
         public void HandleSelectedMedia(byte[] bytes)
         {
-            ImageService.Instance.LoadStream(ct => Task.FromResult((Stream)new MemoryStream(bytes)))
+            ImageService.Instance.LoadStream(ct => System.Threading.Tasks.Task.FromResult((Stream)new MemoryStream(bytes)))
                 .Transform(new CircleTransformation())
                 .LoadingPlaceholder(ConfigUtil.defaultBaseImgUrl, ImageSource.Filepath)
                 .FadeAnimation(true, true, 5).Into(_avatarImageView);

@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using Contacts.Droid.Views.Adapter;
 using TalbeTo.Core.ViewModels;
-using TalbeTo.Core.ViewModels.Appointments;
 using TalbeTo.Core.ViewModels.Base;
 using TalbeTo.Core.ViewModels.Customers;
 using TalbeTo.Droid.CustomControls;

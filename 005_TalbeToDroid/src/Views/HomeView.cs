@@ -3,11 +3,9 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using TalbeTo.Core.ViewModels;
-using TalbeTo.Core.ViewModels.Reports;
 using CyveVia.Core;
 using CyveVia.Core.Constants;
 using CyveVia.Core.ViewModels.Base;
-using CyveVia.Droid.Utils.BindingConverters;
 using CyveVia.Droid.CustomControls;
 using CyveVia.Droid.Views;
 using MvvmCross.Droid.Support.V7.RecyclerView;
@@ -46,7 +44,7 @@ namespace TalbeTo.Droid.Views
         {
             // Brings the drawer toggle icon in line with the drawer's current open or closed
             // state.
-            ParentActivity.DrawerToggle.SyncState();
+            ((LandingView)ParentActivity).DrawerToggle.SyncState();
 
             _buttonSwipeRecyclerView = (ButtonSwipeRecyclerView)View.FindViewById(Resource.Id.home_swipe_button);
             var RecyclerView = View.FindViewById<MvxRecyclerView>(Resource.Id.home_recycler_view);

@@ -3,7 +3,6 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Webkit;
 using Android.Widget;
-using CyveVia.Core.Models.ServiceModels.Databases;
 using TalbeTo.Core.ViewModels;
 using CyveVia.Droid.Views;
 using MvvmCross.Binding.BindingContext;

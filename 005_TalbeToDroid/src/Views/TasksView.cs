@@ -8,7 +8,6 @@ using TalbeTo.Core.ViewModels.Base;
 using TalbeTo.Droid.CustomControls;
 using CyveVia.Core.Constants;
 using CyveVia.Droid.CustomControls;
-using CyveVia.Droid.CustomListeners;
 using CyveVia.Droid.Utils;
 using CyveVia.Droid.Views;
 using MvvmCross.Platforms.Android.Binding.BindingContext;

@@ -60,7 +60,7 @@ namespace CyveVia.Droid.Views
 
             // Bound before SetContentView so view-model keyboard requests are wired as soon as the
             // activity exists.
-            this.CreateBinding().For(v => v.HideKeyboardFromViewModel).To(vm => vm.NotifyHideKeyboard).Apply();
+            this.CreateBinding().For(v => v.HideKeyboardFromViewModel).To<TViewModel>(vm => vm.NotifyHideKeyboard).Apply();
 
             SetContentView(LayoutResource);
 

@@ -10,7 +10,6 @@ using CyveVia.Droid.Views;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Android.Graphics;
-using Com.Naxam.Lib;
 using CyveVia.Droid;
 using CyveVia.Core.Constants;
 using System.Collections.Generic;

@@ -10,8 +10,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using TalbeTo.Core.Resources;
 using TalbeTo.Core.ViewModels.Customers;
-using TalbeTo.Droid.CustomControls.BindingVisibilityConverter;
-using TalbeTo.Droid.CustomControls.ProgressDialog;
 using CyveVia.Core.Constants;
 using CyveVia.Droid.Utils;
 using CyveVia.Droid.Views;

@@ -13,6 +13,7 @@ using Android.Gms.Maps.Model;
 using Android.Views;
 using System;
 using CyveVia.Core.Constants;
+using static CyveVia.Core.Constants.ViewConstants;
 using CyveVia.Droid.Utils;
 using Android.Support.V7.Widget.Helper;
 using TalbeTo.Droid.CustomControls;
@@ -157,13 +158,13 @@ namespace TalbeTo.Droid.Views.Customer
 			{
 				_latitude = (double)ViewModel.CustomerData.LocationData.Latitude;
 				_longitude = (double)ViewModel.CustomerData.LocationData.Longitude;
-				zoom = ViewModel.AndroidLowMapZoom;
+				zoom = (float)ViewModel.AndroidLowMapZoom;
 			}
 			else
 			{
 				_latitude = ViewModel.DefaultLatitude;
 				_longitude = ViewModel.DefaultLongitude;
-				zoom = ViewModel.AndroidHighMapZoom;
+				zoom = (float)ViewModel.AndroidHighMapZoom;
 			}
 
 			CameraPosition cameraPosition = new CameraPosition.Builder()

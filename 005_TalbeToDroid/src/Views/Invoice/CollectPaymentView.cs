@@ -5,7 +5,6 @@ using Android.Support.V7.App;
 using Android.Widget;
 using TalbeTo.Core.Resources;
 using TalbeTo.Core.ViewModels.Invoices;
-using TalbeTo.Droid.CustomControls.BindingVisibilityConverter;
 using CyveVia.Core.Constants;
 using CyveVia.Droid.Utils;
 using CyveVia.Droid.Views;

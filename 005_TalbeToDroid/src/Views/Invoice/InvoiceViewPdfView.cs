@@ -3,7 +3,6 @@ using Android.OS;
 using Android.Webkit;
 using Android.Widget;
 using TalbeTo.Core.ViewModels.Invoices;
-using TalbeTo.Droid.CustomControls.BindingVisibilityConverter;
 using CyveVia.Droid.Views;
 using MvvmCross.Binding.BindingContext;
 using View = Android.Views.View;

@@ -4,7 +4,6 @@ using Android.Webkit;
 using Android.Widget;
 using TalbeTo.Core.ViewModels;
 using TalbeTo.Droid.CustomControls;
-using TalbeTo.Droid.CustomControls.BindingVisibilityConverter;
 using CyveVia.Core.Constants;
 using CyveVia.Droid.Views;
 using Xamarin.Auth;

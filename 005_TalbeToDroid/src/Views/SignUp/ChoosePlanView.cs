@@ -15,7 +15,6 @@ using MvvmCross.Commands;
 using MvvmCross.Droid.Support.V4;
 using MvvmCross.Droid.Support.V7.RecyclerView;
 using System.Collections.Generic;
-using Xamarin.Android.Net;
 
 namespace TalbeTo.Droid.Views.SignUp
 {

@@ -16,6 +16,7 @@ using CyveVia.Droid.Views;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Android.Runtime;
 using CyveVia.Core.Constants;
+using static CyveVia.Core.Constants.ViewConstants;
 using CyveVia.Droid.Utils;
 
 namespace TalbeTo.Droid.Views.Task
