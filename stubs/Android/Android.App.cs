@@ -19,8 +19,6 @@ namespace Android.App
 
     public class Application : ContextWrapper
     {
-        private readonly List<IActivityLifecycleCallbacks> _callbacks = new List<IActivityLifecycleCallbacks>();
-
         public Application()
         {
         }
@@ -40,28 +38,6 @@ namespace Android.App
         {
         }
 
-        public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => _callbacks.Add(callback);
-
-        public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => _callbacks.Remove(callback);
-
-        internal void Notify(Action<IActivityLifecycleCallbacks> call)
-        {
-            foreach (var callback in _callbacks.ToList())
-            {
-                call(callback);
-            }
-        }
-
-        public interface IActivityLifecycleCallbacks : Android.Runtime.IJavaObject
-        {
-            void OnActivityCreated(Activity activity, Bundle savedInstanceState);
-            void OnActivityStarted(Activity activity);
-            void OnActivityResumed(Activity activity);
-            void OnActivityPaused(Activity activity);
-            void OnActivityStopped(Activity activity);
-            void OnActivitySaveInstanceState(Activity activity, Bundle outState);
-            void OnActivityDestroyed(Activity activity);
-        }
     }
 
     public class Service : ContextWrapper
@@ -82,7 +58,6 @@ namespace Android.App
         {
         }
 
-        public virtual IBinder OnBind(Intent intent) => null;
     }
 
     public class Activity : ContextThemeWrapper
@@ -279,10 +254,6 @@ namespace Android.App
 
         public void SetCancelable(bool flag) => Cancelable = flag;
 
-        public void SetCanceledOnTouchOutside(bool cancel)
-        {
-        }
-
         public void Create()
         {
             if (!_created)
@@ -321,7 +292,6 @@ namespace Android.App
             Dismiss();
         }
 
-        public void Hide() => Dismiss();
     }
 
     /// <summary>Keeps title, message and buttons; the device reads them and presses a button with GetButton(which).PerformClick().</summary>
@@ -421,11 +391,9 @@ namespace Android.App
         {
         }
 
-        public bool Indeterminate { get; set; }
-
         public static ProgressDialog Show(Context context, string title, string message, bool indeterminate)
         {
-            var dialog = new ProgressDialog(context) { Indeterminate = indeterminate };
+            var dialog = new ProgressDialog(context);
             dialog.SetTitle(title);
             dialog.SetMessage(message);
             dialog.Show();
@@ -446,37 +414,18 @@ namespace Android.App
             SetButton((int)DialogButtonType.Negative, "Cancel", null);
         }
 
-        public DatePickerDialog(Context context, EventHandler<DateSetEventArgs> callBack, int year, int month, int dayOfMonth)
-            : this(context, (IOnDateSetListener)null, year, month, dayOfMonth)
-        {
-            DateSet += callBack;
-        }
-
         public DatePicker DatePicker { get; } = new DatePicker(null);
-
-        public event EventHandler<DateSetEventArgs> DateSet;
 
         public void UpdateDate(int year, int month, int dayOfMonth) => DatePicker.UpdateDate(year, month, dayOfMonth);
 
         private void SetDate()
         {
             _listener?.OnDateSet(DatePicker, DatePicker.Year, DatePicker.Month, DatePicker.DayOfMonth);
-            DateSet?.Invoke(this, new DateSetEventArgs(DatePicker.Year, DatePicker.Month, DatePicker.DayOfMonth));
         }
 
         public interface IOnDateSetListener : Android.Runtime.IJavaObject
         {
             void OnDateSet(DatePicker view, int year, int month, int dayOfMonth);
-        }
-
-        public class DateSetEventArgs : EventArgs
-        {
-            public DateSetEventArgs(int year, int month, int dayOfMonth)
-            {
-                Date = new DateTime(year, month + 1, dayOfMonth);
-            }
-
-            public DateTime Date { get; }
         }
     }
 
@@ -517,7 +466,6 @@ namespace Android.App
         public Context Context => Activity;
         public Bundle Arguments { get; set; }
         public string Tag { get; internal set; }
-        public bool IsAdded => Activity != null;
         public View View { get; internal set; }
 
         public virtual void OnAttach(Context context)
@@ -600,7 +548,6 @@ namespace Android.App
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this, _activity);
 
-        public Fragment FindFragmentByTag(string tag) => Fragments.LastOrDefault(f => f.Tag == tag);
     }
 
     /// <summary>Commit runs each added fragment's lifecycle at once.</summary>
@@ -694,24 +641,16 @@ namespace Android.App
         public bool NoHistory { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
         public LaunchMode LaunchMode { get; set; }
-        public string Name { get; set; }
-        public bool Exported { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = false, Inherited = false)]
     public sealed class ApplicationAttribute : Attribute
     {
-        public string Label { get; set; }
-        public string Icon { get; set; }
-        public string Theme { get; set; }
-        public string Name { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
     public sealed class ServiceAttribute : Attribute
     {
-        public string Name { get; set; }
-        public bool Exported { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
@@ -726,19 +665,5 @@ namespace Android.App
         public string[] Categories { get; set; }
         public string DataScheme { get; set; }
         public string DataHost { get; set; }
-        public string DataPathPrefix { get; set; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true, Inherited = false)]
-    public sealed class MetaDataAttribute : Attribute
-    {
-        public MetaDataAttribute(string name)
-        {
-            Name = name;
-        }
-
-        public string Name { get; }
-        public string Value { get; set; }
-        public string Resource { get; set; }
     }
 }

@@ -12,7 +12,6 @@ namespace Android.Content
         public const string InputMethodService = "input_method";
         public const string NotificationService = "notification";
         public const string WindowService = "window";
-        public const string LayoutInflaterService = "layout_inflater";
 
         private static readonly Dictionary<string, SharedPreferences> Preferences = new Dictionary<string, SharedPreferences>();
         private Resources _resources;
@@ -30,7 +29,6 @@ namespace Android.Content
         public virtual AssetManager Assets => Resources.Assets;
         public virtual string PackageName => "com.talbeto.pro";
         public virtual ApplicationInfo ApplicationInfo { get; } = new ApplicationInfo();
-        public virtual Context ApplicationContext => Android.App.Application.Context ?? this;
         public virtual PackageManager PackageManager { get; } = new PackageManager();
         public virtual ContentResolver ContentResolver => _contentResolver ??= new ContentResolver();
 
@@ -44,8 +42,6 @@ namespace Android.Content
                     return new Android.App.NotificationManager();
                 case WindowService:
                     return new Android.Views.WindowManager();
-                case LayoutInflaterService:
-                    return new Android.Views.LayoutInflater(this);
                 default:
                     return null;
             }
@@ -152,7 +148,6 @@ namespace Android.Content
         public const string ActionMain = "android.intent.action.MAIN";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
-        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
 
         public Intent()
         {
@@ -201,13 +196,7 @@ namespace Android.Content
 
         public Intent PutExtra(string name, string value) { ExtrasForWrite().PutString(name, value); return this; }
         public Intent PutExtra(string name, int value) { ExtrasForWrite().PutInt(name, value); return this; }
-        public Intent PutExtra(string name, long value) { ExtrasForWrite().PutLong(name, value); return this; }
-        public Intent PutExtra(string name, bool value) { ExtrasForWrite().PutBoolean(name, value); return this; }
-        public Intent PutExtra(string name, double value) { ExtrasForWrite().PutDouble(name, value); return this; }
-        public Intent PutExtra(string name, Bundle value) { ExtrasForWrite().PutBundle(name, value); return this; }
         public Intent PutExtra(string name, IParcelable value) { ExtrasForWrite().PutParcelable(name, value); return this; }
-        public Intent PutExtra(string name, Java.IO.ISerializable value) { ExtrasForWrite().PutSerializable(name, value); return this; }
-        public Intent PutExtra(string name, string[] value) { ExtrasForWrite().PutStringArray(name, value); return this; }
 
         public Intent PutExtras(Bundle extras)
         {
@@ -215,12 +204,6 @@ namespace Android.Content
             return this;
         }
 
-        public bool HasExtra(string name) => Extras != null && Extras.ContainsKey(name);
-        public string GetStringExtra(string name) => Extras?.GetString(name);
-        public int GetIntExtra(string name, int defaultValue) => Extras == null ? defaultValue : Extras.GetInt(name, defaultValue);
-        public long GetLongExtra(string name, long defaultValue) => Extras == null ? defaultValue : Extras.GetLong(name, defaultValue);
-        public bool GetBooleanExtra(string name, bool defaultValue) => Extras == null ? defaultValue : Extras.GetBoolean(name, defaultValue);
-        public Bundle GetBundleExtra(string name) => Extras?.GetBundle(name);
         public Java.Lang.Object GetParcelableExtra(string name) => Extras?.GetParcelable(name) as Java.Lang.Object;
         public Java.IO.ISerializable GetSerializableExtra(string name) => Extras?.GetSerializable(name);
 
@@ -229,7 +212,6 @@ namespace Android.Content
         public Intent SetType(string type) { Type = type; return this; }
         public Intent SetPackage(string packageName) { Package = packageName; return this; }
         public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
-        public Intent SetAction(string action) { Action = action; return this; }
 
         /// <summary>The device answers every intent, so something always handles it.</summary>
         public ComponentName ResolveActivity(PackageManager pm) => Component ?? new ComponentName("device", Action ?? string.Empty);
@@ -338,13 +320,6 @@ namespace Android.Content.Res
 
     public class ColorStateList : Java.Lang.Object
     {
-        public ColorStateList(Android.Graphics.Color color)
-        {
-            DefaultColor = color;
-        }
-
-        public Android.Graphics.Color DefaultColor { get; }
-
-        public static ColorStateList ValueOf(Android.Graphics.Color color) => new ColorStateList(color);
+        public static ColorStateList ValueOf(Android.Graphics.Color color) => new ColorStateList();
     }
 }

@@ -42,16 +42,6 @@ namespace Android.Graphics
         public static Color Gray => new Color(136, 136, 136);
         public static Color Red => new Color(255, 0, 0);
 
-        public static Color ParseColor(string colorString)
-        {
-            var hex = (colorString ?? string.Empty).TrimStart('#');
-            if (hex.Length == 6)
-            {
-                hex = "FF" + hex;
-            }
-            return int.TryParse(hex, System.Globalization.NumberStyles.HexNumber, null, out var argb) ? new Color(argb) : Black;
-        }
-
         public static implicit operator int(Color color) => color.ToArgb();
     }
 
@@ -108,12 +98,7 @@ namespace Android.Graphics
         public string Name { get; }
         public TypefaceStyle Style { get; }
 
-        public static Typeface Default { get; } = new Typeface("sans-serif", TypefaceStyle.Normal);
-        public static Typeface DefaultBold { get; } = new Typeface("sans-serif", TypefaceStyle.Bold);
-
         public static Typeface CreateFromAsset(AssetManager mgr, string path) => new Typeface(path, TypefaceStyle.Normal);
-        public static Typeface Create(Typeface family, TypefaceStyle style) => new Typeface(family?.Name, style);
-        public static Typeface Create(string familyName, TypefaceStyle style) => new Typeface(familyName, style);
     }
 
     public class Paint : Java.Lang.Object
@@ -144,20 +129,11 @@ namespace Android.Graphics
             _bytes = bytes ?? new byte[0];
         }
 
-        public int Width { get; set; }
-        public int Height { get; set; }
-
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {
             stream.Write(_bytes, 0, _bytes.Length);
             return true;
         }
-
-        public void Recycle()
-        {
-        }
-
-        public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap(null) { Width = width, Height = height };
 
         public enum CompressFormat
         {
@@ -317,18 +293,12 @@ namespace Android.Text
 
     public class TextChangedEventArgs : EventArgs
     {
-        public TextChangedEventArgs(Java.Lang.ICharSequence text, int start, int before, int after)
+        public TextChangedEventArgs(Java.Lang.ICharSequence text)
         {
             Text = text?.ToString();
-            Start = start;
-            BeforeCount = before;
-            AfterCount = after;
         }
 
         public string Text { get; }
-        public int Start { get; }
-        public int BeforeCount { get; }
-        public int AfterCount { get; }
     }
 
     public class AfterTextChangedEventArgs : EventArgs
@@ -344,11 +314,7 @@ namespace Android.Text
 
 namespace Android.Text.Style
 {
-    public abstract class CharacterStyle : Java.Lang.Object
-    {
-    }
-
-    public abstract class MetricAffectingSpan : CharacterStyle
+    public abstract class MetricAffectingSpan : Java.Lang.Object
     {
         public abstract void UpdateMeasureState(TextPaint p);
 
@@ -357,7 +323,7 @@ namespace Android.Text.Style
         }
     }
 
-    public class ForegroundColorSpan : CharacterStyle
+    public class ForegroundColorSpan : Java.Lang.Object
     {
         public ForegroundColorSpan(Android.Graphics.Color color)
         {

@@ -26,19 +26,11 @@ namespace Android
         public static class Color
         {
             public const int Transparent = 17170445;
-            public const int White = 17170443;
-            public const int Black = 17170444;
         }
 
         public static class Layout
         {
-            public const int SimpleListItem1 = 17367043;
             public const int SimpleDropDownItem1Line = 17367050;
-        }
-
-        public static class Id
-        {
-            public const int Home = 16908332;
         }
     }
 }
@@ -58,23 +50,7 @@ namespace Android.Net
         private System.Uri Parsed => System.Uri.TryCreate(_text, UriKind.Absolute, out var uri) ? uri : null;
 
         public string Scheme => Parsed?.Scheme;
-        public string Host => Parsed?.Host;
         public string Path => Parsed == null ? _text : System.Uri.UnescapeDataString(Parsed.AbsolutePath);
-        public string Query => Parsed?.Query.TrimStart('?');
-        public string LastPathSegment => Path?.Split('/')[^1];
-
-        public string GetQueryParameter(string key)
-        {
-            foreach (var part in (Query ?? string.Empty).Split('&'))
-            {
-                var pair = part.Split('=', 2);
-                if (pair[0] == key)
-                {
-                    return pair.Length > 1 ? System.Uri.UnescapeDataString(pair[1]) : string.Empty;
-                }
-            }
-            return null;
-        }
 
         public Uri NormalizeScheme() => new Uri(Parsed == null ? _text : Scheme.ToLowerInvariant() + _text.Substring(Scheme.Length));
 
@@ -85,8 +61,6 @@ namespace Android.Net
         public static Uri FromFile(string path) => new Uri(new System.Uri(System.IO.Path.GetFullPath(path)).AbsoluteUri);
 
         public static string Encode(string s) => s == null ? null : System.Uri.EscapeDataString(s);
-
-        public static string Decode(string s) => s == null ? null : System.Uri.UnescapeDataString(s);
     }
 }
 
@@ -129,7 +103,6 @@ namespace Android.Provider
         public const string ActionVideoCapture = "android.media.action.VIDEO_CAPTURE";
         public const string ExtraDurationLimit = "android.intent.extra.durationLimit";
         public const string ExtraVideoQuality = "android.intent.extra.videoQuality";
-        public const string ExtraOutput = "output";
 
         public static class Images
         {
@@ -182,9 +155,7 @@ namespace Android.Locations
         public string Thoroughfare { get; set; }
         public string AdminArea { get; set; }
         public string PostalCode { get; set; }
-        public IList<string> AddressLines { get; } = new List<string>();
-
-        public string GetAddressLine(int index) => index >= 0 && index < AddressLines.Count ? AddressLines[index] : null;
+        public string GetAddressLine(int index) => null;
     }
 
     /// <summary>The device has no geocoding service: no address is found.</summary>
@@ -238,15 +209,10 @@ namespace Android.Webkit
         public bool JavaScriptEnabled { get; set; }
         public bool DomStorageEnabled { get; set; }
         public bool LoadWithOverviewMode { get; set; }
-        public bool UseWideViewPort { get; set; }
         public bool BuiltInZoomControls { get; set; }
-        public bool DisplayZoomControls { get; set; }
-        public bool AllowFileAccess { get; set; }
         public bool AllowFileAccessFromFileURLs { get; set; }
         public bool AllowUniversalAccessFromFileURLs { get; set; }
-        public LayoutAlgorithm Algorithm { get; private set; }
-
-        public void SetLayoutAlgorithm(LayoutAlgorithm l) => Algorithm = l;
+        public void SetLayoutAlgorithm(LayoutAlgorithm l) { }
 
         public enum LayoutAlgorithm
         {
@@ -274,31 +240,20 @@ namespace Android.Util
     {
     }
 
-    public enum ComplexUnitType
-    {
-        Px = 0,
-        Dip = 1,
-        Sp = 2,
-    }
-
     /// <summary>The device stand-in's screen: 1080 x 1920 pixels at density 3.</summary>
     public class DisplayMetrics : Java.Lang.Object
     {
         public int WidthPixels { get; set; }
         public int HeightPixels { get; set; }
         public float Density { get; set; }
-        public int DensityDpi { get; set; }
-        public float ScaledDensity { get; set; }
 
-        internal static DisplayMetrics Device() => new DisplayMetrics { WidthPixels = 1080, HeightPixels = 1920, Density = 3f, DensityDpi = 480, ScaledDensity = 3f };
+        internal static DisplayMetrics Device() => new DisplayMetrics { WidthPixels = 1080, HeightPixels = 1920, Density = 3f };
 
         internal void CopyFrom(DisplayMetrics other)
         {
             WidthPixels = other.WidthPixels;
             HeightPixels = other.HeightPixels;
             Density = other.Density;
-            DensityDpi = other.DensityDpi;
-            ScaledDensity = other.ScaledDensity;
         }
     }
 
@@ -308,10 +263,5 @@ namespace Android.Util
         public static int Info(string tag, string msg) => 0;
         public static int Warn(string tag, string msg) => 0;
         public static int Error(string tag, string msg) => 0;
-    }
-
-    public static class TypedValue
-    {
-        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => unit == ComplexUnitType.Px ? value : value * metrics.Density;
     }
 }

@@ -30,13 +30,6 @@ namespace Android.OS
             PutAll(b);
         }
 
-        public int Size() => _values.Count;
-        public bool IsEmpty => _values.Count == 0;
-        public ICollection<string> KeySet() => _values.Keys;
-        public bool ContainsKey(string key) => key != null && _values.ContainsKey(key);
-        public void Remove(string key) => _values.Remove(key);
-        public void Clear() => _values.Clear();
-
         public void PutAll(Bundle bundle)
         {
             if (bundle == null)
@@ -51,14 +44,7 @@ namespace Android.OS
 
         public void PutString(string key, string value) => _values[key] = value;
         public void PutInt(string key, int value) => _values[key] = value;
-        public void PutLong(string key, long value) => _values[key] = value;
-        public void PutBoolean(string key, bool value) => _values[key] = value;
-        public void PutDouble(string key, double value) => _values[key] = value;
-        public void PutFloat(string key, float value) => _values[key] = value;
-        public void PutBundle(string key, Bundle value) => _values[key] = value;
         public void PutParcelable(string key, IParcelable value) => _values[key] = value;
-        public void PutSerializable(string key, Java.IO.ISerializable value) => _values[key] = value;
-        public void PutStringArray(string key, string[] value) => _values[key] = value;
 
         private T Read<T>(string key, T defaultValue) => key != null && _values.TryGetValue(key, out var v) && v is T t ? t : defaultValue;
 
@@ -66,16 +52,8 @@ namespace Android.OS
         public string GetString(string key, string defaultValue) => Read(key, defaultValue);
         public int GetInt(string key) => Read(key, 0);
         public int GetInt(string key, int defaultValue) => Read(key, defaultValue);
-        public long GetLong(string key) => Read(key, 0L);
-        public long GetLong(string key, long defaultValue) => Read(key, defaultValue);
-        public bool GetBoolean(string key) => Read(key, false);
-        public bool GetBoolean(string key, bool defaultValue) => Read(key, defaultValue);
-        public double GetDouble(string key) => Read(key, 0d);
-        public float GetFloat(string key) => Read(key, 0f);
-        public Bundle GetBundle(string key) => Read<Bundle>(key, null);
         public IParcelable GetParcelable(string key) => Read<IParcelable>(key, null);
         public Java.IO.ISerializable GetSerializable(string key) => Read<Java.IO.ISerializable>(key, null);
-        public string[] GetStringArray(string key) => Read<string[]>(key, null);
 
         /// <summary>Java objects come back as they were put; a string comes back as a Java string.</summary>
         public Java.Lang.Object Get(string key)
@@ -101,7 +79,6 @@ namespace Android.OS
     {
         public static string Device { get; set; } = "generic_x86";
         public static string Model { get; set; } = "Android SDK built for x86";
-        public static string Manufacturer { get; set; } = "Google";
 
         public static class VERSION
         {
@@ -111,27 +88,9 @@ namespace Android.OS
         }
     }
 
-    public class Looper : Java.Lang.Object
-    {
-        public static Looper MainLooper { get; } = new Looper();
-    }
-
     /// <summary>Posted work runs on the thread pool after its delay; the device has no UI thread.</summary>
     public class Handler : Java.Lang.Object
     {
-        public Handler()
-        {
-        }
-
-        public Handler(Looper looper)
-        {
-        }
-
-        public bool Post(Action action)
-        {
-            return PostDelayed(action, 0);
-        }
-
         public bool PostDelayed(Action action, long delayMillis)
         {
             Task.Delay(TimeSpan.FromMilliseconds(Math.Max(0, delayMillis))).ContinueWith(_ => action());

@@ -97,8 +97,6 @@ namespace Android.Views
         IMenuItem SetTitle(string title);
         IMenuItem SetTitle(Java.Lang.ICharSequence title);
         IMenuItem SetVisible(bool visible);
-        IMenuItem SetIcon(int iconRes);
-        IMenuItem SetChecked(bool isChecked);
     }
 
     public interface IMenu : Android.Runtime.IJavaObject
@@ -142,8 +140,6 @@ namespace Android.Views
             public IMenuItem SetTitle(string title) => SetTitle(new Java.Lang.String(title));
             public IMenuItem SetTitle(Java.Lang.ICharSequence title) { TitleFormatted = title; return this; }
             public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
-            public IMenuItem SetIcon(int iconRes) => this;
-            public IMenuItem SetChecked(bool isChecked) => this;
 
             public override string ToString() => TitleFormatted?.ToString();
         }
@@ -152,7 +148,6 @@ namespace Android.Views
     public class Display : Java.Lang.Object
     {
         public void GetRealMetrics(DisplayMetrics outMetrics) => outMetrics.CopyFrom(DisplayMetrics.Device());
-        public void GetMetrics(DisplayMetrics outMetrics) => outMetrics.CopyFrom(DisplayMetrics.Device());
     }
 
     public interface IWindowManager : Android.Runtime.IJavaObject
@@ -197,19 +192,12 @@ namespace Android.Views
 
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
-            var view = new FrameLayoutRoot(_context ?? root?.Context) { LayoutResource = resource };
+            var view = new Android.Widget.FrameLayout(_context ?? root?.Context) { LayoutResource = resource };
             if (attachToRoot && root != null)
             {
                 root.AddView(view);
             }
             return view;
-        }
-
-        private sealed class FrameLayoutRoot : Android.Widget.FrameLayout
-        {
-            public FrameLayoutRoot(Context context) : base(context)
-            {
-            }
         }
     }
 
@@ -245,13 +233,10 @@ namespace Android.Views
         public virtual bool Enabled { get; set; } = true;
         public bool Focusable { get; set; } = true;
         public bool HasFocus { get; private set; }
-        public bool IsFocused => HasFocus;
         public bool Selected { get; set; }
-        public float Alpha { get; set; } = 1f;
         public string ContentDescription { get; set; }
         public Drawable Background { get; set; } = new ColorDrawable(Color.Transparent);
         public ColorStateList BackgroundTintList { get; set; }
-        public ViewGroup.LayoutParams LayoutParameters { get; set; }
         public ViewGroup Parent { get; internal set; }
         public View RootView => Parent?.RootView ?? this;
         public IBinder WindowToken { get; } = new Android.OS.Binder();
@@ -282,7 +267,6 @@ namespace Android.Views
 
         public event EventHandler<FocusChangeEventArgs> FocusChange;
         public event EventHandler<TouchEventArgs> Touch;
-        public event EventHandler<LongClickEventArgs> LongClick;
 
         public void SetOnClickListener(IOnClickListener l)
         {
@@ -309,25 +293,6 @@ namespace Android.Views
                 _click?.Invoke(this, EventArgs.Empty);
             }
             return handled;
-        }
-
-        public bool PerformLongClick()
-        {
-            var args = new LongClickEventArgs(true);
-            LongClick?.Invoke(this, args);
-            return args.Handled;
-        }
-
-        /// <summary>What a touch does: the touch listener, then the Touch handlers.</summary>
-        public bool DispatchTouch(MotionEvent e)
-        {
-            if (_touchListener != null && _touchListener.OnTouch(this, e))
-            {
-                return true;
-            }
-            var args = new TouchEventArgs(true, e);
-            Touch?.Invoke(this, args);
-            return Touch != null ? args.Handled : OnTouchEvent(e);
         }
 
         public virtual bool OnTouchEvent(MotionEvent e) => false;
@@ -373,14 +338,9 @@ namespace Android.Views
 
         public void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
         public void SetBackgroundResource(int resid) => Background = new ColorDrawable(Color.Transparent);
-        public void SetBackgroundDrawable(Drawable d) => Background = d;
-        public void SetBackground(Drawable d) => Background = d;
-        public void SetMinimumHeight(int minHeight) { }
         public void SetTag(int key, Java.Lang.Object tag) => Tag = tag;
         public bool Post(Action action) { action(); return true; }
-        public void Invalidate() { }
         public void StartAnimation(Android.Views.Animations.Animation animation) { }
-        public void RequestLayout() { }
 
         public View FindViewById(int id) => Find(id) ?? AddFound(Android.App.DeviceHooks.MakeUnknownView(id, Context), id);
 
@@ -473,16 +433,6 @@ namespace Android.Views
             public bool Handled { get; set; }
             public MotionEvent Event { get; }
         }
-
-        public class LongClickEventArgs : EventArgs
-        {
-            public LongClickEventArgs(bool handled)
-            {
-                Handled = handled;
-            }
-
-            public bool Handled { get; set; }
-        }
     }
 
     public class ViewGroup : View
@@ -521,30 +471,11 @@ namespace Android.Views
             child.Parent = this;
         }
 
-        public void AddView(View child, int index)
-        {
-            AddView(child);
-        }
-
-        public void AddView(View child, LayoutParams layoutParams)
-        {
-            child.LayoutParameters = layoutParams;
-            AddView(child);
-        }
-
         public virtual void RemoveView(View child)
         {
             if (_children.Remove(child))
             {
                 child.Parent = null;
-            }
-        }
-
-        public void RemoveAllViews()
-        {
-            foreach (var child in _children.ToList())
-            {
-                RemoveView(child);
             }
         }
 
@@ -579,26 +510,6 @@ namespace Android.Views
 
             public int Width { get; set; }
             public int Height { get; set; }
-        }
-
-        public class MarginLayoutParams : LayoutParams
-        {
-            public MarginLayoutParams(int width, int height) : base(width, height)
-            {
-            }
-
-            public int LeftMargin { get; set; }
-            public int TopMargin { get; set; }
-            public int RightMargin { get; set; }
-            public int BottomMargin { get; set; }
-
-            public void SetMargins(int left, int top, int right, int bottom)
-            {
-                LeftMargin = left;
-                TopMargin = top;
-                RightMargin = right;
-                BottomMargin = bottom;
-            }
         }
     }
 }
@@ -635,6 +546,5 @@ namespace Android.Views.InputMethods
         public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags) => true;
         public bool HideSoftInputFromWindow(IBinder windowToken, int flags) => true;
         public bool ShowSoftInput(View view, ShowFlags flags) => true;
-        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) { }
     }
 }

@@ -86,7 +86,7 @@ namespace Android.Widget
                 _text = value ?? new Java.Lang.String(string.Empty);
                 if (before != _text.ToString())
                 {
-                    TextChanged?.Invoke(this, new TextChangedEventArgs(_text, 0, before.Length, _text.ToString().Length));
+                    TextChanged?.Invoke(this, new TextChangedEventArgs(_text));
                     AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs(new Editable(_text.ToString())));
                 }
             }
@@ -96,23 +96,17 @@ namespace Android.Widget
         public string Error { get; set; }
         public Typeface Typeface { get; set; }
         public InputTypes InputType { get; set; }
-        public ImeAction ImeOptions { get; set; }
         public int CompoundDrawablePadding { get; set; }
         public int CompoundPaddingRight => PaddingRight;
         public Color CurrentTextColor { get; private set; } = Color.Black;
-        public GravityFlags Gravity { get; set; }
         public IInputFilter[] Filters { get; private set; } = new IInputFilter[0];
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
-        public event EventHandler<EditorActionEventArgs> EditorAction;
 
         public void SetText(string text, BufferType type) => Text = text;
         public void SetTypeface(Typeface tf, TypefaceStyle style) => Typeface = tf;
         public void SetTextColor(Color color) => CurrentTextColor = color;
-        public void SetTextColor(ColorStateList colors) => CurrentTextColor = colors?.DefaultColor ?? CurrentTextColor;
-        public void SetTextSize(ComplexUnitType unit, float size) { }
-        public void SetHintTextColor(Color color) { }
         public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) { }
         public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) { }
         public void SetFilters(IInputFilter[] filters) => Filters = filters ?? new IInputFilter[0];
@@ -120,7 +114,6 @@ namespace Android.Widget
         /// <summary>What the keyboard's action key does.</summary>
         public virtual void OnEditorAction(ImeAction actionCode)
         {
-            EditorAction?.Invoke(this, new EditorActionEventArgs(true, actionCode, null));
         }
 
         public virtual bool OnKeyPreIme(Keycode keyCode, KeyEvent e) => false;
@@ -130,20 +123,6 @@ namespace Android.Widget
             Normal = 0,
             Spannable = 1,
             Editable = 2,
-        }
-
-        public class EditorActionEventArgs : EventArgs
-        {
-            public EditorActionEventArgs(bool handled, ImeAction actionId, KeyEvent e)
-            {
-                Handled = handled;
-                ActionId = actionId;
-                Event = e;
-            }
-
-            public bool Handled { get; set; }
-            public ImeAction ActionId { get; }
-            public KeyEvent Event { get; }
         }
     }
 
@@ -286,11 +265,8 @@ namespace Android.Widget
         }
 
         public Bitmap Bitmap { get; private set; }
-        public Drawable Drawable { get; private set; }
-
         public void SetImageResource(int resId) { }
         public void SetImageBitmap(Bitmap bm) => Bitmap = bm;
-        public void SetImageDrawable(Drawable drawable) => Drawable = drawable;
         public void SetColorFilter(Color color) { }
     }
 
@@ -334,28 +310,12 @@ namespace Android.Widget
         {
         }
 
-        public Orientation Orientation { get; set; }
-
-        public new class LayoutParams : MarginLayoutParams
+        public new class LayoutParams : ViewGroup.LayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height)
             {
             }
-
-            public LayoutParams(int width, int height, float weight) : base(width, height)
-            {
-                Weight = weight;
-            }
-
-            public float Weight { get; set; }
-            public GravityFlags Gravity { get; set; }
         }
-    }
-
-    public enum Orientation
-    {
-        Horizontal = 0,
-        Vertical = 1,
     }
 
     public class RelativeLayout : ViewGroup
@@ -388,7 +348,6 @@ namespace Android.Widget
         public void Fling(int velocityY) { }
         public void SmoothScrollBy(int dx, int dy) => ScrollY += dy;
         public void SmoothScrollTo(int x, int y) => ScrollY = y;
-        public void ScrollTo(int x, int y) => ScrollY = y;
     }
 
     public class ProgressBar : View
@@ -401,9 +360,7 @@ namespace Android.Widget
         {
         }
 
-        public bool Indeterminate { get; set; }
         public int Progress { get; set; }
-        public int Max { get; set; } = 100;
     }
 
     public class SeekBar : ProgressBar
@@ -416,16 +373,6 @@ namespace Android.Widget
 
         public class ProgressChangedEventArgs : EventArgs
         {
-            public ProgressChangedEventArgs(SeekBar seekBar, int progress, bool fromUser)
-            {
-                SeekBar = seekBar;
-                Progress = progress;
-                FromUser = fromUser;
-            }
-
-            public SeekBar SeekBar { get; }
-            public int Progress { get; }
-            public bool FromUser { get; }
         }
     }
 
@@ -441,16 +388,6 @@ namespace Android.Widget
 
         public class RatingBarChangeEventArgs : EventArgs
         {
-            public RatingBarChangeEventArgs(RatingBar ratingBar, float rating, bool fromUser)
-            {
-                RatingBar = ratingBar;
-                Rating = rating;
-                FromUser = fromUser;
-            }
-
-            public RatingBar RatingBar { get; }
-            public float Rating { get; }
-            public bool FromUser { get; }
         }
     }
 
@@ -488,17 +425,9 @@ namespace Android.Widget
         }
     }
 
-    public interface IAdapter : Android.Runtime.IJavaObject
+    public interface IListAdapter : Android.Runtime.IJavaObject
     {
         int Count { get; }
-    }
-
-    public interface IListAdapter : IAdapter
-    {
-    }
-
-    public interface ISpinnerAdapter : IAdapter
-    {
     }
 
     public interface ISectionIndexer : Android.Runtime.IJavaObject
@@ -508,7 +437,7 @@ namespace Android.Widget
         Java.Lang.Object[] GetSections();
     }
 
-    public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
+    public abstract class BaseAdapter : Java.Lang.Object, IListAdapter
     {
         protected BaseAdapter()
         {
@@ -520,13 +449,12 @@ namespace Android.Widget
 
         public abstract int Count { get; }
 
-        public event EventHandler DataSetChanged;
-
-        public virtual void NotifyDataSetChanged() => DataSetChanged?.Invoke(this, EventArgs.Empty);
+        public virtual void NotifyDataSetChanged()
+        {
+        }
 
         public abstract View GetView(int position, View convertView, ViewGroup parent);
 
-        public virtual long GetItemId(int position) => position;
     }
 
     public class ArrayAdapter : BaseAdapter
@@ -557,22 +485,6 @@ namespace Android.Widget
 
         protected AdapterView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
-        }
-
-        public class ItemClickEventArgs : EventArgs
-        {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
-            {
-                Parent = parent;
-                View = view;
-                Position = position;
-                Id = id;
-            }
-
-            public AdapterView Parent { get; }
-            public View View { get; }
-            public int Position { get; }
-            public long Id { get; }
         }
     }
 
@@ -622,14 +534,6 @@ namespace Android.Widget
         }
 
         public IListAdapter Adapter { get; set; }
-
-        public event EventHandler<ItemClickEventArgs> ItemClick;
-
-        public bool PerformItemClick(View view, int position, long id)
-        {
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, view, position, id));
-            return ItemClick != null;
-        }
     }
 
     public class Spinner : AdapterView
@@ -641,11 +545,6 @@ namespace Android.Widget
         public Spinner(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public ISpinnerAdapter Adapter { get; set; }
-        public int SelectedItemPosition { get; private set; }
-
-        public void SetSelection(int position) => SelectedItemPosition = position;
     }
 
     public class DatePicker : FrameLayout
@@ -689,32 +588,23 @@ namespace Android.Widget
         public string Title { get; set; }
     }
 
-    public interface IMediaController : Android.Runtime.IJavaObject
-    {
-    }
-
     public class MediaController : FrameLayout
     {
         public MediaController(Context context) : base(context)
         {
         }
 
-        public View Anchor { get; private set; }
-        public IMediaPlayerControl Player { get; private set; }
-
-        public void SetAnchorView(View view) => Anchor = view;
-        public void SetMediaPlayer(IMediaPlayerControl player) => Player = player;
+        public void SetAnchorView(View view) { }
+        public void SetMediaPlayer(IMediaPlayerControl player) { }
 
         public interface IMediaPlayerControl : Android.Runtime.IJavaObject
         {
             void Start();
-            void Pause();
-            bool IsPlaying { get; }
         }
     }
 
     /// <summary>Keeps the video address and headers it is given; Start marks it playing.</summary>
-    public class VideoView : SurfaceView, MediaController.IMediaPlayerControl
+    public class VideoView : View, MediaController.IMediaPlayerControl
     {
         public VideoView(Context context) : base(context)
         {
@@ -742,35 +632,6 @@ namespace Android.Widget
 
         public void SetMediaController(MediaController controller) => MediaController = controller;
         public void Start() => IsPlaying = true;
-        public void Pause() => IsPlaying = false;
-        public void StopPlayback() => IsPlaying = false;
-    }
-
-    public class SurfaceView : View
-    {
-        public SurfaceView(Context context) : base(context)
-        {
-        }
-
-        public SurfaceView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-}
-
-namespace Android.Views
-{
-    [Flags]
-    public enum GravityFlags
-    {
-        NoGravity = 0,
-        Center = 17,
-        Start = 8388611,
-        End = 8388613,
-        Left = 3,
-        Right = 5,
-        Top = 48,
-        Bottom = 80,
     }
 }
 

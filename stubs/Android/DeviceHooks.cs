@@ -144,7 +144,6 @@ namespace Android.App
             {
                 top.Resumed = false;
                 top.OnPause();
-                Notify(a => a.OnActivityPaused(top));
             }
             lock (Gate)
             {
@@ -152,31 +151,27 @@ namespace Android.App
             }
 
             activity.OnCreate(null);
-            Notify(a => a.OnActivityCreated(activity, null));
             if (!activity.IsFinishing)
             {
                 activity.OnStart();
-                Notify(a => a.OnActivityStarted(activity));
                 activity.OnPostCreate(null);
                 if (TopActivity == activity)
                 {
                     activity.OnResume();
                     activity.Resumed = true;
-                    Notify(a => a.OnActivityResumed(activity));
                 }
             }
             activity.Created = true;
 
-            if (top != null && top.Created && !top.IsFinishing && !top.Resumed)
+            if (top != null && !top.IsFinishing && !top.Resumed)
             {
                 if (top.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true)
                 {
                     top.Finish();
                 }
-                else
+                else if (top.Created)
                 {
                     top.OnStop();
-                    Notify(a => a.OnActivityStopped(top));
                 }
             }
 
@@ -238,13 +233,10 @@ namespace Android.App
             {
                 activity.Resumed = false;
                 activity.OnPause();
-                Notify(a => a.OnActivityPaused(activity));
             }
             activity.OnStop();
-            Notify(a => a.OnActivityStopped(activity));
             activity.OnDestroy();
             activity.IsDestroyed = true;
-            Notify(a => a.OnActivityDestroyed(activity));
             if (activity.Caller != null && activity.RequestCode >= 0)
             {
                 activity.Caller.OnActivityResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
@@ -258,17 +250,10 @@ namespace Android.App
             {
                 top.OnRestart();
                 top.OnStart();
-                Notify(a => a.OnActivityStarted(top));
                 top.OnResume();
                 top.Resumed = true;
-                Notify(a => a.OnActivityResumed(top));
             }
             TopActivityChanged?.Invoke(top);
-        }
-
-        private static void Notify(Action<Application.IActivityLifecycleCallbacks> call)
-        {
-            (Application.Context as Application)?.Notify(call);
         }
 
         internal static void Showing(Dialog dialog)

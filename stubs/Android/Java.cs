@@ -43,8 +43,6 @@ namespace Java.Lang
 
         public int Value { get; }
 
-        public int IntValue() => Value;
-
         public override string ToString() => Value.ToString();
     }
 
@@ -58,11 +56,6 @@ namespace Java.Lang
         }
 
         public override string ToString() => _value;
-    }
-
-    public interface IRunnable
-    {
-        void Run();
     }
 
     public class Exception : System.Exception
@@ -140,13 +133,7 @@ namespace Android.Runtime
             Name = name;
         }
 
-        public RegisterAttribute(string name, string signature, string connector)
-        {
-            Name = name;
-        }
-
         public string Name { get; }
-        public bool DoNotGenerateAcw { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.All)]

@@ -23,7 +23,6 @@ namespace Android.Support.Design.Widget
         }
 
         public string Error { get; set; }
-        public bool ErrorEnabled { get; set; }
         public string Hint { get; set; }
     }
 
@@ -117,9 +116,6 @@ namespace Android.Support.Design.Widget
             return _headers[index];
         }
 
-        /// <summary>What tapping a menu entry does.</summary>
-        public void SelectItem(IMenuItem item) => NavigationItemSelected?.Invoke(this, new NavigationItemSelectedEventArgs(true, item));
-
         public class NavigationItemSelectedEventArgs : EventArgs
         {
             public NavigationItemSelectedEventArgs(bool handled, IMenuItem menuItem)
@@ -134,7 +130,7 @@ namespace Android.Support.Design.Widget
     }
 
     /// <summary>Keeps its tabs; selecting one raises TabUnselected then TabSelected, and turns a linked pager.</summary>
-    public class TabLayout : HorizontalScrollView
+    public class TabLayout : FrameLayout
     {
         private readonly List<Tab> _tabs = new List<Tab>();
         private ViewPager _viewPager;
@@ -152,7 +148,6 @@ namespace Android.Support.Design.Widget
 
         public event EventHandler<TabSelectedEventArgs> TabSelected;
         public event EventHandler<TabUnselectedEventArgs> TabUnselected;
-        public event EventHandler<TabReselectedEventArgs> TabReselected;
 
         public Tab NewTab() => new Tab(this);
 
@@ -196,7 +191,6 @@ namespace Android.Support.Design.Widget
             var previous = GetTabAt(SelectedTabPosition);
             if (previous == tab)
             {
-                TabReselected?.Invoke(this, new TabReselectedEventArgs(tab));
                 return;
             }
             SelectedTabPosition = tab.Position;
@@ -228,7 +222,6 @@ namespace Android.Support.Design.Widget
             public Tab SetText(string text) { Text = text; return this; }
             public Tab SetIcon(int resId) => this;
             public Tab SetTag(Java.Lang.Object tag) { Tag = tag; return this; }
-            public Tab SetCustomView(View view) => this;
 
             public void Select() => _parent.SelectTab(this);
         }
@@ -252,37 +245,16 @@ namespace Android.Support.Design.Widget
 
             public Tab Tab { get; }
         }
-
-        public class TabReselectedEventArgs : EventArgs
-        {
-            public TabReselectedEventArgs(Tab tab)
-            {
-                Tab = tab;
-            }
-
-            public Tab Tab { get; }
-        }
     }
 
-    public class HorizontalScrollView : FrameLayout
-    {
-        public HorizontalScrollView(Context context) : base(context)
-        {
-        }
-
-        public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    public class BottomSheetDialog : Android.Support.V7.App.AppCompatDialog
+    public class BottomSheetDialog : Android.App.Dialog
     {
         public BottomSheetDialog(Context context) : base(context)
         {
         }
     }
 
-    public class BottomSheetDialogFragment : Android.Support.V7.App.AppCompatDialogFragment
+    public class BottomSheetDialogFragment : Android.Support.V4.App.DialogFragment
     {
         public BottomSheetDialogFragment()
         {
@@ -301,8 +273,6 @@ namespace Android.Support.Design.Widget
     /// </summary>
     public class Snackbar : Java.Lang.Object
     {
-        public const int LengthIndefinite = -2;
-        public const int LengthShort = -1;
         public const int LengthLong = 0;
 
         private readonly List<Callback> _callbacks = new List<Callback>();
@@ -340,10 +310,6 @@ namespace Android.Support.Design.Widget
         public void Show()
         {
             IsShown = true;
-            foreach (var callback in _callbacks.ToList())
-            {
-                callback.OnShown(this);
-            }
             Android.App.DeviceHooks.Snackbar(this);
         }
 
@@ -375,19 +341,14 @@ namespace Android.Support.Design.Widget
 
         public class Callback : Java.Lang.Object
         {
-            public const int DismissEventSwipe = 0;
             public const int DismissEventAction = 1;
             public const int DismissEventTimeout = 2;
             public const int DismissEventManual = 3;
-            public const int DismissEventConsecutive = 4;
 
             public virtual void OnDismissed(Snackbar transientBottomBar, int e)
             {
             }
 
-            public virtual void OnShown(Snackbar sb)
-            {
-            }
         }
     }
 }

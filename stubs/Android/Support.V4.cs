@@ -62,12 +62,10 @@ namespace Android.Support.V4.App
 
         public FragmentActivity Activity { get; private set; }
         public Context Context => Activity;
-        public Fragment ParentFragment { get; private set; }
         public FragmentManager FragmentManager { get; private set; }
         public FragmentManager ChildFragmentManager => _childFragmentManager ??= new FragmentManager(Activity, this);
         public Bundle Arguments { get; set; }
         public bool RetainInstance { get; set; }
-        public bool UserVisibleHint { get; set; } = true;
         public string Tag { get; private set; }
         public int Id { get; private set; }
         public bool IsAdded { get; private set; }
@@ -85,10 +83,6 @@ namespace Android.Support.V4.App
         }
 
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
-
-        public virtual void OnViewCreated(View view, Bundle savedInstanceState)
-        {
-        }
 
         public virtual void OnActivityCreated(Bundle savedInstanceState)
         {
@@ -110,15 +104,7 @@ namespace Android.Support.V4.App
         {
         }
 
-        public virtual void OnDestroyView()
-        {
-        }
-
         public virtual void OnDestroy()
-        {
-        }
-
-        public virtual void OnDetach()
         {
         }
 
@@ -144,7 +130,6 @@ namespace Android.Support.V4.App
         {
             FragmentManager = manager;
             Activity = manager.Activity;
-            ParentFragment = manager.Parent;
             Id = containerViewId;
             Tag = tag;
             IsAdded = true;
@@ -155,7 +140,6 @@ namespace Android.Support.V4.App
             if (View != null)
             {
                 container?.AddView(View);
-                OnViewCreated(View, null);
             }
             OnActivityCreated(null);
             OnStart();
@@ -200,12 +184,10 @@ namespace Android.Support.V4.App
             Pause();
             OnStop();
             View?.Parent?.RemoveView(View);
-            OnDestroyView();
             if (!RetainInstance)
             {
                 OnDestroy();
             }
-            OnDetach();
             IsAdded = false;
             View = null;
         }
@@ -279,14 +261,6 @@ namespace Android.Support.V4.App
 
         public Fragment FindFragmentById(int id) => Fragments.LastOrDefault(f => f.Id == id && id != 0);
 
-        public Fragment FindFragmentByTag(string tag) => Fragments.LastOrDefault(f => f.Tag == tag);
-
-        public bool PopBackStackImmediate() => false;
-
-        public void PopBackStack()
-        {
-        }
-
         internal ViewGroup FindContainer(int id)
         {
             var root = Parent != null ? Parent.View : Activity?.Content;
@@ -348,8 +322,6 @@ namespace Android.Support.V4.App
 
         public FragmentTransaction AddToBackStack(string name) => this;
 
-        public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
-
         public int Commit()
         {
             foreach (var operation in _operations)
@@ -360,7 +332,6 @@ namespace Android.Support.V4.App
             return 0;
         }
 
-        public int CommitAllowingStateLoss() => Commit();
     }
 
     public abstract class FragmentPagerAdapter : Android.Support.V4.View.PagerAdapter
@@ -371,22 +342,6 @@ namespace Android.Support.V4.App
         }
 
         protected FragmentPagerAdapter(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        protected FragmentManager FragmentManager { get; }
-
-        public abstract Fragment GetItem(int position);
-    }
-
-    public abstract class FragmentStatePagerAdapter : Android.Support.V4.View.PagerAdapter
-    {
-        protected FragmentStatePagerAdapter(FragmentManager fm)
-        {
-            FragmentManager = fm;
-        }
-
-        protected FragmentStatePagerAdapter(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -429,7 +384,6 @@ namespace Android.Support.V4.Content
         /// <summary>Colours are not read from resources here: black.</summary>
         public static int GetColor(Context context, int id) => Android.Graphics.Color.Black.ToArgb();
 
-        public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id) => new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent);
     }
 }
 
@@ -439,15 +393,12 @@ namespace Android.Support.V4.View
 
     public static class ViewCompat
     {
-        public const int ScrollAxisNone = 0;
-        public const int ScrollAxisHorizontal = 1;
         public const int ScrollAxisVertical = 2;
     }
 
     public static class GravityCompat
     {
         public const int Start = 8388611;
-        public const int End = 8388613;
     }
 
     public abstract class PagerAdapter : Java.Lang.Object
@@ -462,13 +413,13 @@ namespace Android.Support.V4.View
 
         public abstract int Count { get; }
 
-        public event EventHandler DataSetChanged;
-
         public virtual float GetPageWidth(int position) => 1f;
 
         public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
 
-        public virtual void NotifyDataSetChanged() => DataSetChanged?.Invoke(this, EventArgs.Empty);
+        public virtual void NotifyDataSetChanged()
+        {
+        }
     }
 
     /// <summary>Keeps its adapter and current page; changing the page tells the listeners.</summary>
@@ -516,7 +467,6 @@ namespace Android.Support.V4.View
 
         public void AddOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Add(listener);
 
-        public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Remove(listener);
 
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;
 
@@ -543,11 +493,9 @@ namespace Android.Support.V4.Widget
 {
     using View = Android.Views.View;
 
+    /// <summary>The side menu is never open here: the device chooses its entries directly.</summary>
     public class DrawerLayout : ViewGroup
     {
-        private readonly List<IDrawerListener> _listeners = new List<IDrawerListener>();
-        private bool _open;
-
         public DrawerLayout(Context context) : base(context)
         {
         }
@@ -556,42 +504,14 @@ namespace Android.Support.V4.Widget
         {
         }
 
-        public bool IsDrawerOpen(int drawerGravity) => _open;
+        public bool IsDrawerOpen(int drawerGravity) => false;
 
-        public void OpenDrawer(int gravity)
-        {
-            if (!_open)
-            {
-                _open = true;
-                foreach (var listener in _listeners.ToList())
-                {
-                    listener.OnDrawerOpened(this);
-                }
-            }
-        }
+        public void CloseDrawers() { }
 
-        public void CloseDrawers()
-        {
-            if (_open)
-            {
-                _open = false;
-                foreach (var listener in _listeners.ToList())
-                {
-                    listener.OnDrawerClosed(this);
-                }
-            }
-        }
-
-        public void CloseDrawer(int gravity) => CloseDrawers();
-
-        public void AddDrawerListener(IDrawerListener listener) => _listeners.Add(listener);
+        public void AddDrawerListener(IDrawerListener listener) { }
 
         public interface IDrawerListener : Android.Runtime.IJavaObject
         {
-            void OnDrawerClosed(View drawerView);
-            void OnDrawerOpened(View drawerView);
-            void OnDrawerSlide(View drawerView, float slideOffset);
-            void OnDrawerStateChanged(int newState);
         }
     }
 
@@ -625,12 +545,5 @@ namespace Android.Support.V4.Widget
         public bool Refreshing { get; set; }
 
         public event EventHandler Refresh;
-
-        /// <summary>What pulling the list down does.</summary>
-        public void PullToRefresh()
-        {
-            Refreshing = true;
-            Refresh?.Invoke(this, EventArgs.Empty);
-        }
     }
 }

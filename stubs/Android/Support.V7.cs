@@ -38,7 +38,6 @@ namespace Android.Support.V7.App
         public bool DisplayHomeAsUpEnabled { get; private set; }
 
         public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => DisplayHomeAsUpEnabled = showHomeAsUp;
-        public void SetHomeButtonEnabled(bool enabled) { }
     }
 
     public class ActionBarDrawerEventArgs : EventArgs
@@ -57,41 +56,9 @@ namespace Android.Support.V7.App
         {
         }
 
-        public bool DrawerIndicatorEnabled { get; set; } = true;
-
         public event EventHandler<ActionBarDrawerEventArgs> DrawerOpened;
-        public event EventHandler<ActionBarDrawerEventArgs> DrawerClosed;
 
         public void SyncState() { }
-
-        public virtual void OnDrawerOpened(View drawerView) => DrawerOpened?.Invoke(this, new ActionBarDrawerEventArgs(drawerView));
-        public virtual void OnDrawerClosed(View drawerView) => DrawerClosed?.Invoke(this, new ActionBarDrawerEventArgs(drawerView));
-        public virtual void OnDrawerSlide(View drawerView, float slideOffset) { }
-        public virtual void OnDrawerStateChanged(int newState) { }
-    }
-
-    public class AppCompatDialog : Android.App.Dialog
-    {
-        public AppCompatDialog(Context context) : base(context)
-        {
-        }
-
-        public AppCompatDialog(Context context, int theme) : base(context, theme)
-        {
-        }
-    }
-
-    public class AppCompatDialogFragment : Android.Support.V4.App.DialogFragment
-    {
-        public AppCompatDialogFragment()
-        {
-        }
-
-        public AppCompatDialogFragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        public override Android.App.Dialog OnCreateDialog(Android.OS.Bundle savedInstanceState) => new AppCompatDialog(Activity);
     }
 
     /// <summary>Same as Android.App.AlertDialog here: it keeps title, message and buttons for the device.</summary>
@@ -152,13 +119,7 @@ namespace Android.Support.V7.Widget
 
         public string Title { get; set; }
 
-        public event EventHandler<NavigationClickEventArgs> NavigationClick;
-
         public void SetNavigationIcon(int resId) { }
-
-        public class NavigationClickEventArgs : EventArgs
-        {
-        }
     }
 
     public class AppCompatEditText : EditText
@@ -188,25 +149,7 @@ namespace Android.Support.V7.Widget
 
         public string QueryHint { get; set; }
         public bool Iconified { get; set; }
-        public string Query { get; private set; } = string.Empty;
-
         public event EventHandler<CloseEventArgs> Close;
-        public event EventHandler<QueryTextChangeEventArgs> QueryTextChange;
-
-        /// <summary>What typing in the search box does.</summary>
-        public void SetQuery(string query, bool submit)
-        {
-            Query = query ?? string.Empty;
-            QueryTextChange?.Invoke(this, new QueryTextChangeEventArgs(true, Query));
-        }
-
-        /// <summary>What the close button does.</summary>
-        public bool PerformClose()
-        {
-            var args = new CloseEventArgs(false);
-            Close?.Invoke(this, args);
-            return args.Handled;
-        }
 
         public class CloseEventArgs : EventArgs
         {
@@ -217,25 +160,11 @@ namespace Android.Support.V7.Widget
 
             public bool Handled { get; set; }
         }
-
-        public class QueryTextChangeEventArgs : EventArgs
-        {
-            public QueryTextChangeEventArgs(bool handled, string newText)
-            {
-                Handled = handled;
-                NewText = newText;
-            }
-
-            public bool Handled { get; set; }
-            public string NewText { get; }
-        }
     }
 
     public class RecyclerView : ViewGroup
     {
         public const int ScrollStateIdle = 0;
-        public const int ScrollStateDragging = 1;
-        public const int ScrollStateSettling = 2;
 
         private readonly List<OnScrollListener> _scrollListeners = new List<OnScrollListener>();
         private readonly List<ItemDecoration> _decorations = new List<ItemDecoration>();
@@ -278,22 +207,8 @@ namespace Android.Support.V7.Widget
 
         public void AddOnScrollListener(OnScrollListener listener) => _scrollListeners.Add(listener);
 
-        public void RemoveOnScrollListener(OnScrollListener listener) => _scrollListeners.Remove(listener);
 
         public void AddItemDecoration(ItemDecoration decor) => _decorations.Add(decor);
-
-        /// <summary>What scrolling the list by dy does: the scroll listeners hear of it.</summary>
-        public void ScrollBy(int dx, int dy)
-        {
-            foreach (var listener in _scrollListeners.ToList())
-            {
-                listener.OnScrolled(this, dx, dy);
-            }
-            foreach (var listener in _scrollListeners.ToList())
-            {
-                listener.OnScrollStateChanged(this, ScrollStateIdle);
-            }
-        }
 
         public void ScrollToPosition(int position) { }
 
@@ -340,29 +255,10 @@ namespace Android.Support.V7.Widget
 
             public virtual int GetItemViewType(int position) => 0;
 
-            public virtual long GetItemId(int position) => -1;
-
-            /// <summary>Makes and binds the row at this position, as the list does when the row comes into view.</summary>
-            public ViewHolder CreateAndBind(ViewGroup parent, int position)
-            {
-                var holder = OnCreateViewHolder(parent, GetItemViewType(position));
-                holder.AdapterPosition = position;
-                OnBindViewHolder(holder, position);
-                return holder;
-            }
-
             public void RegisterAdapterDataObserver(AdapterDataObserver observer) => _observers.Add(observer);
 
-            public void UnregisterAdapterDataObserver(AdapterDataObserver observer) => _observers.Remove(observer);
 
             public virtual void NotifyDataSetChanged() => _observers.ToList().ForEach(o => o.OnChanged());
-            public void NotifyItemChanged(int position) => _observers.ToList().ForEach(o => o.OnItemRangeChanged(position, 1));
-            public void NotifyItemRangeChanged(int positionStart, int itemCount) => _observers.ToList().ForEach(o => o.OnItemRangeChanged(positionStart, itemCount));
-            public void NotifyItemInserted(int position) => _observers.ToList().ForEach(o => o.OnItemRangeInserted(position, 1));
-            public void NotifyItemRangeInserted(int positionStart, int itemCount) => _observers.ToList().ForEach(o => o.OnItemRangeInserted(positionStart, itemCount));
-            public void NotifyItemRemoved(int position) => _observers.ToList().ForEach(o => o.OnItemRangeRemoved(position, 1));
-            public void NotifyItemRangeRemoved(int positionStart, int itemCount) => _observers.ToList().ForEach(o => o.OnItemRangeRemoved(positionStart, itemCount));
-            public void NotifyItemMoved(int fromPosition, int toPosition) => _observers.ToList().ForEach(o => o.OnItemRangeMoved(fromPosition, toPosition, 1));
         }
 
         public abstract class ViewHolder : Java.Lang.Object
@@ -383,7 +279,6 @@ namespace Android.Support.V7.Widget
             public View ItemView { get; }
             public int AdapterPosition { get; internal set; } = -1;
             public int LayoutPosition => AdapterPosition;
-            public int ItemViewType { get; internal set; }
         }
 
         public abstract class LayoutManager : Java.Lang.Object
@@ -418,10 +313,6 @@ namespace Android.Support.V7.Widget
             {
             }
 
-            public virtual void OnItemRangeRemoved(int positionStart, int itemCount)
-            {
-            }
-
             public virtual void OnItemRangeMoved(int fromPosition, int toPosition, int itemCount)
             {
             }
@@ -443,7 +334,6 @@ namespace Android.Support.V7.Widget
     public class LinearLayoutManager : RecyclerView.LayoutManager
     {
         public const int Horizontal = 0;
-        public const int Vertical = 1;
 
         public LinearLayoutManager(Context context)
         {
@@ -451,16 +341,13 @@ namespace Android.Support.V7.Widget
 
         public LinearLayoutManager(Context context, int orientation, bool reverseLayout)
         {
-            Orientation = orientation;
             ReverseLayout = reverseLayout;
         }
 
-        public int Orientation { get; set; } = Vertical;
         public bool ReverseLayout { get; set; }
         public bool StackFromEnd { get; set; }
 
         public int FindFirstVisibleItemPosition() => ItemCount > 0 ? 0 : -1;
-        public int FindFirstCompletelyVisibleItemPosition() => FindFirstVisibleItemPosition();
         public int FindLastVisibleItemPosition() => ItemCount - 1;
         public int FindLastCompletelyVisibleItemPosition() => ItemCount - 1;
     }
@@ -468,7 +355,6 @@ namespace Android.Support.V7.Widget
 
 namespace Android.Support.V7.Widget.Helper
 {
-    /// <summary>Keeps its callback; Swipe does what a swipe on a row does.</summary>
     public class ItemTouchHelper : RecyclerView.ItemDecoration
     {
         public const int Left = 4;
@@ -478,15 +364,9 @@ namespace Android.Support.V7.Widget.Helper
 
         public ItemTouchHelper(Callback callback)
         {
-            TouchCallback = callback;
         }
 
-        public Callback TouchCallback { get; }
-        public RecyclerView RecyclerView { get; private set; }
-
-        public void AttachToRecyclerView(RecyclerView recyclerView) => RecyclerView = recyclerView;
-
-        public void Swipe(RecyclerView.ViewHolder viewHolder, int direction) => TouchCallback.OnSwiped(viewHolder, direction);
+        public void AttachToRecyclerView(RecyclerView recyclerView) { }
 
         public abstract class Callback : Java.Lang.Object
         {

@@ -168,7 +168,8 @@ namespace ApiServer
                 pro.Pro.ProfileType = plan.Id;
                 return new PaymentDetailResponseData { Result = true };
             });
-            Map("GET /payment/plans", r => new PaymentPlanResponseData { Plans = _s.Data.PaymentPlans });
+            // The free plan is not listed: the app adds it itself.
+            Map("GET /payment/plans", r => new PaymentPlanResponseData { Plans = _s.Data.PaymentPlans.Where(p => p.Price > 0).ToList() });
             Map("POST /payment/transaction/history", r =>
             {
                 var d = r.Body<GetTransactionHistoryRequestData>();

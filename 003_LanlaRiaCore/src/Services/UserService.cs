@@ -10,7 +10,8 @@ namespace LanlaRia.Core.Services
 {
     /// <summary>
     /// The user API calls that AuthenticationService does not make. Sign-ups come back whatever
-    /// their status; every other call sends the stored token and throws on a non-OK status.
+    /// their status (a pro's OK sign-up keeps its token, as a sign-in does: plan choice follows);
+    /// every other call sends the stored token and throws on a non-OK status.
     /// </summary>
     public class UserService : IUserService
     {
@@ -27,7 +28,12 @@ namespace LanlaRia.Core.Services
 
         public async Task<SignUpResponseData> SignUp(SignUpRequestData signUpRequestData)
         {
-            return await userAPI.Signup(signUpRequestData);
+            var result = await userAPI.Signup(signUpRequestData);
+            if (result.Status == Constants.ResponseStatus.STATUS_OK)
+            {
+                _authenticationService.PersistAuthDetails(result.Message.AuthInfo.AuthToken, result.Message.AuthInfo.ExpiresOn.ToString());
+            }
+            return result;
         }
 
         public async Task<ConsumerSignUpResponseData> SignUp(ConsumerSignUpRequestData signUpRequestData)

@@ -7,8 +7,8 @@ using MvvmCross.Platforms.Android.Binding.BindingContext;
 namespace CyveVia.Droid.CustomControls
 {
     /// <summary>
-    /// The media of a task being edited: tapping a row asks to view its media, a long press to
-    /// delete it.
+    /// The media of a task being edited: tapping a row asks to view its media, tapping the row's
+    /// delete icon to remove it.
     /// </summary>
     public class TaskEditRecyclerViewAdapter : MvxRecyclerAdapter
     {
@@ -24,7 +24,8 @@ namespace CyveVia.Droid.CustomControls
         {
             var view = base.InflateViewForHolder(parent, viewType, bindingContext);
             view.Click += (sender, e) => OnViewItem?.Invoke(this, (MediaData)bindingContext.DataContext);
-            view.LongClick += (sender, e) => OnDeleteItem?.Invoke(this, (MediaData)bindingContext.DataContext);
+            view.FindViewById<View>(TalbeTo.Droid.Resource.Id.deleteTaskMediaIcon).Click +=
+                (sender, e) => OnDeleteItem?.Invoke(this, (MediaData)bindingContext.DataContext);
             return view;
         }
     }

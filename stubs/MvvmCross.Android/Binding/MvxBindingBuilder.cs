@@ -28,8 +28,6 @@ namespace MvvmCross.Binding.Bindings.Target
     public interface IMvxTargetBinding
     {
         Type TargetType { get; }
-
-        void SetValue(object value);
     }
 
     public abstract class MvxConvertingTargetBinding : IMvxTargetBinding
@@ -42,11 +40,6 @@ namespace MvvmCross.Binding.Bindings.Target
         protected object Target { get; }
 
         public abstract Type TargetType { get; }
-
-        public void SetValue(object value)
-        {
-            SetValueImpl(Target, value);
-        }
 
         protected abstract void SetValueImpl(object target, object value);
     }

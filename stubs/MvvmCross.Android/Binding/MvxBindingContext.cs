@@ -10,8 +10,6 @@ namespace MvvmCross.Binding.BindingContext
     {
         object DataContext { get; set; }
 
-        event EventHandler DataContextChanged;
-
         IList<MvxBindingDescription> Bindings { get; }
     }
 
@@ -32,30 +30,14 @@ namespace MvvmCross.Binding.BindingContext
 
     public class MvxBindingContext : IMvxBindingContext
     {
-        private object _dataContext;
-
         public MvxBindingContext(object dataContext = null)
         {
-            _dataContext = dataContext;
+            DataContext = dataContext;
         }
 
-        public event EventHandler DataContextChanged;
+        public object DataContext { get; set; }
 
         public IList<MvxBindingDescription> Bindings { get; } = new List<MvxBindingDescription>();
-
-        public object DataContext
-        {
-            get { return _dataContext; }
-            set
-            {
-                if (_dataContext == value)
-                {
-                    return;
-                }
-                _dataContext = value;
-                DataContextChanged?.Invoke(this, EventArgs.Empty);
-            }
-        }
     }
 
     public class MvxTaskBasedBindingContext : MvxBindingContext, IDisposable

@@ -135,4 +135,9 @@ namespace MvvmCross.IoC
             }
         }
     }
+
+    /// <summary>Named by 005's LinkerPleaseInclude only.</summary>
+    public class MvxPropertyInjector
+    {
+    }
 }

@@ -103,6 +103,9 @@ namespace TalbeTo.Core.ViewModels.Customers
             IsEditMode = true;
             ProCustomer.IsRegisteredUser = parameter.ProCustomer.IsRegisteredUser;
             ProCustomer.ProId = parameter.ProCustomer.ProId;
+            ProCustomer.ProCustomerId = parameter.ProCustomer.ProCustomerId;
+            ProCustomer.ConsumerId = parameter.ProCustomer.ConsumerId;
+            ProCustomer.ConsumerUserId = parameter.ProCustomer.ConsumerUserId;
             _customerName = parameter.ProCustomer.FirstName;
             ProCustomer.FirstName = _customerName;
             _customerLastName = parameter.ProCustomer.LastName;

@@ -206,6 +206,7 @@ namespace TalbeTo.Core.ViewModels.Customers
                     // Replaying the pending search filters the fresh list, or restores the full
                     // one when the search is empty.
                     SearchQuery = TempSearch;
+                    _tempSearch = string.Empty;
                     Refresh = true;
                 }
             }

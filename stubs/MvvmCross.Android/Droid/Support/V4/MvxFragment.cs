@@ -91,14 +91,14 @@ namespace MvvmCross.Droid.Support.V4
 
     public class MvxCachingFragmentStatePagerAdapter : PagerAdapter
     {
+        private readonly List<MvxViewPagerFragmentInfo> _fragments;
+
         public MvxCachingFragmentStatePagerAdapter(Context context, FragmentManager fragmentManager, List<MvxViewPagerFragmentInfo> fragments)
         {
-            Fragments = fragments;
+            _fragments = fragments;
         }
 
-        public List<MvxViewPagerFragmentInfo> Fragments { get; }
-
-        public override int Count => Fragments.Count;
+        public override int Count => _fragments.Count;
     }
 
     public class MvxSwipeRefreshLayout : Android.Support.V4.Widget.SwipeRefreshLayout

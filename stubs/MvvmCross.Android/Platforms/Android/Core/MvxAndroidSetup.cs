@@ -1,6 +1,7 @@
 // Stand-in for MvvmCross Android (not served here): the Android setup. It runs the core start-up sequence
-// (MvxSetup.Initialize) with the Android parts: the current top activity, the Android presenter, the binding builder
-// with its target factories and the value converters of ValueConverterAssemblies.
+// (MvxSetup.Initialize) with the Android parts: the current top activity and the picture chooser, the Android
+// presenter, the binding builder with its target factories and the value converters of ValueConverterAssemblies.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -10,7 +11,8 @@ using MvvmCross.Converters;
 using MvvmCross.IoC;
 using MvvmCross.Platforms.Android.Binding;
 using MvvmCross.Platforms.Android.Presenters;
-using MvvmCross.Presenters;
+using MvvmCross.Plugin.PictureChooser;
+using MvvmCross.Plugin.PictureChooser.Platforms.Android;
 using MvvmCross.ViewModels;
 
 namespace MvvmCross.Platforms.Android.Core
@@ -33,6 +35,7 @@ namespace MvvmCross.Platforms.Android.Core
         protected override void InitializeFirstChance()
         {
             Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new MvxAndroidCurrentTopActivity());
+            Mvx.IoCProvider.RegisterSingleton<IMvxPictureChooserTask>(new MvxPictureChooserTask());
             base.InitializeFirstChance();
         }
 
@@ -59,33 +62,34 @@ namespace MvvmCross.Platforms.Android.Core
         private void FillValueConverters()
         {
             var converterTypes = ValueConverterAssemblies.Distinct().SelectMany(a => a.CreatableTypes())
-                .Where(t => typeof(IMvxValueConverter).IsAssignableFrom(t) && t.GetConstructor(System.Type.EmptyTypes) != null);
+                .Where(t => typeof(IMvxValueConverter).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null);
             foreach (var type in converterTypes)
             {
                 var name = type.Name.EndsWith("ValueConverter") ? type.Name[..^"ValueConverter".Length]
                     : type.Name.EndsWith("Converter") ? type.Name[..^"Converter".Length] : type.Name;
-                ValueConverters[name] = (IMvxValueConverter)System.Activator.CreateInstance(type);
+                ValueConverters[name] = (IMvxValueConverter)Activator.CreateInstance(type);
             }
         }
     }
-}
 
-namespace MvvmCross.Platforms.Android.Core
-{
-    /// <summary>The process-wide setup: its type is named by the application class, it is made and run by the splash screen.</summary>
+    /// <summary>
+    /// The process-wide setup: its type is named by the application class (a new application, as in a new process,
+    /// starts with a new setup); it is made and run by the splash screen.
+    /// </summary>
     public static class MvxAndroidSetupSingleton
     {
-        private static System.Type _setupType;
+        private static Type _setupType;
         private static MvvmCross.Core.MvxSetup _setup;
 
-        public static void RegisterSetupType(System.Type setupType)
+        public static void RegisterSetupType(Type setupType)
         {
             _setupType = setupType;
+            _setup = null;
         }
 
         public static MvvmCross.Core.MvxSetup EnsureSingletonAvailable()
         {
-            return _setup ??= (MvvmCross.Core.MvxSetup)System.Activator.CreateInstance(_setupType);
+            return _setup ??= (MvvmCross.Core.MvxSetup)Activator.CreateInstance(_setupType);
         }
     }
 }

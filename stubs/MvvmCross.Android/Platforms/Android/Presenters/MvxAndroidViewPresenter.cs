@@ -1,7 +1,8 @@
 // Stand-in for MvvmCross Android (not served here): the presenter. Show looks up the view of the view model (the
 // views container filled by the setup's view lookup) and shows it as Android would: an activity is started with an
 // intent (the host's activity stack creates it, the view takes its view model from the intent in OnCreate); a
-// fragment is added to the fragment manager of its host activity; a dialog fragment is shown over the top activity.
+// fragment is added to the fragment manager of its host activity (shown first when it is not running); a dialog
+// fragment is shown over the top activity.
 // Close finishes the activity, or removes the fragment, that shows the view model.
 using System;
 using System.Collections.Generic;
@@ -36,7 +37,7 @@ namespace MvvmCross.Platforms.Android.Presenters
 
         protected IEnumerable<Assembly> AndroidViewAssemblies { get; }
 
-        public virtual Task<bool> Show(MvxViewModelRequest request)
+        public virtual async Task<bool> Show(MvxViewModelRequest request)
         {
             var viewType = Mvx.IoCProvider.Resolve<IMvxViewsContainer>().GetViewType(request.ViewModelType)
                 ?? throw new KeyNotFoundException("No view is known for " + request.ViewModelType);
@@ -47,14 +48,18 @@ namespace MvvmCross.Platforms.Android.Presenters
                 var intent = new Intent(context, viewType);
                 ViewModelsByIntent.AddOrUpdate(intent, viewModel);
                 context.StartActivity(intent);
-                return Task.FromResult(true);
+                return true;
             }
 
             var fragment = (SupportFragment)Activator.CreateInstance(viewType, true);
             ((IMvxView)fragment).ViewModel = viewModel;
             var attribute = viewType.GetCustomAttribute<MvxFragmentPresentationAttribute>(true);
-            var host = (SupportFragmentActivity)(DeviceHooks.Activities.LastOrDefault(a => attribute?.ActivityHostViewModelType != null
-                && (a as IMvxView)?.ViewModel?.GetType() == attribute.ActivityHostViewModelType) ?? DeviceHooks.TopActivity);
+            var hostType = attribute?.ActivityHostViewModelType;
+            if (hostType != null && FindHost(hostType) == null)
+            {
+                await Show(new MvxViewModelRequest(hostType));
+            }
+            var host = (SupportFragmentActivity)(FindHost(hostType) ?? DeviceHooks.TopActivity);
             if (fragment is SupportDialogFragment dialogFragment)
             {
                 dialogFragment.Show(host.SupportFragmentManager, viewType.Name);
@@ -63,7 +68,12 @@ namespace MvvmCross.Platforms.Android.Presenters
             {
                 host.SupportFragmentManager.BeginTransaction().Add(attribute?.FragmentContentId ?? 0, fragment, viewType.Name).Commit();
             }
-            return Task.FromResult(true);
+            return true;
+        }
+
+        private static Activity FindHost(Type hostViewModelType)
+        {
+            return DeviceHooks.Activities.LastOrDefault(a => hostViewModelType != null && (a as IMvxView)?.ViewModel?.GetType() == hostViewModelType);
         }
 
         public virtual Task<bool> Close(IMvxViewModel viewModel)

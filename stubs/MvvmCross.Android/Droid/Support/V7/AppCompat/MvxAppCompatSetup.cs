@@ -1,6 +1,5 @@
 // Stand-in for MvvmCross's AppCompat support (not served here): the AppCompat setup and presenter (the Android ones),
-// the setup helper's target factories (none are needed: bindings are only recorded here) and the drawer toggle, which
-// tells when the drawer opened.
+// the setup helper's target factories (none are needed: bindings are only recorded here) and the drawer toggle.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -47,12 +46,6 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
         }
 
         public new event EventHandler<ActionBarDrawerEventArgs> DrawerOpened;
-
-        public override void OnDrawerOpened(View drawerView)
-        {
-            base.OnDrawerOpened(drawerView);
-            DrawerOpened?.Invoke(this, new ActionBarDrawerEventArgs(drawerView));
-        }
     }
 
     public class ActionBarDrawerEventArgs : EventArgs

@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Device.Tests
+{
+    public class DeviceTests
+    {
+        [Fact]
+        public void NewUserWalksFromWalkthroughToLogin()
+        {
+            var server = ApiServer.Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            server.StartAsync().GetAwaiter().GetResult();
+            Environment.SetEnvironmentVariable("TALBETO_API_URL", server.Urls.First() + "/api");
+            Environment.SetEnvironmentVariable("TALBETO_DATA_DIR", Directory.CreateTempSubdirectory().FullName);
+            var device = new Device();
+
+            Assert.Contains("== WalkthroughParentViewModel", device.Boot());
+            Assert.Contains("== SignUpLandingViewModel", device.Execute("run GotoLandingViewModelCommand"));
+            Assert.Contains("Unknown command 'fly'", device.Execute("fly"));
+            Assert.Contains("No property 'Nothing'", device.Execute("set Nothing 1"));
+            Assert.Contains("== LoginViewModel", device.Execute("run ShowSignInViewModelCommand"));
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Android.App;
+using MvvmCross.Views;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Jobs.Tests
+{
+    /// <summary>
+    /// Shared plumbing of the job tests: one API stand-in for the whole process (003's ApiClient reads its
+    /// URL once), a new phone (empty store) per test, and the app booted on the device as a phone does.
+    /// </summary>
+    public static class JobHost
+    {
+        private static readonly Lazy<string> ApiUrl = new Lazy<string>(() =>
+        {
+            var server = ApiServer.Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            server.StartAsync().GetAwaiter().GetResult();
+            var url = server.Urls.First() + "/api";
+            Environment.SetEnvironmentVariable("TALBETO_API_URL", url);
+            return url;
+        });
+
+        /// <summary>The API stand-in's base URL (as TALBETO_API_URL), started on first use.</summary>
+        public static string Api => ApiUrl.Value;
+
+        /// <summary>A new phone: empty store, billing unpaid, the app started from its launcher.</summary>
+        public static Device.Device NewPhone(string deepLink = null)
+        {
+            _ = ApiUrl.Value;
+            Environment.SetEnvironmentVariable("TALBETO_DATA_DIR", Directory.CreateTempSubdirectory().FullName);
+            ApiServer.Store.SetPaid(false);
+            return Restart(deepLink);
+        }
+
+        /// <summary>
+        /// The app's process ends (its screens and dialogs go, the phone's store stays) and the app is started again.
+        /// </summary>
+        public static Device.Device Restart(string deepLink = null)
+        {
+            foreach (var dialog in DeviceHooks.OpenDialogs.Reverse())
+            {
+                dialog.Dismiss();
+            }
+            foreach (var activity in DeviceHooks.Activities.Reverse())
+            {
+                activity.Finish();
+            }
+            var device = new Device.Device();
+            device.Boot(deepLink);
+            return device;
+        }
+
+        /// <summary>What Firebase does on a new phone: hands the app's instance-id service its token.</summary>
+        public static void DeliverPushToken(string token)
+        {
+            Firebase.Iid.FirebaseInstanceId.Instance.Token = token;
+            new FCMClient.MyFirebaseIIDService().OnTokenRefresh();
+        }
+
+        /// <summary>The view model of the screen on top.</summary>
+        public static object TopViewModel => (DeviceHooks.TopActivity as IMvxView)?.ViewModel;
+
+        /// <summary>Waits (at most 20 s) for what the app does after a line whose work runs on (async void).</summary>
+        public static bool WaitFor(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++)
+            {
+                Thread.Sleep(100);
+            }
+            return condition();
+        }
+    }
+}
