@@ -187,12 +187,13 @@ namespace Android.Views
 
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
 
-        /// <summary>Gives an empty container for the layout; its views are made as they are looked up.</summary>
+        /// <summary>Gives an empty container for the layout (of the type the device names, else a FrameLayout); its views are made as they are looked up.</summary>
         public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
 
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
-            var view = new Android.Widget.FrameLayout(_context ?? root?.Context) { LayoutResource = resource };
+            var view = Android.App.DeviceHooks.MakeUnknownView(resource, _context ?? root?.Context) as ViewGroup ?? new Android.Widget.FrameLayout(_context ?? root?.Context);
+            view.LayoutResource = resource;
             if (attachToRoot && root != null)
             {
                 root.AddView(view);

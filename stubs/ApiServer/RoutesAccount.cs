@@ -196,7 +196,8 @@ namespace ApiServer
                 return new SubscriptionInfoData
                 {
                     CurrentPlan = pro.Pro.ProfileType,
-                    CurrentPlanBillingEndDate = pro.Pro.ProfileType.StartsWith("PREMIUM") ? last?.BillingPeriodEnd : null,
+                    // A cancelled premium plan: free now, its paid period still running.
+                    CurrentPlanBillingEndDate = pro.Pro.ProfileType == "FREEMIUM" && last?.BillingPeriodEnd > DateTime.Now ? last.BillingPeriodEnd : null,
                 };
             });
             Map("POST /payment/create", r =>

@@ -164,7 +164,7 @@ namespace ApiServer
                 if (customer == null)
                 {
                     // Someone who asked the pro for a quote but is no customer yet.
-                    var p = (_s.Accounts.Values.FirstOrDefault(a => a.Profile.ConsumerId == d.ConsumerId) ?? throw Fail(404, "com.elsaria.customer.not.found")).Profile;
+                    var p = (_s.Accounts.Values.FirstOrDefault(a => d.ConsumerId != null && a.Profile.ConsumerId == d.ConsumerId) ?? throw Fail(404, "com.elsaria.customer.not.found")).Profile;
                     customer = new ProCustomerData
                     {
                         ProId = d.ProId, ConsumerId = p.ConsumerId, ConsumerUserId = p.UserId, FirstName = p.FirstName, LastName = p.LastName,
@@ -231,6 +231,7 @@ namespace ApiServer
                 i.InvoiceId ??= NewId();
                 i.ProId = Or(i.ProId, r.User.Profile.ProId);
                 i.Number = Or(i.Number, old?.Number ?? (_s.Invoices.Values.Count(x => x.ProId == i.ProId) + 1).ToString("D4"));
+                i.NumberFormat = Or(i.NumberFormat, "#" + i.Number);
                 i.Date ??= old?.Date ?? DateTime.Now;
                 i.SendDate ??= old?.SendDate ?? i.PaidDate;
                 i.LastUpdated = DateTime.Now;

@@ -1,15 +1,17 @@
 // Stand-in for the phone (no Android device here): plays the host's part, as Android does, and shows the screen on top.
-// Only one Device per process: the Android and MvvmCross stand-ins keep process-wide state.
+// The Android and MvvmCross stand-ins keep process-wide state: one app process per program, a new Device is the same phone.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Android.App;
@@ -31,19 +33,23 @@ namespace Device
 {
     /// <summary>
     /// The phone: Boot starts the app from its launcher activity, Execute runs one line of the user
-    /// (set, run, press, pick, back, push, open, screen, quit); both return the text shown.
+    /// (set, run, press, tap, pick, back, push, open, screen, quit); both return the text shown.
     /// </summary>
     public sealed class Device
     {
         private const string MessagingEvent = "com.google.firebase.MESSAGING_EVENT";
-        private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(400);
+        private const string InstanceIdEvent = "com.google.firebase.INSTANCE_ID_EVENT";
+        private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(600);
         private static readonly TimeSpan MaxWait = TimeSpan.FromSeconds(20);
+        private static readonly TimeSpan StuckNavigation = TimeSpan.FromSeconds(5);
 
+        private static readonly Dictionary<int, string> IdNames = new Dictionary<int, string>();
         private readonly object _gate = new object();
         private readonly List<string> _news = new List<string>();
         private readonly List<Snackbar> _snackbars = new List<Snackbar>();
         private readonly Dictionary<IMvxNavigateEventArgs, DateTime> _navigations = new Dictionary<IMvxNavigateEventArgs, DateTime>();
         private readonly HashSet<IMvxViewModel> _watched = new HashSet<IMvxViewModel>();
+        private readonly Network _network;
         private Type[] _appTypes;
         private Type _launcher;
         private FirebaseMessagingService _messaging;
@@ -51,9 +57,11 @@ namespace Device
         private ActivityRequest _request;
         private IMvxNavigationService _navigation;
         private DateTime _lastChange = DateTime.UtcNow;
+        private int _shown;
 
         public Device()
         {
+            _network = new Network(Touch);
             DeviceHooks.ToastShown += toast => Note("Toast: " + toast.Text);
             DeviceHooks.SnackbarShown += snackbar => { lock (_gate) { _snackbars.Add(snackbar); } Touch(); };
             DeviceHooks.NotificationPosted += (id, notification) =>
@@ -79,9 +87,11 @@ namespace Device
             _appTypes = AppTypes();
             var application = _appTypes.First(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
             _launcher = _appTypes.First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-            DeviceHooks.UnknownView = InflatedViews(_appTypes);
+            DeviceHooks.UnknownView ??= InflatedViews(_appTypes);
+            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Directory.CreateDirectory(Path.Combine(DataFolder, "Documents")).FullName);
             DeviceHooks.StartApplication((Application)Activator.CreateInstance(application));
             DeviceHooks.Launch(_launcher, deepLink == null ? new Intent(Intent.ActionMain) : new Intent(Intent.ActionView, Android.Net.Uri.Parse(deepLink)));
+            DeliverFirebaseToken();
             await SettleAsync(null);
             return null;
         });
@@ -107,7 +117,7 @@ namespace Device
             {
                 text.AppendLine($"== {top.GetType().Name}");
             }
-            foreach (var dialog in DeviceHooks.OpenDialogs)
+            foreach (var dialog in Dialogs())
             {
                 var alert = dialog as AlertDialog;
                 var texts = string.Join(" | ", new[] { alert?.Title, alert?.Message }.Concat(Views(dialog.Content).OfType<TextView>()
@@ -152,6 +162,8 @@ namespace Device
                     return await PressAsync(rest);
                 case "pick":
                     return await PickAsync(rest);
+                case "tap":
+                    return await TapAsync(rest);
                 case "back":
                     return await BackAsync();
                 case "push":
@@ -159,19 +171,24 @@ namespace Device
                 case "open":
                     return await OpenAsync();
                 default:
-                    return $"Unknown command '{verb}'. Commands: set <Property> <value>, run <Command> [arg], press <button>, pick <file>, back, push key=value..., open, screen, quit\n";
+                    return $"Unknown command '{verb}'. Commands: set <Property> <value>, run <Command> [arg], press <button>, tap <view id>, pick <file>, back, push key=value..., open, screen, quit\n";
             }
         });
 
+        /// <summary>Types into a field: a property of the screen, or of a list row ("#List.n.Property").</summary>
         private async Task<string> SetAsync(string rest)
         {
             var (name, value) = Split(rest);
-            var found = Members(name).FirstOrDefault(m => m.Property.CanWrite && m.Property.SetMethod.IsPublic && !IsCommand(m.Property));
+            var dot = name.LastIndexOf('.');
+            var row = name.StartsWith("#") && dot > 0 ? Argument(name.Substring(0, dot), null) : null;
+            var found = (row == null ? Members(name).Select(m => (Owner: (object)m.ViewModel, m.Property))
+                    : Properties(row).Where(p => p.Name == name.Substring(dot + 1)).Select(p => (Owner: row, Property: p)))
+                .FirstOrDefault(m => m.Property.CanWrite && m.Property.SetMethod.IsPublic && !IsCommand(m.Property));
             if (found.Property == null)
             {
                 return $"No property '{name}' to set on this screen.\n";
             }
-            found.Property.SetValue(found.ViewModel, Argument(value == "\"\"" ? "" : value, found.Property.PropertyType));
+            found.Property.SetValue(found.Owner, Argument(value == "\"\"" ? "" : value, found.Property.PropertyType));
             await SettleAsync(null);
             return null;
         }
@@ -179,8 +196,8 @@ namespace Device
         private async Task<string> RunAsync(string rest)
         {
             var (name, argText) = Split(rest);
-            var command = Members(name).Where(m => IsCommand(m.Property)).Select(m => m.Property.GetValue(m.ViewModel) as ICommand)
-                .FirstOrDefault(c => c != null && Offered(c));
+            var (ranOn, command) = Members(name).Where(m => IsCommand(m.Property)).Select(m => (m.ViewModel, Command: m.Property.GetValue(m.ViewModel) as ICommand))
+                .FirstOrDefault(c => c.Command != null && Offered(c.Command));
             if (command == null)
             {
                 return $"No command '{name}' on this screen.\n";
@@ -205,13 +222,13 @@ namespace Device
             {
                 command.Execute(parameter);
             }
-            await SettleAsync(work);
+            await SettleAsync(work, ranOn);
             return null;
         }
 
         private async Task<string> PressAsync(string rest)
         {
-            var dialog = DeviceHooks.OpenDialogs.LastOrDefault();
+            var dialog = Dialogs().LastOrDefault();
             var button = dialog == null ? default : Buttons(dialog)
                 .Where(b => rest.Equals(b.Label, StringComparison.OrdinalIgnoreCase) || rest.StartsWith(b.Label + " ", StringComparison.OrdinalIgnoreCase))
                 .OrderByDescending(b => b.Label.Length).FirstOrDefault();
@@ -237,6 +254,24 @@ namespace Device
                 }
                 snackbar.PressAction();
             }
+            await SettleAsync(null);
+            return null;
+        }
+
+        /// <summary>Taps a view of the screen by its id's name (Resource.Id), as the code names it: a dialog's, a fragment's, the activity's.</summary>
+        private async Task<string> TapAsync(string name)
+        {
+            var id = IdNames.FirstOrDefault(n => n.Value == name).Key;
+            var top = DeviceHooks.TopActivity;
+            var roots = Dialogs().Select(d => (View)d.Content).Reverse()
+                .Concat(((top as SupportFragmentActivity)?.SupportFragmentManager.Fragments.ToList() ?? new List<Android.Support.V4.App.Fragment>())
+                    .Where(f => f.IsVisible).Select(f => f.View).Reverse());
+            var view = id == 0 ? null : roots.SelectMany(Views).FirstOrDefault(v => v.Id == id && v.HasOnClickListeners) ?? top?.FindViewById(id);
+            if (view?.HasOnClickListeners != true)
+            {
+                return $"No view '{name}' to tap on this screen.\n";
+            }
+            view.PerformClick();
             await SettleAsync(null);
             return null;
         }
@@ -280,7 +315,7 @@ namespace Device
         /// <summary>Android's back: it leaves the camera or chooser, cancels a dialog, else goes to the activity on top.</summary>
         private async Task<string> BackAsync()
         {
-            var dialog = DeviceHooks.OpenDialogs.LastOrDefault();
+            var dialog = Dialogs().LastOrDefault();
             if (_request != null)
             {
                 _request.Answer(Result.Canceled, null);
@@ -301,19 +336,13 @@ namespace Device
             return null;
         }
 
-        /// <summary>A push message for the app's messaging service, found as Android finds it: its [Service] and intent filter.</summary>
+        /// <summary>A push message for the app's messaging service.</summary>
         private async Task<string> PushAsync(string rest)
         {
+            _messaging ??= (FirebaseMessagingService)StartService(MessagingEvent);
             if (_messaging == null)
             {
-                var type = _appTypes?.FirstOrDefault(t => t.GetCustomAttribute<ServiceAttribute>() != null
-                    && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions?.Contains(MessagingEvent) == true));
-                if (type == null)
-                {
-                    return "The app has no messaging service.\n";
-                }
-                _messaging = (FirebaseMessagingService)Activator.CreateInstance(type, true);
-                _messaging.OnCreate();
+                return "The app has no messaging service.\n";
             }
             var data = new Dictionary<string, string>();
             foreach (var pair in Words(rest))
@@ -325,6 +354,37 @@ namespace Device
             await SettleAsync(null);
             return null;
         }
+
+        /// <summary>
+        /// What Firebase does on a phone's first start: it makes the phone's token and hands it to the app's instance-id
+        /// service (found by its [Service] and intent filter). The token is kept with the phone's store.
+        /// </summary>
+        private void DeliverFirebaseToken()
+        {
+            var file = Path.Combine(DataFolder, "firebase-token");
+            if (File.Exists(file))
+            {
+                Firebase.Iid.FirebaseInstanceId.Instance.Token = File.ReadAllText(file);
+                return;
+            }
+            Firebase.Iid.FirebaseInstanceId.Instance.Token = "phone-" + Guid.NewGuid().ToString("N");
+            File.WriteAllText(file, Firebase.Iid.FirebaseInstanceId.Instance.Token);
+            (StartService(InstanceIdEvent) as Firebase.Iid.FirebaseInstanceIdService)?.OnTokenRefresh();
+        }
+
+        /// <summary>Creates the app's service for an intent action, as Android finds it: its [Service] and intent filter.</summary>
+        private Service StartService(string action)
+        {
+            var type = _appTypes?.FirstOrDefault(t => t.GetCustomAttribute<ServiceAttribute>() != null
+                && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions?.Contains(action) == true));
+            var service = type == null ? null : (Service)Activator.CreateInstance(type, true);
+            service?.OnCreate();
+            return service;
+        }
+
+        /// <summary>The phone's storage: the stand-ins' store folder (TALBETO_DATA_DIR, see Plugin.Settings).</summary>
+        private static string DataFolder => Directory.CreateDirectory(Environment.GetEnvironmentVariable("TALBETO_DATA_DIR") is string dir && dir != ""
+            ? dir : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TalbeTo")).FullName;
 
         /// <summary>Taps the last notification: its link goes to the launcher activity (the app's intent filter) as a new intent.</summary>
         private async Task<string> OpenAsync()
@@ -340,21 +400,27 @@ namespace Device
             return null;
         }
 
-        /// <summary>Waits until the work is done (or waits for the user), nothing is loading and the screen has been quiet a moment.</summary>
-        private async Task SettleAsync(Task work)
+        /// <summary>
+        /// Waits until the work is done (or has shown a screen that waits for a result, or waits for the user), nothing
+        /// loads, the spinner of the view model it ran on is gone, and the screen has been quiet a moment.
+        /// </summary>
+        private async Task SettleAsync(Task work, IMvxViewModel ranOn = null)
         {
             var started = DateTime.UtcNow;
+            var shown = _shown;
             while (DateTime.UtcNow - started < MaxWait)
             {
                 await Task.Delay(50);
-                var waitingForUser = _request != null || DeviceHooks.OpenDialogs.Any(d => !(d is ProgressDialog));
-                if ((work != null && !work.IsCompleted && !waitingForUser) || Loading() || DateTime.UtcNow - _lastChange < Quiet)
+                var waitingForUser = _request != null || Dialogs().Any(d => !(d is ProgressDialog));
+                var spinning = ranOn is CyveVia.Core.ViewModels.Base.BaseViewModel busy && busy.IsBusy
+                    && ScreenViewModels().Any(v => v.ViewModel == ranOn) && DateTime.UtcNow - _lastChange < StuckNavigation;
+                if ((!waitingForUser && ((work?.IsCompleted == false && _shown == shown) || Loading() || spinning)) || DateTime.UtcNow - _lastChange < Quiet)
                 {
                     continue;
                 }
                 if (work?.IsFaulted == true)
                 {
-                    Note("Error: " + work.Exception.GetBaseException().Message);
+                    Note($"Error: {work.Exception.GetBaseException().GetType().Name}: {work.Exception.GetBaseException().Message}");
                 }
                 return;
             }
@@ -367,11 +433,20 @@ namespace Device
             {
                 _navigation = navigation;
                 navigation.BeforeNavigate += (s, e) => { lock (_gate) { _navigations[e] = DateTime.UtcNow; } Touch(); };
-                navigation.AfterNavigate += (s, e) => { lock (_gate) { _navigations.Remove(e); } Touch(); };
+                navigation.AfterNavigate += (s, e) => { lock (_gate) { _navigations.Remove(e); } _shown++; Touch(); };
+            }
+            if (_network.Busy)
+            {
+                return true;
             }
             lock (_gate)
             {
-                if (_navigations.Values.Any(t => DateTime.UtcNow - t < MaxWait / 2))
+                foreach (var stuck in _navigations.Where(n => DateTime.UtcNow - n.Value > StuckNavigation).ToList())
+                {
+                    _navigations.Remove(stuck.Key);
+                    _news.Add($"(the app did not finish showing {stuck.Key.ViewModel?.GetType().Name})");
+                }
+                if (_navigations.Count > 0)
                 {
                     return true;
                 }
@@ -385,9 +460,9 @@ namespace Device
                         notifying.PropertyChanged += (s, e) => Touch();
                     }
                 }
-                if ((viewModel as MvxViewModel)?.InitializeTask?.IsNotCompleted == true || Properties(viewModel).Any(p =>
-                    (p.PropertyType == typeof(MvxNotifyTask) && (Value(p, viewModel) as MvxNotifyTask)?.IsNotCompleted == true)
-                    || (Value(p, viewModel) as MvxAsyncCommandBase)?.IsRunning == true))
+                if ((viewModel as MvxViewModel)?.InitializeTask?.IsNotCompleted == true || Properties(viewModel)
+                    .Where(p => p.PropertyType == typeof(MvxNotifyTask) || IsCommand(p)).Select(p => Value(p, viewModel))
+                    .Any(v => (v as MvxNotifyTask)?.IsNotCompleted == true || (v as MvxAsyncCommandBase)?.IsRunning == true))
                 {
                     return true;
                 }
@@ -405,7 +480,7 @@ namespace Device
             {
                 list.Add((main, top.GetType().Name));
             }
-            var tabs = main is LandingViewModel landing ? landing.TabViewModels.Values.Cast<IMvxViewModel>().ToList() : new List<IMvxViewModel>();
+            var tabs = main is LandingViewModel landing ? landing.TabViewModels.Values.OfType<IMvxViewModel>().ToList() : new List<IMvxViewModel>();
             var selected = main is LandingViewModel shown && shown.TabViewModels.TryGetValue(shown.SelectedTabIndex, out var tab) ? tab : null;
             foreach (var fragment in (top as SupportFragmentActivity)?.SupportFragmentManager.Fragments.ToList() ?? new List<Android.Support.V4.App.Fragment>())
             {
@@ -424,13 +499,12 @@ namespace Device
             foreach (var property in Properties(viewModel).Where(p => !IsCommand(p)))
             {
                 var value = Value(property, viewModel);
-                if (value is IEnumerable items && !(value is string))
+                if (Items(value) is List<(object Group, object Item)> list)
                 {
-                    var list = items.Cast<object>().ToList();
                     text.AppendLine($"  {property.Name}: {list.Count} item(s)");
                     for (var i = 0; i < list.Count; i++)
                     {
-                        text.AppendLine($"    {i + 1}. {Format(list[i], true)}");
+                        text.AppendLine($"    {i + 1}. " + (list[i].Group == null ? "" : $"[{list[i].Group}] ") + Format(list[i].Item, true));
                     }
                 }
                 else
@@ -481,7 +555,7 @@ namespace Device
                 var index = int.Parse(text.Substring(dot + 1).TrimStart('#')) - 1;
                 var lists = ScreenViewModels().AsEnumerable().Reverse().SelectMany(s => Properties(s.ViewModel)
                     .Where(p => !IsCommand(p) && (listName == null || p.Name == listName))
-                    .Select(p => Value(p, s.ViewModel)).OfType<IEnumerable>().Where(v => !(v is string)).Select(v => v.Cast<object>().ToList()));
+                    .Select(p => Items(Value(p, s.ViewModel))).Where(l => l != null).Select(l => l.Select(i => i.Item).ToList()));
                 var list = lists.FirstOrDefault(l => index < l.Count && (type == null || type.IsInstanceOfType(l[index])))
                     ?? throw new ArgumentException($"No item {text} on this screen.");
                 return list[index];
@@ -513,11 +587,17 @@ namespace Device
             }
         }
 
+        /// <summary>The dialogs shown over the top activity (a dialog belongs to its activity's window).</summary>
+        private static List<Dialog> Dialogs() => DeviceHooks.OpenDialogs
+            .Where(d => !(d.Context is Android.App.Activity) || d.Context == DeviceHooks.TopActivity).ToList();
+
+        /// <summary>A dialog's buttons; in a dialog of the app's own layout, the views that react to a tap (named by their text, else their id).</summary>
         private static IEnumerable<(string Label, View View)> Buttons(Dialog dialog)
         {
             var buttons = (dialog as AlertDialog)?.Buttons.Select(b => (Label: b.Text ?? ((DialogButtonType)b.Id).ToString(), View: (View)b)).ToList();
             return buttons?.Count > 0 ? buttons : Views(dialog.Content).Where(v => v.HasOnClickListeners)
-                .Select(v => (Label: (v as TextView)?.Text ?? v.GetType().Name + v.Id, View: v));
+                .Select(v => (Label: Views(v).OfType<TextView>().Select(t => t.Text).FirstOrDefault(t => !string.IsNullOrEmpty(t))
+                    ?? IdNames.GetValueOrDefault(v.Id) ?? v.GetType().Name + v.Id, View: v));
         }
 
         private static IEnumerable<View> Views(View view)
@@ -564,6 +644,20 @@ namespace Device
             }
         }
 
+        /// <summary>A list's items; a dictionary of lists (a sectioned list) gives its sections' items in order, with their section.</summary>
+        private static List<(object Group, object Item)> Items(object value)
+        {
+            if (!(value is IEnumerable items) || value is string || value is byte[])
+            {
+                return null;
+            }
+            if (value is IDictionary dictionary && dictionary.Values.Cast<object>().All(v => v is IEnumerable && !(v is string)))
+            {
+                return dictionary.Keys.Cast<object>().SelectMany(k => ((IEnumerable)dictionary[k]).Cast<object>().Select(i => (k, i))).ToList();
+            }
+            return items.Cast<object>().Select(i => ((object)null, i)).ToList();
+        }
+
         private static string Format(object value, bool nested)
         {
             switch (value)
@@ -571,7 +665,9 @@ namespace Device
                 case null:
                     return "null";
                 case string text:
-                    return "\"" + text + "\"";
+                    return "\"" + text.Replace("\r", "").Replace("\n", "\\n") + "\"";
+                case byte[] bytes:
+                    return $"({bytes.Length} bytes)";
                 case Failed failed:
                     return "(error: " + failed.Message + ")";
                 case MvxNotifyTask task:
@@ -586,7 +682,11 @@ namespace Device
             {
                 return value.ToString();
             }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(KeyValuePair<,>) || !nested || value is IEnumerable)
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(KeyValuePair<,>))
+            {
+                return Format(type.GetProperty("Key").GetValue(value), false) + ": " + Format(type.GetProperty("Value").GetValue(value), false);
+            }
+            if (!nested || value is IEnumerable)
             {
                 return type.GetMethod("ToString", Type.EmptyTypes).DeclaringType != typeof(object) ? value.ToString() : type.Name;
             }
@@ -657,19 +757,28 @@ namespace Device
         }
 
         /// <summary>
-        /// Stands in for layout inflation (no layout is written): a view looked up by id alone, FindViewById(id),
-        /// is made of the type that the app's code casts that lookup to (read from the app's IL).
+        /// Stands in for layout inflation (no layout is written): a view looked up by id alone, FindViewById(id), or a
+        /// layout inflated, is made of the type that the app's code casts it to (read from the app's IL).
         /// </summary>
         private static Func<int, Context, View> InflatedViews(IEnumerable<Type> types)
         {
             var opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (OpCode)f.GetValue(null))
                 .ToDictionary(o => (ushort)o.Value);
             var viewTypes = new Dictionary<int, Type>();
+            foreach (var field in types.Where(t => t.Name == "Id" && t.DeclaringType?.Name == "Resource").SelectMany(t => t.GetFields())
+                .Where(f => f.IsLiteral && f.FieldType == typeof(int)))
+            {
+                IdNames.TryAdd((int)field.GetRawConstantValue(), field.Name);
+            }
+            var layouts = types.Where(t => t.Name == "Layout" && t.DeclaringType?.Name == "Resource")
+                .SelectMany(t => t.GetFields().Where(f => f.IsLiteral && f.FieldType == typeof(int))).Select(f => (int)f.GetRawConstantValue()).ToHashSet();
             const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
             foreach (var method in types.SelectMany(t => t.GetMethods(all).Cast<MethodBase>().Concat(t.GetConstructors(all))))
             {
                 var il = method.GetMethodBody()?.GetILAsByteArray() ?? Array.Empty<byte>();
-                int? id = null, lookedUp = null;
+                var typeArguments = method.DeclaringType.IsGenericType ? method.DeclaringType.GetGenericArguments() : null;
+                var methodArguments = method.IsGenericMethod ? method.GetGenericArguments() : null;
+                int? id = null, lookedUp = null, layout = null;
                 for (var i = 0; i < il.Length;)
                 {
                     var code = il[i] == 0xFE ? opCodes[(ushort)(0xFE00 | il[i + 1])] : opCodes[il[i]];
@@ -684,15 +793,17 @@ namespace Device
                         _ => 4,
                     };
                     var token = i - at == 4 ? BitConverter.ToInt32(il, at) : 0;
-                    var cast = lookedUp != null && (code == OpCodes.Castclass || code == OpCodes.Isinst) ? Resolve(() => method.Module.ResolveType(token)) : null;
+                    var cast = lookedUp != null && (code == OpCodes.Castclass || code == OpCodes.Isinst) ? Resolve(() => method.Module.ResolveType(token, typeArguments, methodArguments)) : null;
                     if (cast != null && typeof(View).IsAssignableFrom(cast))
                     {
                         viewTypes.TryAdd(lookedUp.Value, cast);
                     }
-                    lookedUp = (code == OpCodes.Call || code == OpCodes.Callvirt) && Resolve(() => method.Module.ResolveMethod(token)) is MethodInfo called
-                        && called.Name == "FindViewById" && !called.IsGenericMethod && called.GetParameters().Length == 1 ? id : null;
+                    var called = code == OpCodes.Call || code == OpCodes.Callvirt ? Resolve(() => method.Module.ResolveMethod(token, typeArguments, methodArguments)) : null;
+                    lookedUp = called == null || called.IsGenericMethod ? null
+                        : called.Name == "FindViewById" && called.GetParameters().Length == 1 ? id : called.Name == "Inflate" ? layout : null;
+                    layout = id != null && layouts.Contains(id.Value) ? id : layout;
                     id = code == OpCodes.Ldc_I4 ? token
-                        : code == OpCodes.Ldsfld && Resolve(() => method.Module.ResolveField(token)) is FieldInfo field && field.DeclaringType.Name == "Id" && field.FieldType == typeof(int) ? (int)field.GetValue(null)
+                        : code == OpCodes.Ldsfld && Resolve(() => method.Module.ResolveField(token, typeArguments, methodArguments)) is FieldInfo field && field.DeclaringType.Name == "Id" && field.FieldType == typeof(int) ? (int)field.GetValue(null)
                         : null;
                 }
             }
@@ -742,6 +853,51 @@ namespace Device
                 return $"Error: {e.GetType().Name}: {e.Message}\n" + Screen();
             }
         }).GetAwaiter().GetResult();
+
+        /// <summary>Counts the app's HTTP requests in flight (HttpClient's diagnostic events), as a phone's network indicator.</summary>
+        private sealed class Network : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+        {
+            private int _inFlight;
+
+            private readonly Action _changed;
+
+            public Network(Action changed)
+            {
+                _changed = changed;
+                DiagnosticListener.AllListeners.Subscribe(this);
+            }
+
+            public bool Busy => _inFlight > 0;
+
+            public void OnNext(DiagnosticListener listener)
+            {
+                if (listener.Name == "HttpHandlerDiagnosticListener")
+                {
+                    listener.Subscribe(this, name => name.StartsWith("System.Net.Http.HttpRequestOut"));
+                }
+            }
+
+            public void OnNext(KeyValuePair<string, object> pair)
+            {
+                if (pair.Key.EndsWith(".Start"))
+                {
+                    Interlocked.Increment(ref _inFlight);
+                }
+                else if (pair.Key.EndsWith(".Stop"))
+                {
+                    Interlocked.Decrement(ref _inFlight);
+                }
+                _changed();
+            }
+
+            public void OnCompleted()
+            {
+            }
+
+            public void OnError(Exception error)
+            {
+            }
+        }
 
         private sealed class Failed
         {

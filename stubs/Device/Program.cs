@@ -1,6 +1,5 @@
 // Stand-in for the phone (no Android device here): `dotnet run --project stubs/Device [-- <deep link>]`, then lines on stdin.
 using System;
-using System.Linq;
 
 namespace Device
 {
@@ -9,7 +8,7 @@ namespace Device
         public static void Main(string[] args)
         {
             // What the app writes to the console goes to the log (stderr), as on a phone; the screen to stdout.
-            var screen = Console.Out; AppDomain.CurrentDomain.FirstChanceException += (s, e) => Console.Error.WriteLine("FCE " + e.Exception.GetType().Name + ": " + e.Exception.Message + "\n" + e.Exception.StackTrace?.Split("\n").FirstOrDefault());
+            var screen = Console.Out;
             Console.SetOut(Console.Error);
             var device = new Device();
             screen.Write(device.Boot(args.Length > 0 ? args[0] : null));

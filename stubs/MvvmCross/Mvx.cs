@@ -6,7 +6,7 @@ namespace MvvmCross
 {
     public static class Mvx
     {
-        public static IMvxIoCProvider IoCProvider { get; } = new MvxIoCProvider();
+        public static IMvxIoCProvider IoCProvider { get; internal set; } = new MvxIoCProvider();
 
         [Obsolete("Use Mvx.IoCProvider.Resolve")]
         public static T Resolve<T>() where T : class

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Device.Tests
@@ -8,10 +9,10 @@ namespace Device.Tests
     public class DeviceTests
     {
         [Fact]
-        public void NewUserWalksFromWalkthroughToLogin()
+        public async Task NewUserWalksFromWalkthroughToLogin()
         {
             var server = ApiServer.Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
-            server.StartAsync().GetAwaiter().GetResult();
+            await server.StartAsync();
             Environment.SetEnvironmentVariable("TALBETO_API_URL", server.Urls.First() + "/api");
             Environment.SetEnvironmentVariable("TALBETO_DATA_DIR", Directory.CreateTempSubdirectory().FullName);
             var device = new Device();

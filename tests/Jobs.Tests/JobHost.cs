@@ -50,6 +50,7 @@ namespace Jobs.Tests
             {
                 activity.Finish();
             }
+            MvvmCross.Base.MvxSingleton.ClearAllSingletons();
             var device = new Device.Device();
             device.Boot(deepLink);
             return device;

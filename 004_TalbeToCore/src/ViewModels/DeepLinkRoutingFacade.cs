@@ -10,6 +10,8 @@ using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using Newtonsoft.Json;
 
+[assembly: MvxNavigation(typeof(TalbeTo.Core.ViewModels.DeepLinkRoutingFacade), @"^talbetoapp://deeplink\.example/")]
+
 namespace TalbeTo.Core.ViewModels
 {
     /// <summary>
@@ -38,9 +40,9 @@ namespace TalbeTo.Core.ViewModels
             {
                 var urlData = FormatQueryParamsAsJson(url);
                 var viewModelType = ResolveModelView(new Uri(url));
-                // The link data is only attached for the landing screen once its full set of tabs
+                // The link data is attached, for the landing screen only once its full set of tabs
                 // exists, so tabs can read it.
-                if (viewModelType == typeof(LandingViewModel) && ViewModelLocator.LandingViewModel?.TabViewModels?.Count >
+                if (viewModelType != typeof(LandingViewModel) || ViewModelLocator.LandingViewModel?.TabViewModels?.Count >
                     0 && ViewModelLocator.LandingViewModel?.TabViewModels?.Count ==
                     LandingViewModel.TabViewModelTypes.Count)
                 {

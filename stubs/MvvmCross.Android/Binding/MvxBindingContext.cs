@@ -1,8 +1,14 @@
 // Stand-in for MvvmCross binding (not served here): a binding context holds the data context and keeps the
-// bindings that views describe. No layout is rendered here, so applied bindings are only recorded.
+// bindings that views describe. No layout is rendered here: a binding only pushes its source value (through its
+// named converter) into a settable C# property of its target, when applied, when the data context changes and when
+// the source path raises PropertyChanged; a binding that cannot be evaluated that way is only recorded.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
 using System.Linq.Expressions;
+using System.Reflection;
+using MvvmCross.Converters;
 
 namespace MvvmCross.Binding.BindingContext
 {
@@ -11,6 +17,10 @@ namespace MvvmCross.Binding.BindingContext
         object DataContext { get; set; }
 
         IList<MvxBindingDescription> Bindings { get; }
+
+        void Apply(MvxBindingDescription description);
+
+        void ClearAllBindings();
     }
 
     public interface IMvxBindingContextOwner
@@ -30,21 +40,170 @@ namespace MvvmCross.Binding.BindingContext
 
     public class MvxBindingContext : IMvxBindingContext
     {
+        private readonly List<MvxOneWayBinding> _oneWayBindings = new List<MvxOneWayBinding>();
+        private object _dataContext;
+
         public MvxBindingContext(object dataContext = null)
         {
             DataContext = dataContext;
         }
 
-        public object DataContext { get; set; }
+        public object DataContext
+        {
+            get { return _dataContext; }
+            set
+            {
+                if (ReferenceEquals(_dataContext, value))
+                {
+                    return;
+                }
+                _dataContext = value;
+                foreach (var binding in _oneWayBindings.ToArray())
+                {
+                    binding.Update(value);
+                }
+            }
+        }
 
         public IList<MvxBindingDescription> Bindings { get; } = new List<MvxBindingDescription>();
+
+        public void Apply(MvxBindingDescription description)
+        {
+            Bindings.Add(description);
+            var binding = new MvxOneWayBinding(description);
+            _oneWayBindings.Add(binding);
+            binding.Update(DataContext);
+        }
+
+        public void ClearAllBindings()
+        {
+            _oneWayBindings.ForEach(b => b.Clear());
+            _oneWayBindings.Clear();
+            Bindings.Clear();
+        }
+    }
+
+    /// <summary>Sets Target.TargetName from SourcePath of the data context, again on each change along the path.</summary>
+    internal class MvxOneWayBinding
+    {
+        private readonly MvxBindingDescription _description;
+        private readonly List<(INotifyPropertyChanged Source, PropertyChangedEventHandler Handler)> _listened =
+            new List<(INotifyPropertyChanged, PropertyChangedEventHandler)>();
+        private bool _setting;
+
+        public MvxOneWayBinding(MvxBindingDescription description)
+        {
+            _description = description;
+        }
+
+        public void Clear()
+        {
+            _listened.ForEach(l => l.Source.PropertyChanged -= l.Handler);
+            _listened.Clear();
+        }
+
+        public void Update(object dataContext)
+        {
+            if (_setting)
+            {
+                return;
+            }
+            Clear();
+            var target = _description.Target == null || _description.TargetName == null ? null
+                : FindProperty(_description.Target.GetType(), _description.TargetName);
+            if (dataContext == null || target?.SetMethod?.IsPublic != true || _description.SourcePath == null)
+            {
+                return;
+            }
+            try
+            {
+                var value = dataContext;
+                foreach (var name in _description.SourcePath.Split('.', StringSplitOptions.RemoveEmptyEntries))
+                {
+                    if (value is INotifyPropertyChanged source)
+                    {
+                        PropertyChangedEventHandler handler = (s, e) =>
+                        {
+                            if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == name)
+                            {
+                                Update(dataContext);
+                            }
+                        };
+                        source.PropertyChanged += handler;
+                        _listened.Add((source, handler));
+                    }
+                    var property = value == null ? null : FindProperty(value.GetType(), name);
+                    if (value != null && property?.GetMethod?.IsPublic != true)
+                    {
+                        return;
+                    }
+                    value = property?.GetValue(value);
+                }
+                IMvxValueConverter converter = null;
+                if (_description.ConverterName != null && ValueConverters()?.TryGetValue(_description.ConverterName, out converter) != true)
+                {
+                    return;
+                }
+                _setting = true;
+                if (converter != null)
+                {
+                    value = converter.Convert(value, target.PropertyType, _description.ConverterParameter, CultureInfo.CurrentUICulture);
+                }
+                target.SetValue(_description.Target, MakeSafe(value, target.PropertyType));
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine($"(MvvmCross) binding {_description.TargetName} <- {_description.SourcePath} failed: {(e.InnerException ?? e).Message}");
+            }
+            finally
+            {
+                _setting = false;
+            }
+        }
+
+        /// <summary>The converters of the setup's ValueConverterAssemblies, by name.</summary>
+        private static IDictionary<string, IMvxValueConverter> ValueConverters()
+        {
+            return Mvx.IoCProvider != null && Mvx.IoCProvider.TryResolve(out IDictionary<string, IMvxValueConverter> converters) ? converters : null;
+        }
+
+        /// <summary>The most derived public property of that name (a "new" property hides the base one).</summary>
+        private static PropertyInfo FindProperty(Type type, string name)
+        {
+            for (; type != null; type = type.BaseType)
+            {
+                var property = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (property != null && property.GetIndexParameters().Length == 0)
+                {
+                    return property;
+                }
+            }
+            return null;
+        }
+
+        private static object MakeSafe(object value, Type type)
+        {
+            if (value == null || type.IsInstanceOfType(value))
+            {
+                return value ?? (type.IsValueType ? Activator.CreateInstance(type) : null);
+            }
+            if (type == typeof(string))
+            {
+                return value.ToString();
+            }
+            if (type == typeof(bool))
+            {
+                return true;
+            }
+            return Convert.ChangeType(value, Nullable.GetUnderlyingType(type) ?? type, CultureInfo.CurrentCulture);
+        }
     }
 
     public class MvxTaskBasedBindingContext : MvxBindingContext, IDisposable
     {
         public void Dispose()
         {
-            Bindings.Clear();
+            ClearAllBindings();
         }
     }
 
@@ -118,7 +277,7 @@ namespace MvvmCross.Binding.BindingContext
 
         public void Apply()
         {
-            _owner.BindingContext?.Bindings.Add(Description);
+            _owner.BindingContext?.Apply(Description);
         }
     }
 

@@ -1,7 +1,8 @@
 // Stand-in for MvvmCross core (not served here): the start-up sequence a platform setup runs.
 // Initialize: InitializeFirstChance, CreateViewPresenter, CreateApp, the loader and navigation
-// service, App.Initialize, the views container, InitializeViewLookup, InitializeLastChance. The
-// platform then starts the app through the registered IMvxAppStart.
+// service (with the URL routes of the view-model assemblies), App.Initialize, the views
+// container, InitializeViewLookup, InitializeLastChance. The platform then starts the app
+// through the registered IMvxAppStart.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,7 +34,9 @@ namespace MvvmCross.Core
             Mvx.IoCProvider.RegisterSingleton(App);
             var loader = new MvxViewModelLoader(App);
             Mvx.IoCProvider.RegisterSingleton<IMvxViewModelLoader>(loader);
-            Mvx.IoCProvider.RegisterSingleton<IMvxNavigationService>(CreateNavigationService(loader));
+            var navigation = CreateNavigationService(loader);
+            navigation.LoadRoutes(GetViewModelAssemblies());
+            Mvx.IoCProvider.RegisterSingleton(navigation);
             App.Initialize();
             Mvx.IoCProvider.RegisterSingleton(CreateViewsContainer());
             InitializeViewLookup();

@@ -3,7 +3,10 @@
 // completes a result navigation when the view model is closed (a plain Close gives the default value).
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using MvvmCross.Navigation.EventArguments;
 using MvvmCross.Presenters;
@@ -30,6 +33,7 @@ namespace MvvmCross.Navigation
         Task Navigate(Type viewModelType, IMvxBundle presentationBundle = null);
         Task Navigate(string path, IMvxBundle presentationBundle = null);
         Task<bool> CanNavigate(string path);
+        void LoadRoutes(IEnumerable<Assembly> assemblies);
         Task<bool> Close(IMvxViewModel viewModel);
         Task<bool> Close<TResult>(IMvxViewModelResult<TResult> viewModel, TResult result);
     }
@@ -38,6 +42,7 @@ namespace MvvmCross.Navigation
     {
         readonly IMvxViewPresenter _viewPresenter;
         readonly ConditionalWeakTable<IMvxViewModel, TaskCompletionSource<object>> _results = new ConditionalWeakTable<IMvxViewModel, TaskCompletionSource<object>>();
+        readonly List<(Regex Regex, Type Type)> _routes = new List<(Regex, Type)>();
 
         /// <summary>
         /// A null presenter is resolved from the container (IMvxViewPresenter) when first needed.
@@ -87,16 +92,42 @@ namespace MvvmCross.Navigation
         }
 
         /// <summary>
-        /// The registered IMvxNavigationFacade turns the URL into a request; without a facade, or
-        /// when it names no view model, nothing is shown.
+        /// The routes: every [assembly: MvxNavigation(type, regex)] of the view-model assemblies.
+        /// </summary>
+        public void LoadRoutes(IEnumerable<Assembly> assemblies)
+        {
+            foreach (var route in assemblies.SelectMany(a => a.GetCustomAttributes<MvxNavigationAttribute>()))
+            {
+                _routes.Add((new Regex(route.UriRegex, RegexOptions.IgnoreCase | RegexOptions.Singleline), route.ViewModelOrFacade));
+            }
+        }
+
+        /// <summary>
+        /// The first route whose regex matches the URL names the view model, its named groups the
+        /// parameters; a facade route asks the facade. No route, a facade's null or empty request,
+        /// or a facade's failure: nothing is shown.
         /// </summary>
         public async Task Navigate(string path, IMvxBundle presentationBundle = null)
         {
-            if (!Mvx.IoCProvider.TryResolve<IMvxNavigationFacade>(out var facade))
+            var (regex, type) = _routes.FirstOrDefault(r => r.Regex.IsMatch(path ?? ""));
+            if (type == null)
             {
                 return;
             }
-            var request = await facade.BuildViewModelRequest(path, new Dictionary<string, string>());
+            var match = regex.Match(path);
+            var parameters = regex.GetGroupNames().Where(n => !int.TryParse(n, out _)).ToDictionary(n => n, n => match.Groups[n].Value);
+            var request = new MvxViewModelRequest(type, new MvxBundle(parameters), null);
+            if (typeof(IMvxNavigationFacade).IsAssignableFrom(type))
+            {
+                try
+                {
+                    request = await ((IMvxNavigationFacade)Mvx.IoCProvider.IoCConstruct(type)).BuildViewModelRequest(path, parameters);
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+            }
             if (request?.ViewModelType == null)
             {
                 return;
@@ -107,7 +138,7 @@ namespace MvvmCross.Navigation
 
         public Task<bool> CanNavigate(string path)
         {
-            return Task.FromResult(Mvx.IoCProvider.CanResolve<IMvxNavigationFacade>());
+            return Task.FromResult(_routes.Any(r => r.Regex.IsMatch(path ?? "")));
         }
 
         public virtual async Task<bool> Close(IMvxViewModel viewModel)

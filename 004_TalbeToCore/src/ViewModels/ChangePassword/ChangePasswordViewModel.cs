@@ -114,10 +114,8 @@ namespace TalbeTo.Core.ViewModels.ChangePassword
             }
             catch (Exception ex)
             {
-                // Every failure shows the same message whatever the server returned; the parsed
-                // ErrorResponse goes unused.
-                _dialogService.Alert("Invalid details entered", "", "Ok");
                 ErrorResponse errorResponse = ApiClient.Instance.HandleApiException(ex);
+                _dialogService.Alert("Invalid details entered", errorResponse.GetErrorMessage(), "Ok");
                 IsBusy = false;
             }
         }

@@ -132,6 +132,7 @@ namespace TalbeTo.Core.ViewModels.Tasks
             // base _task with its own HkTask-typed field.
             base._task = parameter;
             _task = (HkTask)parameter;
+            _proId = _cacheService.Get<string>(Keys.ProId);
             SetExistingInvoiceButtonVisibility();
 
            
@@ -139,7 +140,6 @@ namespace TalbeTo.Core.ViewModels.Tasks
             // must be filled before LoadTask runs.
             originalMedia.AddRange(_task.Task.RelatedInfo.TaskMedia);
             ChatHelper.ResolvedUserId = _task.Task.RelatedInfo.ConsumerUserId;
-            _proId = _cacheService.Get<string>(Keys.ProId);
 
             TaskRequestName = _task.Task.RelatedInfo.OwnerName;
             // Created is read with .Value, so a task without a created date throws here. Example:

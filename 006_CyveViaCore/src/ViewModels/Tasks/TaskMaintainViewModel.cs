@@ -189,7 +189,7 @@ namespace CyveVia.Core.ViewModels.Tasks
                 // Validates only this field, merges the result into the shared error set, then
                 // recomputes the create button.
                 var result = Helper.Validator.Validate(() => TaskName);
-                Helper.Errors = result.AddToObservableDictionary(Helper.Errors);
+                Helper.Errors = result.AddToObservableDictionary(Helper.Errors, nameof(TaskName));
                 EnableCreateButton();
             }
         }
@@ -218,7 +218,7 @@ namespace CyveVia.Core.ViewModels.Tasks
             {
                 SetProperty(ref _taskDescription, value);
                 var result = Helper.Validator.Validate(() => TaskDescription);
-                Helper.Errors = result.AddToObservableDictionary(Helper.Errors);
+                Helper.Errors = result.AddToObservableDictionary(Helper.Errors, nameof(TaskDescription));
                 EnableCreateButton();
                 // The counter is recalculated on every edit, with null counted as 0 characters.
                 TaskDescriptionCounter = Helper.SetTextCount(2000, TaskDescription == null ? 0 : TaskDescription.Length);

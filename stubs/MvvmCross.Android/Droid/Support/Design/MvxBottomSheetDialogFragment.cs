@@ -74,6 +74,7 @@ namespace MvvmCross.Droid.Support.Design
         public override void OnDestroy()
         {
             ViewModel?.ViewDestroy();
+            BindingContext.ClearAllBindings();
             base.OnDestroy();
         }
     }

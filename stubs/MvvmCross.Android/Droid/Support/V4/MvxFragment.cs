@@ -68,6 +68,7 @@ namespace MvvmCross.Droid.Support.V4
         public override void OnDestroy()
         {
             ViewModel?.ViewDestroy();
+            BindingContext.ClearAllBindings();
             base.OnDestroy();
         }
     }

@@ -20,7 +20,10 @@ namespace MvvmCross.Platforms.Android.Core
     public abstract class MvxAndroidSetup<TApplication> : MvvmCross.Core.MvxSetup
         where TApplication : class, IMvxApplication
     {
-        /// <summary>Converters found in ValueConverterAssemblies, by name without the "ValueConverter"/"Converter" ending.</summary>
+        /// <summary>
+        /// Converters found in ValueConverterAssemblies, by name without the "ValueConverter"/"Converter" ending
+        /// (registered as they are: bindings look their WithConversion names up there).
+        /// </summary>
         public IDictionary<string, IMvxValueConverter> ValueConverters { get; } = new Dictionary<string, IMvxValueConverter>();
 
         protected virtual IEnumerable<Assembly> AndroidViewAssemblies => new[] { typeof(global::Android.Views.View).Assembly, typeof(MvxAndroidSetup<>).Assembly };
@@ -69,6 +72,7 @@ namespace MvvmCross.Platforms.Android.Core
                     : type.Name.EndsWith("Converter") ? type.Name[..^"Converter".Length] : type.Name;
                 ValueConverters[name] = (IMvxValueConverter)Activator.CreateInstance(type);
             }
+            Mvx.IoCProvider.RegisterSingleton(ValueConverters);
         }
     }
 

@@ -66,6 +66,7 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
         protected override void OnDestroy()
         {
             ViewModel?.ViewDestroy(IsFinishing);
+            BindingContext.ClearAllBindings();
             base.OnDestroy();
         }
     }
