@@ -85,7 +85,7 @@ namespace Android.App
         public bool IsTaskRoot => DeviceHooks.Activities.FirstOrDefault() == this;
         public bool IsFinishing { get; internal set; }
         public bool IsDestroyed { get; internal set; }
-        public Window Window => _window ??= new Window(this);
+        public Window Window => _window ??= new Window(this) { Decor = () => Content };
         public string Title { get; set; }
         public FragmentManager FragmentManager => _fragmentManager ??= new FragmentManager(this);
         public View CurrentFocus => null;
@@ -219,7 +219,7 @@ namespace Android.App
         }
 
         public Context Context { get; }
-        public Window Window => _window ??= new Window(Context);
+        public Window Window => _window ??= new Window(Context) { Decor = () => Content };
         public bool IsShowing { get; private set; }
         public bool Cancelable { get; private set; } = true;
 

@@ -170,6 +170,11 @@ namespace Android.Views
         public Context Context { get; }
         public SoftInput SoftInputMode { get; private set; }
 
+        /// <summary>The window's root: its activity's or dialog's content.</summary>
+        public View DecorView => Decor?.Invoke();
+
+        internal Func<View> Decor { get; set; }
+
         public void SetSoftInputMode(SoftInput mode) => SoftInputMode = mode;
         public void SetBackgroundDrawableResource(int resId) { }
         public void SetLayout(int width, int height) { }

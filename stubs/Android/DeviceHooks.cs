@@ -1,5 +1,5 @@
 // Stand-in for the Android host (not served here): the part of the system a device program drives and watches.
-// See /work/brief/ANDROID.md.
+// The phone itself is stubs/Device (README).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -107,6 +107,13 @@ namespace Android.App
             var caller = from as Activity;
             if (type == null || !typeof(Activity).IsAssignableFrom(type) || type.IsAbstract)
             {
+                // Started for a result (camera, chooser): the other app covers the caller until it answers.
+                if (requestCode >= 0 && caller != null && caller == TopActivity && caller.Resumed)
+                {
+                    caller.Resumed = false;
+                    caller.OnPause();
+                    caller.OnStop();
+                }
                 ActivityRequested?.Invoke(new ActivityRequest(caller, intent, requestCode));
                 return null;
             }
@@ -243,7 +250,7 @@ namespace Android.App
             }
         }
 
-        private static void ResumeTop()
+        internal static void ResumeTop()
         {
             var top = TopActivity;
             if (top != null && top.Created && !top.Resumed)
@@ -305,6 +312,7 @@ namespace Android.App
             if (Caller != null && RequestCode >= 0)
             {
                 Caller.OnActivityResult(RequestCode, resultCode, data);
+                DeviceHooks.ResumeTop();
             }
         }
     }

@@ -29,6 +29,17 @@ namespace Android.Support.V4.App
 
         public FragmentManager SupportFragmentManager => _supportFragmentManager ??= new FragmentManager(this, null);
 
+        /// <summary>Transactions committed before the first OnStart: Android runs them in FragmentActivity.onStart.</summary>
+        internal List<Action> PendingTransactions { get; private set; } = new List<Action>();
+
+        protected internal override void OnStart()
+        {
+            base.OnStart();
+            var pending = PendingTransactions;
+            PendingTransactions = null;
+            pending?.ForEach(transaction => transaction());
+        }
+
         protected internal override void OnResume()
         {
             base.OnResume();
@@ -268,7 +279,7 @@ namespace Android.Support.V4.App
         }
     }
 
-    /// <summary>Commit adds, replaces and removes at once.</summary>
+    /// <summary>Commit adds, replaces and removes at once (once the activity has started, as the main thread is then free).</summary>
     public class FragmentTransaction : Java.Lang.Object
     {
         private readonly FragmentManager _manager;
@@ -324,11 +335,14 @@ namespace Android.Support.V4.App
 
         public int Commit()
         {
-            foreach (var operation in _operations)
-            {
-                operation();
-            }
+            var operations = _operations.ToList();
             _operations.Clear();
+            if (_manager.Activity?.PendingTransactions != null)
+            {
+                _manager.Activity.PendingTransactions.Add(() => operations.ForEach(operation => operation()));
+                return 0;
+            }
+            operations.ForEach(operation => operation());
             return 0;
         }
 

@@ -210,6 +210,10 @@ namespace Android.Support.V7.Widget
 
         public void AddItemDecoration(ItemDecoration decor) => _decorations.Add(decor);
 
+        public int ItemDecorationCount => _decorations.Count;
+
+        public ItemDecoration GetItemDecorationAt(int index) => _decorations[index];
+
         public void ScrollToPosition(int position) { }
 
         public void SmoothScrollToPosition(int position) { }
@@ -362,11 +366,27 @@ namespace Android.Support.V7.Widget.Helper
         public const int Up = 1;
         public const int Down = 2;
 
+        private readonly Callback _callback;
+
         public ItemTouchHelper(Callback callback)
         {
+            _callback = callback;
         }
 
-        public void AttachToRecyclerView(RecyclerView recyclerView) { }
+        /// <summary>As on Android, the helper goes on the recycler view as one of its item decorations.</summary>
+        public void AttachToRecyclerView(RecyclerView recyclerView) => recyclerView?.AddItemDecoration(this);
+
+        /// <summary>Stand-in addition for the device: the user swipes the row of this holder (at this position) away, if the callback allows the direction.</summary>
+        public bool Swipe(RecyclerView.ViewHolder holder, int position, int direction)
+        {
+            if (((_callback as SimpleCallback)?.SwipeDirs & direction) == 0)
+            {
+                return false;
+            }
+            holder.AdapterPosition = position;
+            _callback.OnSwiped(holder, direction);
+            return true;
+        }
 
         public abstract class Callback : Java.Lang.Object
         {

@@ -17,13 +17,18 @@ using System.Windows.Input;
 using Android.App;
 using Android.Content;
 using Android.Support.Design.Widget;
+using Android.Support.V7.Widget;
+using Android.Support.V7.Widget.Helper;
 using Android.Views;
 using Android.Widget;
 using Firebase.Messaging;
 using MvvmCross;
+using MvvmCross.Binding.BindingContext;
 using MvvmCross.Commands;
+using MvvmCross.Droid.Support.V7.RecyclerView;
 using MvvmCross.Navigation;
 using MvvmCross.Navigation.EventArguments;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
 using TalbeTo.Core.ViewModels.Base;
@@ -33,7 +38,7 @@ namespace Device
 {
     /// <summary>
     /// The phone: Boot starts the app from its launcher activity, Execute runs one line of the user
-    /// (set, run, press, tap, pick, back, push, open, screen, quit); both return the text shown.
+    /// (set, run, press, tap, swipe, pick, back, push, open, screen, quit); both return the text shown.
     /// </summary>
     public sealed class Device
     {
@@ -58,6 +63,7 @@ namespace Device
         private IMvxNavigationService _navigation;
         private DateTime _lastChange = DateTime.UtcNow;
         private int _shown;
+        private int _shownBefore;
 
         public Device()
         {
@@ -82,7 +88,8 @@ namespace Device
         public bool Quit { get; private set; }
 
         /// <summary>Process start: the [Application] class, then the launcher activity with the deep link as the intent's data.</summary>
-        public string Boot(string deepLink = null) => OnPool(async () =>
+        public string Boot(string deepLink = null) { var sw = Stopwatch.StartNew(); var r = BootX(deepLink); File.AppendAllText("/tmp/L-lines.log", $"{sw.ElapsedMilliseconds}\tBOOT\t\t\n"); return r; }
+        public string BootX(string deepLink = null) => OnPool(async () =>
         {
             _appTypes = AppTypes();
             var application = _appTypes.First(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
@@ -133,11 +140,11 @@ namespace Device
         }
 
         /// <summary>One line of the user; returns what the device shows after it.</summary>
-        public string Execute(string line) => OnPool(async () =>
+        public string Execute(string line) { var sw = Stopwatch.StartNew(); var caller = new StackTrace().GetFrames().Select(f => f.GetMethod()).FirstOrDefault(m => m?.DeclaringType?.Namespace == "Jobs.Tests" && m.DeclaringType.Name != "JobHost"); var result = ExecuteX(line); File.AppendAllText("/tmp/L-lines.log", $"{sw.ElapsedMilliseconds}\t{caller?.DeclaringType?.Name}.{caller?.Name}\t{line}\t{(result.Contains("still busy") ? "STILLBUSY" : "")}\n"); return result; }
+        public string ExecuteX(string line) => OnPool(async () =>
         {
-            var words = (line ?? "").Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
-            var verb = words.FirstOrDefault()?.ToLowerInvariant() ?? "";
-            var rest = words.Length > 1 ? words[1].Trim() : "";
+            var (verb, rest) = Split(line ?? "");
+            verb = verb.ToLowerInvariant();
             if (verb == "" || verb == "screen")
             {
                 return verb == "" ? "" : null;
@@ -152,6 +159,7 @@ namespace Device
                 TimeOutSnackbars();
             }
             Touch();
+            _shownBefore = _shown;
             switch (verb)
             {
                 case "set":
@@ -164,6 +172,8 @@ namespace Device
                     return await PickAsync(rest);
                 case "tap":
                     return await TapAsync(rest);
+                case "swipe":
+                    return await SwipeAsync(rest);
                 case "back":
                     return await BackAsync();
                 case "push":
@@ -171,7 +181,7 @@ namespace Device
                 case "open":
                     return await OpenAsync();
                 default:
-                    return $"Unknown command '{verb}'. Commands: set <Property> <value>, run <Command> [arg], press <button>, tap <view id>, pick <file>, back, push key=value..., open, screen, quit\n";
+                    return $"Unknown command '{verb}'. Commands: set <Property> <value>, run <Command> [arg], press <button>, tap <view id>, swipe #List.n [left|right], pick <file>, back, push key=value..., open, screen, quit\n";
             }
         });
 
@@ -205,7 +215,7 @@ namespace Device
             var parameterType = command.GetType().GetInterfaces()
                 .FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IMvxCommand<>))?.GetGenericArguments()[0];
             var parameter = argText == "" ? null : Argument(argText, parameterType);
-            if (!command.CanExecute(parameter))
+            if (!Enabled(ranOn, name.Substring(name.LastIndexOf('.') + 1), command, parameter))
             {
                 return $"{name} is disabled: nothing happens.\n";
             }
@@ -272,6 +282,33 @@ namespace Device
                 return $"No view '{name}' to tap on this screen.\n";
             }
             view.PerformClick();
+            await SettleAsync(null);
+            return null;
+        }
+
+        /// <summary>Swipes row n of a list away ("#List.n [left|right]") through the ItemTouchHelper that the screen attached to its list.</summary>
+        private async Task<string> SwipeAsync(string rest)
+        {
+            var (row, way) = Split(rest);
+            var item = Argument(row, null);
+            var top = DeviceHooks.TopActivity;
+            var shown = ScreenViewModels().Select(s => s.ViewModel).ToList();
+            var fragments = (top as SupportFragmentActivity)?.SupportFragmentManager.Fragments.ToList() ?? new List<Android.Support.V4.App.Fragment>();
+            var hidden = fragments.Where(f => !f.IsVisible || !shown.Contains((f as IMvxView)?.ViewModel)).Select(f => f.View).ToHashSet();
+            var (list, helper) = fragments.Select(f => f.View).Where(v => v != null && !hidden.Contains(v)).Reverse().Append(top?.Window.DecorView)
+                .Where(v => v != null).SelectMany(Views).OfType<RecyclerView>().Where(r => !Ancestors(r).Any(hidden.Contains))
+                .SelectMany(r => Enumerable.Range(0, r.ItemDecorationCount).Select(r.GetItemDecorationAt).OfType<ItemTouchHelper>().Select(h => (List: r, Helper: h)))
+                .FirstOrDefault();
+            if (helper == null)
+            {
+                return "No list on this screen can be swiped.\n";
+            }
+            var holder = new MvxRecyclerViewHolder(new FrameLayout(list.Context), new MvxAndroidBindingContext(list.Context, item));
+            if (!helper.Swipe(holder, int.Parse(row.Substring(row.LastIndexOf('.') + 1).TrimStart('#')) - 1,
+                way.Equals("right", StringComparison.OrdinalIgnoreCase) ? ItemTouchHelper.Right : ItemTouchHelper.Left))
+            {
+                return $"The row does not move {(way == "" ? "left" : way)}.\n";
+            }
             await SettleAsync(null);
             return null;
         }
@@ -407,14 +444,13 @@ namespace Device
         private async Task SettleAsync(Task work, IMvxViewModel ranOn = null)
         {
             var started = DateTime.UtcNow;
-            var shown = _shown;
             while (DateTime.UtcNow - started < MaxWait)
             {
                 await Task.Delay(50);
                 var waitingForUser = _request != null || Dialogs().Any(d => !(d is ProgressDialog));
                 var spinning = ranOn is CyveVia.Core.ViewModels.Base.BaseViewModel busy && busy.IsBusy
                     && ScreenViewModels().Any(v => v.ViewModel == ranOn) && DateTime.UtcNow - _lastChange < StuckNavigation;
-                if ((!waitingForUser && ((work?.IsCompleted == false && _shown == shown) || Loading() || spinning)) || DateTime.UtcNow - _lastChange < Quiet)
+                if ((!waitingForUser && ((work?.IsCompleted == false && _shown == _shownBefore) || Loading() || spinning)) || DateTime.UtcNow - _lastChange < Quiet)
                 {
                     continue;
                 }
@@ -513,7 +549,7 @@ namespace Device
                 }
             }
             var commands = Properties(viewModel).Where(IsCommand).Select(p => (p.Name, Command: Value(p, viewModel) as ICommand))
-                .Where(c => c.Command != null && Offered(c.Command)).Select(c => c.Name + (SafeCanExecute(c.Command) ? "" : " (disabled)"));
+                .Where(c => c.Command != null && Offered(c.Command)).Select(c => c.Name + (Enabled(viewModel, c.Name, c.Command, null) ? "" : " (disabled)"));
             text.AppendLine("  Commands: " + string.Join(", ", commands));
         }
 
@@ -612,6 +648,14 @@ namespace Device
             }
         }
 
+        private static IEnumerable<View> Ancestors(View view)
+        {
+            for (var v = view; v != null; v = v.Parent)
+            {
+                yield return v;
+            }
+        }
+
         private static IEnumerable<PropertyInfo> Properties(object viewModel) => viewModel.GetType()
             .GetProperties(BindingFlags.Public | BindingFlags.Instance)
             .Where(p => p.GetIndexParameters().Length == 0 && p.CanRead
@@ -632,13 +676,18 @@ namespace Device
             }
         }
 
-        private static bool SafeCanExecute(ICommand command)
+        /// <summary>A command can run, and the views bound to it on screen (if any) are not all disabled (a button bound to EnableButton).</summary>
+        private static bool Enabled(IMvxViewModel viewModel, string name, ICommand command, object parameter)
         {
+            var top = DeviceHooks.TopActivity;
+            var owners = new object[] { top }.Concat((top as SupportFragmentActivity)?.SupportFragmentManager.Fragments ?? new List<Android.Support.V4.App.Fragment>())
+                .OfType<IMvxBindingContextOwner>().Where(o => o.BindingContext?.DataContext == viewModel);
+            var views = owners.SelectMany(o => o.BindingContext.Bindings).Where(b => b.SourcePath == name).Select(b => b.Target).OfType<View>().ToList();
             try
             {
-                return command.CanExecute(null);
+                return command.CanExecute(parameter) && (views.Count == 0 || views.Any(v => v.Enabled));
             }
-            catch
+            catch (Exception)
             {
                 return false;
             }

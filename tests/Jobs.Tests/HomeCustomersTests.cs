@@ -7,6 +7,7 @@ using Newtonsoft.Json.Linq;
 using TalbeTo.Core.ViewModels;
 using TalbeTo.Core.ViewModels.Base;
 using TalbeTo.Core.ViewModels.Customers;
+using TalbeTo.Core.ViewModels.Tasks;
 using Xunit;
 
 namespace Jobs.Tests
@@ -24,19 +25,26 @@ namespace Jobs.Tests
             var alex = pro.AddCustomer("Alex", "Morgan");
             pro.AddCustomer("Jamie", "Chen");
             var tasks = Enumerable.Range(1, 4).Select(i => pro.AddTask("Task " + i, alex)).ToList();
-            pro.Post("/v1/invoice/save", new { consumerId = alex, sendDate = DateTime.Now, invoiceLines = new[] { new { description = "Fix", quantity = 1, price = 80 } } });
+            var line = new[] { new { description = "Fix", quantity = 1, price = 80 } };
+            pro.Post("/v1/invoice/save", new { consumerId = alex, sendDate = DateTime.Now, invoiceLines = line });
+            pro.Post("/v1/invoice/save", new { consumerId = alex, invoiceLines = line });
             var device = SignIn(pro);
 
             var landing = Assert.IsType<LandingViewModel>(JobHost.TopViewModel);
             Assert.Equal(LandingViewModel.TabViewModelTypes, landing.TabViewModels.OrderBy(t => t.Key).Select(t => t.Value.GetType()));
             var home = (HomeViewModel)landing.TabViewModels[0];
-            Assert.True(JobHost.WaitFor(() => home.Invoices.Count == 1 && home.Tasks.Count == 3));
+            Assert.True(JobHost.WaitFor(() => home.Invoices.Count == 2 && home.Tasks.Count == 3));
             Assert.Equal(("2", "4", "1"), (home.CustomerCount, home.TaskCount, home.InvoiceCount));
             Assert.True(home.DisplayMoreTasks);
+            Assert.IsType<TaskEditViewModel>(Open(device, "TaskSelectedCommand #Tasks.1"));
+            Assert.IsType<InvoiceMaintainViewModel>(Open(device, "InvoiceSelectedCommand #Invoices.1"));
 
             device.Execute("run TaskDeleteOrDoneCommand #Tasks.1");
             Assert.True(JobHost.WaitFor(() => home.TaskCount == "3"));
             Assert.Equal(1, tasks.Count(id => pro.Task(id)["status"].ToString() == "DONE"));
+            pro.AddTask("Task 5", alex);
+            device.Execute("run RefreshDashboardCommand");
+            Assert.True(JobHost.WaitFor(() => home.TaskCount == "4"));
 
             Assert.Contains("== InvoicesViewModel", device.Execute("run OpenInvoicesCommand"));
             Assert.DoesNotContain("ShowBankingInfoViewModelCommand", device.Execute("set SelectedTabIndex 0"));
@@ -60,7 +68,7 @@ namespace Jobs.Tests
             Assert.Contains("== CustomersViewModel", device.Execute("run SaveCustomerCommand"));
             Assert.Equal(new[] { "Alex Morgan", "Dana Lee" }, pro.Customers().Select(c => c["firstName"] + " " + c["lastName"]));
             Assert.True(JobHost.WaitFor(() => Names(customers).SequenceEqual(new[] { "Dana Lee" })));
-            Assert.Equal("2", ((HomeViewModel)landing.TabViewModels[0]).CustomerCount);
+            Assert.True(JobHost.WaitFor(() => ((HomeViewModel)landing.TabViewModels[0]).CustomerCount == "2"));
 
             device.Execute("set SearchQuery alex");
             var view = device.Execute("run ViewCustomerCommand #Customers.1");

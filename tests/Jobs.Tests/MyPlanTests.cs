@@ -13,56 +13,71 @@ using TalbeTo.Core.ViewModels;
 using TalbeTo.Core.ViewModels.Base;
 using TalbeTo.Core.ViewModels.SignUp;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Jobs.Tests
 {
-    /// <summary>Issue 16: my plan (subscription, payment details, history, PDF, upgrade, cancel).</summary>
+    /// <summary>Issue 16: my plan (subscription, payment details, history and its PDF, upgrade, cancel).</summary>
     public class MyPlanTests
     {
-        private readonly ITestOutputHelper _out;
-
-        public MyPlanTests(ITestOutputHelper output)
+        [Fact]
+        public void FreeProUpgradesOncePaidOpensTheReceiptAndCancelsBackToFree()
         {
-            _out = output;
-        }
+            var (email, token) = NewPro();
+            var phone = SignIn(email);
+            phone.Execute("run ShowMyPlanViewModelCommand");
+            var plan = Assert.IsType<MyPlanViewModel>(JobHost.TopViewModel);
+            Assert.Equal(("FREEMIUM", true, 0, ""), (plan.PremiumText, plan.IsFreemiumVisible, plan.SubscriptionHistoryList.Count, plan.MaskedCardNumber));
 
-        private string Do(Device.Device phone, string line)
-        {
-            var screen = phone.Execute(line);
-            _out.WriteLine("> " + line + "\n" + screen);
-            return screen;
+            phone.Execute("run UpgradePlanCommand");
+            phone.Execute("run ChooseMonthly");
+            Assert.Equal("$9.99 per month", ((PaymentDetailViewModel)JobHost.TopViewModel).MonthlyPrice);
+            var card = DeviceHooks.TopActivity;
+            card.FindViewById<Button>(TalbeTo.Droid.Resource.Id.add_pay_method_button).PerformClick();
+            Assert.Same(card, DeviceHooks.TopActivity);
+
+            // The test's own card and billing.
+            DeviceHooks.DeliverResult(card, 1111, Result.Ok, new Intent().PutExtra(DropInResult.ExtraDropInResult,
+                new DropInResult { PaymentMethodNonce = new PaymentMethodNonce("nonce-1111") }));
+            Assert.True(JobHost.WaitFor(() => JobHost.TopViewModel is BillingAddressViewModel));
+            foreach (var line in new[] { "CardHolderName Pat Quinn", "BillingStreetAddress 1 Main St", "City Springfield", "ZipCode 62701", "StateSelected #State.15" })
+            {
+                phone.Execute("set " + line);
+            }
+            ApiServer.Store.SetPaid(true);
+            phone.Execute("run SavePaymentDetailToServerCommand");
+            ApiServer.Store.SetPaid(false);
+            Assert.True(JobHost.WaitFor(() => JobHost.TopViewModel == plan && plan.IsPremiumVisible && plan.SubscriptionHistoryList.Count == 1));
+            Assert.Equal(("PREMIUM", "Monthly", "************1111", ""), (plan.PremiumText, plan.MonthlyYearlyLabel, plan.MaskedCardNumber, plan.CurrentPlanStatusDescription));
+            Assert.True(plan.IsPremium);
+
+            phone.Execute("run ViewPdfCommand #SubscriptionHistoryList.1");
+            var pdf = Assert.IsType<SubscriptionHistoryPdfViewModel>(JobHost.TopViewModel);
+            Assert.StartsWith("%PDF", File.ReadAllText(pdf.PdfPath.Substring(pdf.PdfPath.IndexOf("?file=") + 6)));
+            phone.Execute("back");
+
+            phone.Execute("run CancelPlanCommand");
+            phone.Execute("press YES");
+            Assert.True(JobHost.WaitFor(() => plan.IsFreemiumVisible));
+            Assert.StartsWith("Your PREMIUM plan was successfully cancelled", plan.CurrentPlanStatusDescription);
+            Assert.Equal("FREEMIUM", Send(token, "GET", "/v1/pro/subscriptioninfo/" + plan.ProId)["currentPlan"].ToString());
         }
 
         [Fact]
-        public void Explore()
+        public void PaidProSeesPlanCardAndHistoryAndKeepsThePlanWhenCancelIsNotConfirmed()
         {
-            var phone = SignIn(NewPro());
-            Do(phone, "run ShowMyPlanViewModelCommand");
-            Do(phone, "run UpgradePlanCommand");
-            Do(phone, "run ChooseMonthly");
-            DeviceHooks.TopActivity.FindViewById<Button>(TalbeTo.Droid.Resource.Id.add_pay_method_button).PerformClick();
-            Do(phone, "screen");
-            ApiServer.Store.SetPaid(true);
-            PayByCard();
-            Do(phone, "screen");
-            Do(phone, "set CardHolderName Pat Quinn");
-            Do(phone, "set BillingStreetAddress 1 Main Street");
-            Do(phone, "set City Springfield");
-            Do(phone, "set ZipCode 62701");
-            Do(phone, "set StateSelected #State.14");
-            Do(phone, "run SavePaymentDetailToServerCommand");
-            Do(phone, "run ViewPdfCommand #SubscriptionHistoryList.1");
-            Do(phone, "back");
-            Do(phone, "run CancelPlanCommand");
-            Do(phone, "press YES");
-        }
+            var (email, token) = NewPro("PREMIUM_YEARLY");
+            var phone = SignIn(email);
+            phone.Execute("run ShowMyPlanViewModelCommand");
+            var plan = Assert.IsType<MyPlanViewModel>(JobHost.TopViewModel);
+            Assert.Equal(("PREMIUM", "Yearly", "Pat Quinn", "************4242"), (plan.PremiumText, plan.MonthlyYearlyLabel, plan.CardHolderName, plan.MaskedCardNumber));
+            Assert.Equal("$99.99", Assert.Single(plan.SubscriptionHistoryList).SubscriptionPrice);
 
-        /// <summary>What Braintree's drop-in hands back for a card: a nonce, given only by test code.</summary>
-        private static void PayByCard()
-        {
-            var data = new Intent().PutExtra(DropInResult.ExtraDropInResult, new DropInResult { PaymentMethodNonce = new PaymentMethodNonce("fake-valid-nonce") });
-            DeviceHooks.DeliverResult(DeviceHooks.TopActivity, 1111, Result.Ok, data);
+            phone.Execute("run CancelPlanCommand");
+            Assert.Equal("Cancel Premium Plan", ((AlertDialog)Assert.Single(DeviceHooks.OpenDialogs)).Title);
+            phone.Execute("press Cancel");
+            Assert.Empty(DeviceHooks.OpenDialogs);
+            Assert.True(plan.IsPremiumVisible);
+            Assert.Equal("PREMIUM_YEARLY", Send(token, "GET", "/v1/pro/subscriptioninfo/" + plan.ProId)["currentPlan"].ToString());
         }
 
         private static Device.Device SignIn(string email)
@@ -77,8 +92,8 @@ namespace Jobs.Tests
             return phone;
         }
 
-        /// <summary>A new pro on the API stand-in, on the free plan.</summary>
-        private static string NewPro()
+        /// <summary>A new pro on the API stand-in with its plan chosen (a paid one with the test's own card).</summary>
+        private static (string Email, string Token) NewPro(string plan = "FREEMIUM")
         {
             var email = $"plan-{Guid.NewGuid():N}@talbeto.test";
             var token = Send(null, "PUT", "/v1/pro/signup", new
@@ -86,15 +101,17 @@ namespace Jobs.Tests
                 firstName = "Pat", lastName = "Quinn", email, password = "Talbeto1!", businessName = "Quinn Repairs",
                 providerTypeId = "pt-plumbing", categoryId = new[] { "cat-leaks" }, primaryPhone = "5550100300",
             })["authInfo"]["token"].ToString();
-            Send(token, "POST", "/v1/pro/updateprofiletype", new { profileType = "FREEMIUM" });
-            return email;
+            ApiServer.Store.SetPaid(true);
+            Send(token, "POST", "/v1/pro/updateprofiletype", new { profileType = plan, paymentInfo = new { paymentMethodNonce = "nonce-4242", cardHolderName = "Pat Quinn" } });
+            ApiServer.Store.SetPaid(false);
+            return (email, token);
         }
 
-        private static JToken Send(string token, string method, string path, object body)
+        private static JToken Send(string token, string method, string path, object body = null)
         {
             var request = new HttpRequestMessage(new HttpMethod(method), JobHost.Api + path)
             {
-                Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json"),
+                Content = body == null ? null : new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json"),
             };
             request.Headers.Add("X-Auth-Token", token);
             var response = new HttpClient().Send(request);

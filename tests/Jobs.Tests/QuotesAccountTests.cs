@@ -12,7 +12,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TalbeTo.Core.ViewModels;
 using TalbeTo.Core.ViewModels.Base;
-using TalbeTo.Core.ViewModels.Customers;
 using TalbeTo.Core.ViewModels.Quotes;
 using TalbeTo.Core.ViewModels.Services;
 using TalbeTo.Droid.CustomControls;
@@ -91,7 +90,7 @@ namespace Jobs.Tests
             device.Execute("run QuoteSelectedCommand #1");
             device.Execute("run SaveQuoteCommand");
 
-            Backend.Call(Backend.SignIn("consumer@talbeto.test", "Talbeto1!").Token, HttpMethod.Post, "/v1/quote/selectedtime/save",
+            Backend.Call(Backend.SignIn("consumer@talbeto.test", Backend.Password).Token, HttpMethod.Post, "/v1/quote/selectedtime/save",
                 new SaveQuoteSelectedTimeRequest { QuoteId = quoteId, SelectedTime = DateTime.Today.AddDays(3) });
             Assert.Contains("Dialog (AlertDialog): Information changed", device.Execute("run SaveQuoteCommand"));
             device.Execute("press OK");
@@ -164,7 +163,7 @@ namespace Jobs.Tests
             File.WriteAllBytes(picture, Encoding.ASCII.GetBytes("a picture"));
             device.Execute("run ShowSheetCommand");
             device.Execute("press GalleryLayout");
-            File.AppendAllText("/tmp/j14-dbg.txt", device.Execute("pick " + picture));
+            device.Execute("pick " + picture);
             Assert.True(JobHost.WaitFor(() => menu.AvatarUrl.Url.Contains("/media/")));
             Assert.Equal("a picture", new HttpClient().GetStringAsync(menu.AvatarUrl.Url).Result);
 

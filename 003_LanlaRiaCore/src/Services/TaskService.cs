@@ -61,11 +61,13 @@ namespace LanlaRia.Core.Services
         }
 
         /// <summary>
-        /// The task API has no call that returns one task by id, so this always fails.
+        /// The task API has no call that returns one task by id: the task is looked up among the
+        /// signed-in pro's tasks (a list without a status holds every status). Not found: no message.
         /// </summary>
-        public Task<DefaultResponseData<ElsaRiaTask>> GetTaskForId(string taskId)
+        public async Task<DefaultResponseData<ElsaRiaTask>> GetTaskForId(string taskId)
         {
-            return Task.FromException<DefaultResponseData<ElsaRiaTask>>(new NotSupportedException("No API call returns a task by id"));
+            var tasks = await GetTasksForStatus(new GetTasksForStatusRequestData { PagingInfo = new PagingInfo() });
+            return new DefaultResponseData<ElsaRiaTask> { Status = tasks.Status, Message = tasks.Message?.Tasks?.Find(t => t.TaskId == taskId) };
         }
 
         public async Task<DefaultResponseData<GetTaskFilterResponseData>> GetTaskFilters(string propertyId)

@@ -491,12 +491,12 @@ namespace TalbeTo.Core.ViewModels
                     LoadInvoiceServiceAndMaterialList();
                     UpdateServiceTable();
                     // The action button depends on the invoice type. Resend is used only when
-                    // InvoiceType equals "Sent"; every other value gives Edit, which enters edit
+                    // InvoiceType equals "sent"; every other value gives Edit, which enters edit
                     // mode through SaveInvoiceCommand.
                     if (ViewMode)
                     {
                         InvoiceTitle = "View " + InvoiceType + " Invoice";
-                        if (InvoiceType == "Sent")
+                        if (InvoiceType == "sent")
                         {
                             EditSave = "Resend";
                             SaveOrSendInvoiceEmailCommand = SendInvoiceEmailCommand;
@@ -1106,9 +1106,9 @@ namespace TalbeTo.Core.ViewModels
             get => _saveInvoiceButton;
             set
             {
-                // For an invoice whose type is "Sent", the button is always forced on, whatever
+                // For an invoice whose type is "sent", the button is always forced on, whatever
                 // value is passed in.
-                if (InvoiceType == "Sent")
+                if (InvoiceType == "sent")
                 {
                     value = true;
                 }

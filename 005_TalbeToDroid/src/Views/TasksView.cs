@@ -46,6 +46,8 @@ namespace TalbeTo.Droid.Views
                                                                                                                  Resource.Id.MainLayout);
 
             _buttonSwipeRecyclerView.Adapter = _buttonSwipeRecyclerViewAdapter;
+            // A left swipe sets the task done (or deletes a done one) with an undo snackbar.
+            new Android.Support.V7.Widget.Helper.ItemTouchHelper(new SwipeToRemoveHelper()).AttachToRecyclerView(_buttonSwipeRecyclerView);
             SetFont(textFields1, ViewConstants.Fonts.AntonRegular);
             SetFont(textFields2, ViewConstants.Fonts.HelveticaConDeuBd);
 
