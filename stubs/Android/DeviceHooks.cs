@@ -99,6 +99,7 @@ namespace Android.App
         public static void DeliverResult(Activity activity, int requestCode, Result resultCode, Intent data)
         {
             activity?.OnActivityResult(requestCode, resultCode, data);
+            ResumeTop();
         }
 
         internal static Activity Start(Context from, Intent intent, int requestCode)

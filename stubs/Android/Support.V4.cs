@@ -77,6 +77,7 @@ namespace Android.Support.V4.App
         public FragmentManager ChildFragmentManager => _childFragmentManager ??= new FragmentManager(Activity, this);
         public Bundle Arguments { get; set; }
         public bool RetainInstance { get; set; }
+        public bool UserVisibleHint { get; set; } = true;
         public string Tag { get; private set; }
         public int Id { get; private set; }
         public bool IsAdded { get; private set; }
@@ -275,7 +276,7 @@ namespace Android.Support.V4.App
         internal ViewGroup FindContainer(int id)
         {
             var root = Parent != null ? Parent.View : Activity?.Content;
-            return root?.FindViewById<FrameLayout>(id);
+            return root?.Find(id) as ViewGroup ?? root?.FindViewById<FrameLayout>(id);
         }
     }
 
@@ -362,6 +363,32 @@ namespace Android.Support.V4.App
         protected FragmentManager FragmentManager { get; }
 
         public abstract Fragment GetItem(int position);
+
+        private Fragment _primary;
+
+        public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
+        {
+            var fragment = GetItem(position);
+            fragment.UserVisibleHint = false;
+            FragmentManager?.BeginTransaction().Add(container.Id, fragment).Commit();
+            return fragment;
+        }
+
+        public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object)
+        {
+            FragmentManager?.BeginTransaction().Remove((Fragment)@object).Commit();
+        }
+
+        /// <summary>The page in front is the one the user sees (UserVisibleHint); the others are not.</summary>
+        public override void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object @object)
+        {
+            if (_primary != null)
+            {
+                _primary.UserVisibleHint = false;
+            }
+            _primary = (Fragment)@object;
+            _primary.UserVisibleHint = true;
+        }
     }
 
     public static class NotificationCompat
@@ -429,6 +456,16 @@ namespace Android.Support.V4.View
 
         public virtual float GetPageWidth(int position) => 1f;
 
+        public virtual Java.Lang.Object InstantiateItem(ViewGroup container, int position) => null;
+
+        public virtual void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object)
+        {
+        }
+
+        public virtual void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object @object)
+        {
+        }
+
         public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
 
         public virtual void NotifyDataSetChanged()
@@ -436,10 +473,14 @@ namespace Android.Support.V4.View
         }
     }
 
-    /// <summary>Keeps its adapter and current page; changing the page tells the listeners.</summary>
+    /// <summary>Keeps its adapter and current page; changing the page tells the listeners. As on Android, it asks its
+    /// adapter for the pages within OffscreenPageLimit of the current one (a new adapter: the old one's pages go) and
+    /// tells it which page is in front.</summary>
     public class ViewPager : ViewGroup
     {
         private readonly List<IOnPageChangeListener> _listeners = new List<IOnPageChangeListener>();
+        private readonly Dictionary<int, Java.Lang.Object> _pages = new Dictionary<int, Java.Lang.Object>();
+        private PagerAdapter _adapter;
         private int _currentItem;
 
         public ViewPager(Context context) : base(context)
@@ -454,7 +495,21 @@ namespace Android.Support.V4.View
         {
         }
 
-        public PagerAdapter Adapter { get; set; }
+        public PagerAdapter Adapter
+        {
+            get => _adapter;
+            set
+            {
+                foreach (var page in _pages)
+                {
+                    _adapter.DestroyItem(this, page.Key, page.Value);
+                }
+                _pages.Clear();
+                _adapter = value;
+                Populate();
+            }
+        }
+
         public int OffscreenPageLimit { get; set; } = 1;
 
         public int CurrentItem
@@ -472,6 +527,7 @@ namespace Android.Support.V4.View
                 return;
             }
             _currentItem = item;
+            Populate();
             foreach (var listener in _listeners.ToList())
             {
                 listener.OnPageSelected(item);
@@ -480,6 +536,21 @@ namespace Android.Support.V4.View
         }
 
         public void AddOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Add(listener);
+
+        private void Populate()
+        {
+            for (var i = Math.Max(0, _currentItem - OffscreenPageLimit); i <= _currentItem + OffscreenPageLimit && i < (_adapter?.Count ?? 0); i++)
+            {
+                if (!_pages.ContainsKey(i))
+                {
+                    _pages[i] = _adapter.InstantiateItem(this, i);
+                }
+            }
+            if (_pages.TryGetValue(_currentItem, out var current))
+            {
+                _adapter.SetPrimaryItem(this, _currentItem, current);
+            }
+        }
 
 
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;

@@ -11,7 +11,6 @@ using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Android.App;
@@ -44,7 +43,7 @@ namespace Device
     {
         private const string MessagingEvent = "com.google.firebase.MESSAGING_EVENT";
         private const string InstanceIdEvent = "com.google.firebase.INSTANCE_ID_EVENT";
-        private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(600);
+        private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(300);
         private static readonly TimeSpan MaxWait = TimeSpan.FromSeconds(20);
         private static readonly TimeSpan StuckNavigation = TimeSpan.FromSeconds(5);
 
@@ -54,7 +53,7 @@ namespace Device
         private readonly List<Snackbar> _snackbars = new List<Snackbar>();
         private readonly Dictionary<IMvxNavigateEventArgs, DateTime> _navigations = new Dictionary<IMvxNavigateEventArgs, DateTime>();
         private readonly HashSet<IMvxViewModel> _watched = new HashSet<IMvxViewModel>();
-        private readonly Network _network;
+        private static readonly Network Net = new Network();
         private Type[] _appTypes;
         private Type _launcher;
         private FirebaseMessagingService _messaging;
@@ -64,10 +63,11 @@ namespace Device
         private DateTime _lastChange = DateTime.UtcNow;
         private int _shown;
         private int _shownBefore;
+        private DateTime _lineStarted;
 
         public Device()
         {
-            _network = new Network(Touch);
+            Net.Changed = Touch;
             DeviceHooks.ToastShown += toast => Note("Toast: " + toast.Text);
             DeviceHooks.SnackbarShown += snackbar => { lock (_gate) { _snackbars.Add(snackbar); } Touch(); };
             DeviceHooks.NotificationPosted += (id, notification) =>
@@ -82,20 +82,27 @@ namespace Device
             };
             DeviceHooks.DialogShown += dialog => Touch();
             DeviceHooks.DialogDismissed += dialog => Touch();
-            DeviceHooks.TopActivityChanged += activity => Touch();
+            // A request ends when the screen changes (answered, here or by DeviceHooks.DeliverResult).
+            DeviceHooks.TopActivityChanged += activity => { _request = null; Touch(); };
         }
 
         public bool Quit { get; private set; }
 
         /// <summary>Process start: the [Application] class, then the launcher activity with the deep link as the intent's data.</summary>
-        public string Boot(string deepLink = null) { var sw = Stopwatch.StartNew(); var r = BootX(deepLink); File.AppendAllText("/tmp/L-lines.log", $"{sw.ElapsedMilliseconds}\tBOOT\t\t\n"); return r; }
-        public string BootX(string deepLink = null) => OnPool(async () =>
+        public string Boot(string deepLink = null) => OnPool(async () =>
         {
             _appTypes = AppTypes();
             var application = _appTypes.First(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
             _launcher = _appTypes.First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             DeviceHooks.UnknownView ??= InflatedViews(_appTypes);
             Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Directory.CreateDirectory(Path.Combine(DataFolder, "Documents")).FullName);
+            // An earlier run of the app in this program ends first: its screens go, and what it still had in flight lands.
+            for (var i = 0; i < 100 && (Net.Busy || DeviceHooks.Activities.Count > 0 || DeviceHooks.OpenDialogs.Count > 0); i++)
+            {
+                DeviceHooks.OpenDialogs.Reverse().ToList().ForEach(dialog => dialog.Dismiss());
+                DeviceHooks.Activities.Reverse().ToList().ForEach(activity => activity.Finish());
+                await Task.Delay(50);
+            }
             DeviceHooks.StartApplication((Application)Activator.CreateInstance(application));
             DeviceHooks.Launch(_launcher, deepLink == null ? new Intent(Intent.ActionMain) : new Intent(Intent.ActionView, Android.Net.Uri.Parse(deepLink)));
             DeliverFirebaseToken();
@@ -140,8 +147,7 @@ namespace Device
         }
 
         /// <summary>One line of the user; returns what the device shows after it.</summary>
-        public string Execute(string line) { var sw = Stopwatch.StartNew(); var caller = new StackTrace().GetFrames().Select(f => f.GetMethod()).FirstOrDefault(m => m?.DeclaringType?.Namespace == "Jobs.Tests" && m.DeclaringType.Name != "JobHost"); var result = ExecuteX(line); File.AppendAllText("/tmp/L-lines.log", $"{sw.ElapsedMilliseconds}\t{caller?.DeclaringType?.Name}.{caller?.Name}\t{line}\t{(result.Contains("still busy") ? "STILLBUSY" : "")}\n"); return result; }
-        public string ExecuteX(string line) => OnPool(async () =>
+        public string Execute(string line) => OnPool(async () =>
         {
             var (verb, rest) = Split(line ?? "");
             verb = verb.ToLowerInvariant();
@@ -160,6 +166,7 @@ namespace Device
             }
             Touch();
             _shownBefore = _shown;
+            _lineStarted = DateTime.UtcNow;
             switch (verb)
             {
                 case "set":
@@ -353,10 +360,11 @@ namespace Device
         private async Task<string> BackAsync()
         {
             var dialog = Dialogs().LastOrDefault();
-            if (_request != null)
+            var request = _request;
+            if (request != null)
             {
-                _request.Answer(Result.Canceled, null);
                 _request = null;
+                request.Answer(Result.Canceled, null);
             }
             else if (dialog != null)
             {
@@ -444,13 +452,18 @@ namespace Device
         private async Task SettleAsync(Task work, IMvxViewModel ranOn = null)
         {
             var started = DateTime.UtcNow;
+            var cpu = Process.GetCurrentProcess().TotalProcessorTime;
             while (DateTime.UtcNow - started < MaxWait)
             {
                 await Task.Delay(50);
-                var waitingForUser = _request != null || Dialogs().Any(d => !(d is ProgressDialog));
-                var spinning = ranOn is CyveVia.Core.ViewModels.Base.BaseViewModel busy && busy.IsBusy
+                // The app still computing (a first call's setup, a large answer) is not quiet yet: over half a core busy.
+                var used = Process.GetCurrentProcess().TotalProcessorTime - cpu;
+                cpu += used;
+                var computing = used.TotalMilliseconds > 25 && DateTime.UtcNow - _lastChange < StuckNavigation;
+                var waitingForUser = _request?.RequestCode >= 0 || Dialogs().Any(d => !(d is ProgressDialog));
+                var spinning = ranOn is CyveVia.Core.ViewModels.Base.BaseViewModel busy && busy.IsBusy && _shown == _shownBefore
                     && ScreenViewModels().Any(v => v.ViewModel == ranOn) && DateTime.UtcNow - _lastChange < StuckNavigation;
-                if ((!waitingForUser && ((work?.IsCompleted == false && _shown == _shownBefore) || Loading() || spinning)) || DateTime.UtcNow - _lastChange < Quiet)
+                if ((!waitingForUser && ((work?.IsCompleted == false && _shown == _shownBefore) || Loading() || spinning)) || DateTime.UtcNow - _lastChange < Quiet || computing)
                 {
                     continue;
                 }
@@ -469,9 +482,18 @@ namespace Device
             {
                 _navigation = navigation;
                 navigation.BeforeNavigate += (s, e) => { lock (_gate) { _navigations[e] = DateTime.UtcNow; } Touch(); };
-                navigation.AfterNavigate += (s, e) => { lock (_gate) { _navigations.Remove(e); } _shown++; Touch(); };
+                // A screen counts as shown by this line when its navigation began in it.
+                navigation.AfterNavigate += (s, e) =>
+                {
+                    lock (_gate)
+                    {
+                        _shown += _navigations.TryGetValue(e, out var began) && began >= _lineStarted ? 1 : 0;
+                        _navigations.Remove(e);
+                    }
+                    Touch();
+                };
             }
-            if (_network.Busy)
+            if (Net.Busy)
             {
                 return true;
             }
@@ -506,7 +528,7 @@ namespace Device
             return false;
         }
 
-        /// <summary>The view models on screen: the top activity's, then its visible fragments' (a tabbed screen: the selected tab's).</summary>
+        /// <summary>The view models on screen: the top activity's, then its visible fragments' (a tabbed screen: the selected tab's; a pager: the page in front).</summary>
         private List<(IMvxViewModel ViewModel, string Where)> ScreenViewModels()
         {
             var list = new List<(IMvxViewModel, string)>();
@@ -521,7 +543,7 @@ namespace Device
             foreach (var fragment in (top as SupportFragmentActivity)?.SupportFragmentManager.Fragments.ToList() ?? new List<Android.Support.V4.App.Fragment>())
             {
                 var viewModel = (fragment as IMvxView)?.ViewModel;
-                if (viewModel != null && fragment.IsVisible && (!tabs.Contains(viewModel) || viewModel == selected))
+                if (viewModel != null && fragment.IsVisible && fragment.UserVisibleHint && (!tabs.Contains(viewModel) || viewModel == selected))
                 {
                     list.Add((viewModel, fragment.GetType().Name + " in " + top.GetType().Name));
                 }
@@ -903,20 +925,29 @@ namespace Device
             }
         }).GetAwaiter().GetResult();
 
-        /// <summary>Counts the app's HTTP requests in flight (HttpClient's diagnostic events), as a phone's network indicator.</summary>
+        /// <summary>The app's HTTP requests in flight (HttpClient's diagnostic events), as a phone's network indicator; one per process.</summary>
         private sealed class Network : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
         {
-            private int _inFlight;
+            private readonly HashSet<object> _inFlight = new HashSet<object>();
 
-            private readonly Action _changed;
-
-            public Network(Action changed)
+            public Network()
             {
-                _changed = changed;
                 DiagnosticListener.AllListeners.Subscribe(this);
             }
 
-            public bool Busy => _inFlight > 0;
+            /// <summary>Told of each change: the device now running.</summary>
+            public Action Changed { get; set; }
+
+            public bool Busy
+            {
+                get
+                {
+                    lock (_inFlight)
+                    {
+                        return _inFlight.Count > 0;
+                    }
+                }
+            }
 
             public void OnNext(DiagnosticListener listener)
             {
@@ -928,15 +959,19 @@ namespace Device
 
             public void OnNext(KeyValuePair<string, object> pair)
             {
-                if (pair.Key.EndsWith(".Start"))
+                var request = pair.Value?.GetType().GetProperty("Request")?.GetValue(pair.Value);
+                lock (_inFlight)
                 {
-                    Interlocked.Increment(ref _inFlight);
+                    if (request != null && pair.Key.EndsWith(".Start"))
+                    {
+                        _inFlight.Add(request);
+                    }
+                    else if (request != null && pair.Key.EndsWith(".Stop"))
+                    {
+                        _inFlight.Remove(request);
+                    }
                 }
-                else if (pair.Key.EndsWith(".Stop"))
-                {
-                    Interlocked.Decrement(ref _inFlight);
-                }
-                _changed();
+                Changed?.Invoke();
             }
 
             public void OnCompleted()

@@ -36,7 +36,9 @@ namespace Jobs.Tests
             phone.Execute("set Username " + email);
             phone.Execute("set Password Talbeto1!");
             phone.Execute("run NextButtonCommand");
-            Assert.True(JobHost.WaitFor(() => JobHost.TopViewModel is LandingViewModel && SharedAppSettings.DeepLinkPostLogin == ""));
+            Assert.True(JobHost.WaitFor(() => JobHost.TopViewModel is TaskEditViewModel task && task.TaskName == "Fix the tap" && SharedAppSettings.DeepLinkPostLogin == ""));
+            phone.Execute("back");
+            Assert.IsType<LandingViewModel>(JobHost.TopViewModel);
             var chatUser = SendBird.SendBirdClient.GetCurrentUser();
             Assert.Contains("fcm-18", (System.Collections.Generic.List<string>)chatUser.GetType().GetProperty("PushTokens", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chatUser));
 

@@ -56,7 +56,7 @@ namespace Jobs.Tests
             Submit(device);
         }
 
-        /// <summary>A plan card's select button (the stand-in binding builds no pager of cards).</summary>
+        /// <summary>A plan card's select button (the device shows only the card in front, the free one).</summary>
         private static void SelectPlan(int index)
         {
             Assert.True(JobHost.WaitFor(() => (JobHost.TopViewModel as ChoosePlanViewModel)?.PaymentPlans.Count == 2));
@@ -68,7 +68,7 @@ namespace Jobs.Tests
         {
             var device = AccountInfo();
             SignUp(device);
-            SelectPlan(0);
+            device.Execute("run SelectPlanCommand");
 
             Assert.True(JobHost.WaitFor(() => JobHost.TopViewModel is LandingViewModel));
             var landing = (LandingViewModel)JobHost.TopViewModel;

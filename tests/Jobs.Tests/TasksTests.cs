@@ -3,8 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using Android.App;
-using Android.Views;
-using Android.Widget;
 using CyveVia.Core.ViewModels;
 using LanlaRia.Core.Models;
 using LanlaRia.Core.Models.Invoice;
@@ -12,15 +10,11 @@ using LanlaRia.Core.Models.Tasks;
 using LanlaRia.Core.Models.User;
 using LanlaRia.Core.Services.Interfaces;
 using MvvmCross;
-using MvvmCross.Droid.Support.V7.RecyclerView;
-using MvvmCross.Platforms.Android.Binding.BindingContext;
 using TalbeTo.Core.ViewModels;
 using TalbeTo.Core.ViewModels.Base;
 using TalbeTo.Core.ViewModels.Customers;
 using TalbeTo.Core.ViewModels.Tasks;
-using TalbeTo.Droid.CustomControls;
 using Xunit;
-using Resource = TalbeTo.Droid.Resource;
 using UiStrings = CyveVia.Core.Resources.UiStrings;
 
 namespace Jobs.Tests
@@ -38,14 +32,15 @@ namespace Jobs.Tests
             device.Execute("set TaskName " + name);
             device.Execute("set TaskDescription Two coats");
             var photo = MediaFile("photo.jpg", 3000);
-            Tap(Resource.Id.camera_image_button);
+            device.Execute("tap camera_image_button");
             device.Execute("pick " + photo);
-            ((TaskCreateViewModel)JobHost.TopViewModel).IsNavigating = false; // J5TEMP
-            Tap(Resource.Id.select_image_button);
+            device.Execute("tap select_image_button");
             device.Execute("pick " + MediaFile("clip.mp4", 5000));
             device.Execute("run SaveTaskCommand");
 
             Assert.True(JobHost.WaitFor(() => tasks.Tasks.FirstOrDefault()?.Name == name));
+            var home = (HomeViewModel)((LandingViewModel)JobHost.TopViewModel).TabViewModels[0];
+            Assert.True(JobHost.WaitFor(() => home.Tasks.FirstOrDefault()?.Name == name));
             Assert.Equal(new[] { "image/jpeg", "video/mp4" }, ServerTask(name).RelatedInfo.TaskMedia.Select(m => m.MediaType));
             device.Execute("run TaskSelectedCommand #Tasks.1");
             device.Execute("run OpenMediaCommand #Media.1");
@@ -89,23 +84,26 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void SwipedTaskComesBackOnUndoAndIsOtherwiseSetDoneOnTheServer()
+        public void TheListComesTenAPageAndASwipedTaskComesBackOnUndoOrIsSetDoneOnTheServer()
         {
             var device = SignIn();
-            var first = AddTask(Unique("Swipe me"));
+            var first = Enumerable.Range(0, 11).Select(i => AddTask(Unique("Swipe me"))).ToList().Last();
             var tasks = TasksTab(device);
             device.Execute("run ToDoCommand");
+            Assert.Equal(10, tasks.Tasks.Count);
+            tasks.Paging.FetchNextPageCommand.Execute(null);
+            Assert.True(JobHost.WaitFor(() => tasks.Tasks.Count > 10));
+            Assert.Equal(tasks.Tasks.Count, tasks.Tasks.Select(t => t.Task.TaskId).Distinct().Count());
             var row = tasks.Tasks.First();
             Assert.Equal(first.TaskId, row.Task.TaskId);
 
-            Swipe(row);
+            Assert.Contains("Snackbar: Task set to done  buttons: [UNDO]", device.Execute("swipe #Tasks.1"));
             Assert.DoesNotContain(row, tasks.Tasks);
-            Assert.Contains("Snackbar: Task set to done  buttons: [UNDO]", device.Execute("screen"));
             device.Execute("press UNDO");
             Assert.Same(row, tasks.Tasks.First());
             Assert.Equal("OPEN", ServerTask(first.Name).Status);
 
-            Swipe(row);
+            device.Execute("swipe #Tasks.1");
             device.Execute("run CompleteCommand");
             Assert.True(JobHost.WaitFor(() => ServerTask(first.Name).Status == "DONE"));
         }
@@ -161,7 +159,6 @@ namespace Jobs.Tests
         private static TasksViewModel TasksTab(Device.Device device)
         {
             var landing = (LandingViewModel)JobHost.TopViewModel;
-            if (landing.TabViewModels.Count == 0) device.Execute("run RenderViewModelsCommand"); // J5TEMP
             device.Execute("set SelectedTabIndex 2");
             return (TasksViewModel)landing.TabViewModels[2];
         }
@@ -177,17 +174,6 @@ namespace Jobs.Tests
             {
                 ProId = ProId, PagingInfo = new PagingInfo { FetchSize = 0, NextId = "" },
             }).Result.Message.Tasks.Single(t => t.Name == name);
-
-        /// <summary>The user's finger on a view of the screen on top.</summary>
-        private static void Tap(int id) => DeviceHooks.TopActivity.FindViewById<ImageView>(id).PerformClick();
-
-        /// <summary>A left swipe on the row of a task, as the list's swipe helper sees it.</summary>
-        private static void Swipe(HkTask task)
-        {
-            var activity = DeviceHooks.TopActivity;
-            var holder = new MvxRecyclerViewHolder(new View(activity), new MvxAndroidBindingContext(activity, task));
-            new SwipeToRemoveHelper().OnSwiped(holder, Android.Support.V7.Widget.Helper.ItemTouchHelper.Left);
-        }
 
         private static string MediaFile(string fileName, int size)
         {

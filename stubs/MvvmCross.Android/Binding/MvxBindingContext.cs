@@ -98,11 +98,23 @@ namespace MvvmCross.Binding.BindingContext
 
         public void Clear()
         {
-            _listened.ForEach(l => l.Source.PropertyChanged -= l.Handler);
-            _listened.Clear();
+            lock (_listened)
+            {
+                _listened.ForEach(l => l.Source.PropertyChanged -= l.Handler);
+                _listened.Clear();
+            }
         }
 
+        /// <summary>One update at a time: the app raises PropertyChanged from several threads.</summary>
         public void Update(object dataContext)
+        {
+            lock (_listened)
+            {
+                UpdateNow(dataContext);
+            }
+        }
+
+        private void UpdateNow(object dataContext)
         {
             if (_setting)
             {

@@ -1,6 +1,7 @@
 // Stand-in for MvvmCross core (not served here): a working navigation service. It loads the view
 // model through the loader, hands an instance request to the presenter, waits for Initialize, and
-// completes a result navigation when the view model is closed (a plain Close gives the default value).
+// completes a result navigation when the view model is closed (a plain Close, or a view that ends without it, gives
+// the default value).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,6 +44,9 @@ namespace MvvmCross.Navigation
         readonly IMvxViewPresenter _viewPresenter;
         readonly ConditionalWeakTable<IMvxViewModel, TaskCompletionSource<object>> _results = new ConditionalWeakTable<IMvxViewModel, TaskCompletionSource<object>>();
         readonly List<(Regex Regex, Type Type)> _routes = new List<(Regex, Type)>();
+        static readonly object ShowLock = new object();
+        static int _presenterShows;
+        static List<Action> _whenShown = new List<Action>();
 
         /// <summary>
         /// A null presenter is resolved from the container (IMvxViewPresenter) when first needed.
@@ -149,14 +153,47 @@ namespace MvvmCross.Navigation
             {
                 return false;
             }
+            _results.TryGetValue(viewModel, out var resultSource);
+            _results.Remove(viewModel);
             var closed = await ViewPresenter.Close(viewModel);
-            if (closed && _results.TryGetValue(viewModel, out var resultSource))
+            if (closed)
+            {
+                resultSource?.TrySetResult(null);
+            }
+            else if (resultSource != null)
+            {
+                _results.AddOrUpdate(viewModel, resultSource);
+            }
+            AfterClose?.Invoke(this, args);
+            return closed;
+        }
+
+        /// <summary>
+        /// For a platform presenter: runs the action at once, or, when a navigation asks for it inside another navigation's
+        /// presenter Show, once the outermost Show has returned (as a phone creates an activity started from another's
+        /// creation after the caller's code).
+        /// </summary>
+        public static void WhenShown(Action action)
+        {
+            lock (ShowLock)
+            {
+                if (_presenterShows > 1)
+                {
+                    _whenShown.Add(action);
+                    return;
+                }
+            }
+            action();
+        }
+
+        /// <summary>A result screen that went without Close (back, an intent that cleared it): its caller gets the default value.</summary>
+        internal void Ended(IMvxViewModel viewModel)
+        {
+            if (_results.TryGetValue(viewModel, out var resultSource))
             {
                 _results.Remove(viewModel);
                 resultSource.TrySetResult(null);
             }
-            AfterClose?.Invoke(this, args);
-            return closed;
         }
 
         public async Task<bool> Close<TResult>(IMvxViewModelResult<TResult> viewModel, TResult result)
@@ -198,11 +235,31 @@ namespace MvvmCross.Navigation
             {
                 _results.AddOrUpdate(viewModel, resultSource);
             }
-            await ViewPresenter.Show(new MvxViewModelInstanceRequest(viewModel)
+            lock (ShowLock)
             {
-                ParameterValues = request.ParameterValues,
-                PresentationValues = request.PresentationValues
-            });
+                _presenterShows++;
+            }
+            try
+            {
+                await ViewPresenter.Show(new MvxViewModelInstanceRequest(viewModel)
+                {
+                    ParameterValues = request.ParameterValues,
+                    PresentationValues = request.PresentationValues
+                });
+            }
+            finally
+            {
+                List<Action> due = null;
+                lock (ShowLock)
+                {
+                    if (--_presenterShows == 0)
+                    {
+                        due = _whenShown;
+                        _whenShown = new List<Action>();
+                    }
+                }
+                due?.ForEach(action => action());
+            }
             if (viewModel.InitializeTask?.Task != null)
             {
                 await viewModel.InitializeTask.Task;

@@ -109,6 +109,14 @@ namespace MvvmCross.ViewModels
 
     public abstract class MvxViewModelResult<TResult> : MvxViewModel, IMvxViewModelResult<TResult>
     {
+        public override void ViewDestroy(bool viewFinishing = true)
+        {
+            if (viewFinishing && Mvx.IoCProvider.TryResolve(out MvvmCross.Navigation.IMvxNavigationService navigation))
+            {
+                (navigation as MvvmCross.Navigation.MvxNavigationService)?.Ended(this);
+            }
+            base.ViewDestroy(viewFinishing);
+        }
     }
 
     public abstract class MvxViewModel<TParameter, TResult> : MvxViewModelResult<TResult>, IMvxViewModel<TParameter, TResult>

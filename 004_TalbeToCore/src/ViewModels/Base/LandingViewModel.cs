@@ -268,7 +268,7 @@ namespace TalbeTo.Core.ViewModels.Base
 
         /// <summary>
         /// Consumes the deep link stored before login once: the setting is cleared before it is
-        /// applied, so it is never replayed.
+        /// applied, so it is never replayed. A link to another screen also opens that screen.
         /// </summary>
         public void SelectTabFromDeepLinkIfRequired()
         {
@@ -277,6 +277,12 @@ namespace TalbeTo.Core.ViewModels.Base
             {
                 SharedAppSettings.DeepLinkPostLogin = "";
                 SelectTabFromDeepLink(DeepLinkRoutingFacade.FormatQueryParamsAsJson(deeplink));
+                // A link to another screen (e.g. taskdetail) opens that screen over the landing.
+                var linkedType = new DeepLinkRoutingFacade().ResolveModelView(new Uri(deeplink));
+                if (linkedType != null && linkedType != typeof(LandingViewModel))
+                {
+                    NavigationService.Navigate(deeplink);
+                }
             }
         }
 

@@ -90,16 +90,25 @@ namespace MvvmCross.Droid.Support.V4
         public IMvxViewModel ViewModel { get; }
     }
 
-    public class MvxCachingFragmentStatePagerAdapter : PagerAdapter
+    /// <summary>A page is a new fragment of the page's type showing the page's view model.</summary>
+    public class MvxCachingFragmentStatePagerAdapter : FragmentPagerAdapter
     {
         private readonly List<MvxViewPagerFragmentInfo> _fragments;
 
         public MvxCachingFragmentStatePagerAdapter(Context context, FragmentManager fragmentManager, List<MvxViewPagerFragmentInfo> fragments)
+            : base(fragmentManager)
         {
             _fragments = fragments;
         }
 
         public override int Count => _fragments.Count;
+
+        public override Fragment GetItem(int position)
+        {
+            var fragment = (Fragment)Activator.CreateInstance(_fragments[position].FragmentType);
+            ((IMvxView)fragment).ViewModel = _fragments[position].ViewModel;
+            return fragment;
+        }
     }
 
     public class MvxSwipeRefreshLayout : Android.Support.V4.Widget.SwipeRefreshLayout

@@ -2,7 +2,8 @@
 // views container filled by the setup's view lookup) and shows it as Android would: an activity is started with an
 // intent (the host's activity stack creates it, the view takes its view model from the intent in OnCreate); a
 // fragment is added to the fragment manager of its host activity (shown first when it is not running); a dialog
-// fragment is shown over the top activity.
+// fragment is shown over the top activity. An activity a navigation starts inside another navigation's Show (e.g. from
+// the creation of the other's activity) starts once the outermost Show has returned, as on a phone.
 // Close finishes the activity, or removes the fragment, that shows the view model.
 using System;
 using System.Collections.Generic;
@@ -44,10 +45,22 @@ namespace MvvmCross.Platforms.Android.Presenters
             var viewModel = Mvx.IoCProvider.Resolve<IMvxViewModelLoader>().LoadViewModel(request, null);
             if (typeof(Activity).IsAssignableFrom(viewType))
             {
-                var context = DeviceHooks.TopActivity ?? Application.Context;
-                var intent = new Intent(context, viewType);
-                ViewModelsByIntent.AddOrUpdate(intent, viewModel);
-                context.StartActivity(intent);
+                void Start()
+                {
+                    var context = DeviceHooks.TopActivity ?? Application.Context;
+                    var intent = new Intent(context, viewType);
+                    ViewModelsByIntent.AddOrUpdate(intent, viewModel);
+                    context.StartActivity(intent);
+                }
+                // A navigation's activity (not a fragment's host) started inside another's Show starts after that Show.
+                if (request is MvxViewModelInstanceRequest)
+                {
+                    MvvmCross.Navigation.MvxNavigationService.WhenShown(Start);
+                }
+                else
+                {
+                    Start();
+                }
                 return true;
             }
 
