@@ -297,8 +297,20 @@ namespace Device
         private async Task<string> SwipeAsync(string rest)
         {
             var (row, way) = Split(rest);
-            var item = Argument(row, null);
             var top = DeviceHooks.TopActivity;
+            if (row == "pages")
+            {
+                // A finger swipe on a pager of pages (the plan cards): left shows the next page, right the previous one.
+                var pager = top == null ? null : Views(top.Window.DecorView).OfType<Android.Support.V4.View.ViewPager>().FirstOrDefault();
+                if (pager?.Adapter == null)
+                {
+                    return "No pages on this screen can be swiped.\n";
+                }
+                pager.CurrentItem = Math.Clamp(pager.CurrentItem + (way.Equals("right", StringComparison.OrdinalIgnoreCase) ? -1 : 1), 0, pager.Adapter.Count - 1);
+                await SettleAsync(null);
+                return null;
+            }
+            var item = Argument(row, null);
             var shown = ScreenViewModels().Select(s => s.ViewModel).ToList();
             var fragments = (top as SupportFragmentActivity)?.SupportFragmentManager.Fragments.ToList() ?? new List<Android.Support.V4.App.Fragment>();
             var hidden = fragments.Where(f => !f.IsVisible || !shown.Contains((f as IMvxView)?.ViewModel)).Select(f => f.View).ToHashSet();

@@ -64,8 +64,9 @@ namespace Plugin
                             var result = action(values);
                             if (write)
                             {
+                                var bytes = JsonSerializer.SerializeToUtf8Bytes(values);
                                 stream.SetLength(0);
-                                JsonSerializer.Serialize(stream, values);
+                                stream.Write(bytes, 0, bytes.Length);
                             }
 
                             return result;

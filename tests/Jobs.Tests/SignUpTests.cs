@@ -56,13 +56,6 @@ namespace Jobs.Tests
             Submit(device);
         }
 
-        /// <summary>A plan card's select button (the device shows only the card in front, the free one).</summary>
-        private static void SelectPlan(int index)
-        {
-            Assert.True(JobHost.WaitFor(() => (JobHost.TopViewModel as ChoosePlanViewModel)?.PaymentPlans.Count == 2));
-            ((ChoosePlanViewModel)JobHost.TopViewModel).PaymentPlans[index].SelectPlanCommand.Execute(null);
-        }
-
         [Fact]
         public void NewProSignsUpOnTheFreePlanAndStaysSignedIn()
         {
@@ -119,13 +112,14 @@ namespace Jobs.Tests
         {
             var device = AccountInfo();
             SignUp(device);
-            SelectPlan(1);
+            device.Execute("swipe pages left");
+            device.Execute("run SelectPlanCommand");
             Assert.True(JobHost.WaitFor(() => JobHost.TopViewModel is PaymentDetailViewModel));
             var card = DeviceHooks.TopActivity;
             device.Execute("run ChooseYearly");
             Assert.Equal("$99.99 per year", ((PaymentDetailViewModel)JobHost.TopViewModel).YearlyPrice);
 
-            card.FindViewById<Button>(TalbeTo.Droid.Resource.Id.add_pay_method_button).PerformClick();
+            device.Execute("tap add_pay_method_button");
             Assert.Same(card, DeviceHooks.TopActivity);
 
             // The test's own card: the drop-in answers with a nonce, billing still declines.
