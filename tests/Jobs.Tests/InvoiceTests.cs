@@ -137,8 +137,7 @@ namespace Jobs.Tests
             Assert.True(JobHost.WaitFor(() => list.Invoices.Count == 11));
 
             var gone = list.Invoices[0];
-            var holder = new MvxRecyclerViewHolder(new Android.Views.View(DeviceHooks.TopActivity), new MvxAndroidBindingContext(DeviceHooks.TopActivity)) { DataContext = gone };
-            new SwipeToRemoveInvoiceHelper().OnSwiped(holder, Android.Support.V7.Widget.Helper.ItemTouchHelper.Left);
+            phone.Execute("swipe #Invoices.1");
             Assert.True(JobHost.WaitFor(() => list.Invoices.Count == 10 && list.DraftCount == "10"));
             Assert.DoesNotContain(pro.Invoices("draft"), i => (string)i["invoiceId"] == gone.Invoice.InvoiceId);
         }

@@ -64,12 +64,12 @@ namespace Jobs.Tests
             var quotes = (QuotesViewModel)JobHost.TopViewModel;
             Assert.True(JobHost.WaitFor(() => quotes.Quotes.Count == 1));
 
-            Swipe(quotes.Quotes[0]);
+            device.Execute("swipe #Quotes.1");
             Assert.Contains("Snackbar: Quote deleted  buttons: [UNDO]", device.Execute("screen"));
             device.Execute("press UNDO");
             Assert.Single(quotes.Quotes);
 
-            Swipe(quotes.Quotes[0]);
+            device.Execute("swipe #Quotes.1");
             device.Execute("run ShowSentCommand");
             Assert.True(JobHost.WaitFor(() => (string)Backend.Quote(pro, quoteId)["status"] == "DELETED_BY_PRO"));
             device.Execute("run ShowReceivedCommand");
@@ -120,14 +120,6 @@ namespace Jobs.Tests
             Assert.Equal((4, false), (quote.ScheduleDateList.Count, quote.ShowAddTime));
             device.Execute("run CancelQuoteCommand");
             Assert.Equal((true, null, 0), (quote.ViewMode, quote.WorkDescription, quote.ScheduleDateList.Count));
-        }
-
-        /// <summary>A left swipe on the quote's row, as the list's ItemTouchHelper hands it to the app.</summary>
-        private static void Swipe(HkQuote quote)
-        {
-            var activity = DeviceHooks.TopActivity;
-            var row = new MvxRecyclerViewHolder(new Android.Views.View(activity), new MvxAndroidBindingContext(activity, quote));
-            new SwipeToRemoveQuoteHelper().OnSwiped(row, ItemTouchHelper.Left);
         }
     }
 
