@@ -167,12 +167,7 @@ namespace Jobs.Tests
 
         private static Device.Device SignIn(Pro pro)
         {
-            var device = JobHost.NewPhone();
-            device.Execute("run GotoLandingViewModelCommand");
-            device.Execute("run ShowSignInViewModelCommand");
-            device.Execute("set Username " + pro.Email);
-            device.Execute("set Password " + Pro.Password);
-            device.Execute("run NextButtonCommand");
+            var device = JobHost.SignIn(pro.Email, Pro.Password);
             Assert.IsType<LandingViewModel>(JobHost.TopViewModel);
             return device;
         }
@@ -207,7 +202,6 @@ namespace Jobs.Tests
         private sealed class Pro
         {
             public const string Password = "Talbeto1!";
-            private static readonly HttpClient Http = new HttpClient();
 
             public string Email { get; private set; }
             private string _token;
@@ -242,18 +236,7 @@ namespace Jobs.Tests
 
             public JToken Post(string path, object body) => Send(HttpMethod.Post, path, body);
 
-            private JToken Send(HttpMethod method, string path, object body)
-            {
-                var request = new HttpRequestMessage(method, JobHost.Api + path)
-                {
-                    Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json"),
-                };
-                request.Headers.Add("X-Auth-Token", _token);
-                var response = Http.SendAsync(request).GetAwaiter().GetResult();
-                var json = JObject.Parse(response.Content.ReadAsStringAsync().GetAwaiter().GetResult());
-                Assert.True(response.IsSuccessStatusCode, json.ToString());
-                return json["message"];
-            }
+            private JToken Send(HttpMethod method, string path, object body) => JobHost.Send(_token, method, path, body);
         }
     }
 }

@@ -184,12 +184,7 @@ namespace Jobs.Tests
 
         private static Device.Device SignIn(Pro pro)
         {
-            var phone = JobHost.NewPhone();
-            phone.Execute("run GotoLandingViewModelCommand");
-            phone.Execute("run ShowSignInViewModelCommand");
-            phone.Execute("set Username " + pro.Email);
-            phone.Execute("set Password " + Pro.Password);
-            phone.Execute("run NextButtonCommand");
+            var phone = JobHost.SignIn(pro.Email, Pro.Password);
             Assert.IsType<LandingViewModel>(JobHost.TopViewModel);
             return phone;
         }
@@ -198,7 +193,6 @@ namespace Jobs.Tests
         private sealed class Pro
         {
             public const string Password = "Talbeto1!";
-            private static readonly HttpClient Http = new HttpClient();
             private string _token;
 
             public string Email { get; private set; }
@@ -228,18 +222,7 @@ namespace Jobs.Tests
 
             public JToken Post(string path, object body) => Send(HttpMethod.Post, path, body);
 
-            private JToken Send(HttpMethod method, string path, object body)
-            {
-                var request = new HttpRequestMessage(method, JobHost.Api + path)
-                {
-                    Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json"),
-                };
-                request.Headers.Add("X-Auth-Token", _token);
-                var response = Http.SendAsync(request).GetAwaiter().GetResult();
-                var json = JObject.Parse(response.Content.ReadAsStringAsync().GetAwaiter().GetResult());
-                Assert.True(response.IsSuccessStatusCode, json.ToString());
-                return json["message"];
-            }
+            private JToken Send(HttpMethod method, string path, object body) => JobHost.Send(_token, method, path, body);
         }
     }
 }

@@ -1,9 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using System.Threading;
 using Android.App;
 using MvvmCross.Views;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -27,6 +31,35 @@ namespace Jobs.Tests
 
         /// <summary>The API stand-in's base URL (as TALBETO_API_URL), started on first use.</summary>
         public static string Api => ApiUrl.Value;
+
+        private static readonly HttpClient Http = new HttpClient();
+
+        /// <summary>A call to the API stand-in with a sign-in token (setting up a test's data); fails the test unless it succeeds.</summary>
+        public static JToken Send(string token, HttpMethod method, string path, object body = null)
+        {
+            var request = new HttpRequestMessage(method, Api + path);
+            if (body != null)
+            {
+                request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
+            }
+            request.Headers.Add("X-Auth-Token", token);
+            var response = Http.SendAsync(request).GetAwaiter().GetResult();
+            var json = JObject.Parse(response.Content.ReadAsStringAsync().GetAwaiter().GetResult());
+            Assert.True(response.IsSuccessStatusCode, json.ToString());
+            return json["message"];
+        }
+
+        /// <summary>A new phone on which the user goes from the walkthrough to the login screen and signs in.</summary>
+        public static Device.Device SignIn(string email, string password = "Talbeto1!")
+        {
+            var device = NewPhone();
+            device.Execute("run GotoLandingViewModelCommand");
+            device.Execute("run ShowSignInViewModelCommand");
+            device.Execute("set Username " + email);
+            device.Execute("set Password " + password);
+            device.Execute("run NextButtonCommand");
+            return device;
+        }
 
         /// <summary>A new phone: empty store, billing unpaid, the app started from its launcher.</summary>
         public static Device.Device NewPhone(string deepLink = null)

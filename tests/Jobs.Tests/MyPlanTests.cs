@@ -82,12 +82,7 @@ namespace Jobs.Tests
 
         private static Device.Device SignIn(string email)
         {
-            var phone = JobHost.NewPhone();
-            phone.Execute("run GotoLandingViewModelCommand");
-            phone.Execute("run ShowSignInViewModelCommand");
-            phone.Execute("set Username " + email);
-            phone.Execute("set Password Talbeto1!");
-            phone.Execute("run NextButtonCommand");
+            var phone = JobHost.SignIn(email);
             Assert.True(JobHost.WaitFor(() => JobHost.TopViewModel is LandingViewModel));
             return phone;
         }
@@ -107,16 +102,7 @@ namespace Jobs.Tests
             return (email, token);
         }
 
-        private static JToken Send(string token, string method, string path, object body = null)
-        {
-            var request = new HttpRequestMessage(new HttpMethod(method), JobHost.Api + path)
-            {
-                Content = body == null ? null : new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json"),
-            };
-            request.Headers.Add("X-Auth-Token", token);
-            var response = new HttpClient().Send(request);
-            Assert.True(response.IsSuccessStatusCode);
-            return JObject.Parse(response.Content.ReadAsStringAsync().Result)["message"];
-        }
+        private static JToken Send(string token, string method, string path, object body = null) =>
+            JobHost.Send(token, new HttpMethod(method), path, body);
     }
 }

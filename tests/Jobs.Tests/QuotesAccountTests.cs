@@ -241,7 +241,6 @@ namespace Jobs.Tests
     internal static class Backend
     {
         public const string Password = "Talbeto1!";
-        private static readonly HttpClient Http = new HttpClient();
 
         public sealed class User
         {
@@ -289,28 +288,11 @@ namespace Jobs.Tests
         /// <summary>A phone on which the pro has signed in and landed.</summary>
         public static Device.Device SignIn(User pro)
         {
-            var device = JobHost.NewPhone();
-            device.Execute("run GotoLandingViewModelCommand");
-            device.Execute("run ShowSignInViewModelCommand");
-            device.Execute("set Username " + pro.Email);
-            device.Execute("set Password " + Password);
-            device.Execute("run NextButtonCommand");
+            var device = JobHost.SignIn(pro.Email, Password);
             Assert.True(JobHost.WaitFor(() => JobHost.TopViewModel is LandingViewModel));
             return device;
         }
 
-        public static JToken Call(string token, HttpMethod method, string path, object body)
-        {
-            var request = new HttpRequestMessage(method, JobHost.Api + path);
-            if (body != null)
-            {
-                request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
-            }
-            request.Headers.Add("X-Auth-Token", token);
-            var response = Http.SendAsync(request).Result;
-            var json = JObject.Parse(response.Content.ReadAsStringAsync().Result);
-            Assert.True(response.IsSuccessStatusCode, json.ToString());
-            return json["message"];
-        }
+        public static JToken Call(string token, HttpMethod method, string path, object body) => JobHost.Send(token, method, path, body);
     }
 }

@@ -142,12 +142,7 @@ namespace Jobs.Tests
 
         internal static Device.Device SignIn()
         {
-            var device = JobHost.NewPhone();
-            device.Execute("run GotoLandingViewModelCommand");
-            device.Execute("run ShowSignInViewModelCommand");
-            device.Execute("set Username pro@talbeto.test");
-            device.Execute("set Password Talbeto1!");
-            device.Execute("run NextButtonCommand");
+            var device = JobHost.SignIn("pro@talbeto.test");
             Assert.True(JobHost.WaitFor(() => JobHost.TopViewModel is LandingViewModel));
             return device;
         }
