@@ -349,39 +349,48 @@ namespace Android.App
 
         public Button GetButton(int whichButton) => _buttons.TryGetValue(whichButton, out var button) ? button : null;
 
-        public class Builder : Java.Lang.Object
+        public class Builder : AlertDialogBuilder<Builder, AlertDialog>
         {
-            private readonly AlertDialog _dialog;
-
-            public Builder(Context context)
+            public Builder(Context context) : base(new AlertDialog(context))
             {
-                _dialog = new AlertDialog(context);
             }
 
             public Builder(Context context, int themeResId) : this(context)
             {
             }
+        }
+    }
 
-            public Context Context => _dialog.Context;
+    /// <summary>What both alert dialog builders (this one and the support library's) do: fill the dialog they make.</summary>
+    public abstract class AlertDialogBuilder<TBuilder, TDialog> : Java.Lang.Object
+        where TBuilder : AlertDialogBuilder<TBuilder, TDialog> where TDialog : AlertDialog
+    {
+        private readonly TDialog _dialog;
 
-            public Builder SetTitle(string title) { _dialog.SetTitle(title); return this; }
-            public Builder SetTitle(int titleId) => this;
-            public Builder SetMessage(string message) { _dialog.SetMessage(message); return this; }
-            public Builder SetIcon(int iconId) => this;
-            public Builder SetView(View view) { _dialog.SetView(view); return this; }
-            public Builder SetView(View view, int left, int top, int right, int bottom) { _dialog.SetView(view); return this; }
-            public Builder SetCancelable(bool cancelable) { _dialog.SetCancelable(cancelable); return this; }
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.SetButton((int)DialogButtonType.Positive, text, handler); return this; }
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.SetButton((int)DialogButtonType.Negative, text, handler); return this; }
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.SetButton((int)DialogButtonType.Neutral, text, handler); return this; }
+        protected AlertDialogBuilder(TDialog dialog)
+        {
+            _dialog = dialog;
+        }
 
-            public AlertDialog Create() => _dialog;
+        public Context Context => _dialog.Context;
 
-            public AlertDialog Show()
-            {
-                _dialog.Show();
-                return _dialog;
-            }
+        public TBuilder SetTitle(string title) { _dialog.SetTitle(title); return (TBuilder)this; }
+        public TBuilder SetTitle(int titleId) => (TBuilder)this;
+        public TBuilder SetMessage(string message) { _dialog.SetMessage(message); return (TBuilder)this; }
+        public TBuilder SetIcon(int iconId) => (TBuilder)this;
+        public TBuilder SetView(View view) { _dialog.SetView(view); return (TBuilder)this; }
+        public TBuilder SetView(View view, int left, int top, int right, int bottom) { _dialog.SetView(view); return (TBuilder)this; }
+        public TBuilder SetCancelable(bool cancelable) { _dialog.SetCancelable(cancelable); return (TBuilder)this; }
+        public TBuilder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.SetButton((int)DialogButtonType.Positive, text, handler); return (TBuilder)this; }
+        public TBuilder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.SetButton((int)DialogButtonType.Negative, text, handler); return (TBuilder)this; }
+        public TBuilder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.SetButton((int)DialogButtonType.Neutral, text, handler); return (TBuilder)this; }
+
+        public TDialog Create() => _dialog;
+
+        public TDialog Show()
+        {
+            _dialog.Show();
+            return _dialog;
         }
     }
 

@@ -68,38 +68,14 @@ namespace Android.Support.V7.App
         {
         }
 
-        public new class Builder : Java.Lang.Object
+        public new class Builder : Android.App.AlertDialogBuilder<Builder, AlertDialog>
         {
-            private readonly AlertDialog _dialog;
-
-            public Builder(Context context)
+            public Builder(Context context) : base(new AlertDialog(context))
             {
-                _dialog = new AlertDialog(context);
             }
 
             public Builder(Context context, int themeResId) : this(context)
             {
-            }
-
-            public Context Context => _dialog.Context;
-
-            public Builder SetTitle(string title) { _dialog.SetTitle(title); return this; }
-            public Builder SetTitle(int titleId) => this;
-            public Builder SetMessage(string message) { _dialog.SetMessage(message); return this; }
-            public Builder SetIcon(int iconId) => this;
-            public Builder SetView(View view) { _dialog.SetView(view); return this; }
-            public Builder SetView(View view, int left, int top, int right, int bottom) { _dialog.SetView(view); return this; }
-            public Builder SetCancelable(bool cancelable) { _dialog.SetCancelable(cancelable); return this; }
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.SetButton((int)DialogButtonType.Positive, text, handler); return this; }
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.SetButton((int)DialogButtonType.Negative, text, handler); return this; }
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.SetButton((int)DialogButtonType.Neutral, text, handler); return this; }
-
-            public AlertDialog Create() => _dialog;
-
-            public AlertDialog Show()
-            {
-                _dialog.Show();
-                return _dialog;
             }
         }
     }
