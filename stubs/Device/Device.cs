@@ -281,8 +281,7 @@ namespace Device
             var id = IdNames.FirstOrDefault(n => n.Value == name).Key;
             var top = DeviceHooks.TopActivity;
             var roots = Dialogs().Select(d => (View)d.Content).Reverse()
-                .Concat(((top as SupportFragmentActivity)?.SupportFragmentManager.Fragments.ToList() ?? new List<Android.Support.V4.App.Fragment>())
-                    .Where(f => f.IsVisible).Select(f => f.View).Reverse());
+                .Concat(Fragments(top).Where(f => f.IsVisible).Select(f => f.View).Reverse());
             var view = id == 0 ? null : roots.SelectMany(Views).FirstOrDefault(v => v.Id == id && v.HasOnClickListeners) ?? top?.FindViewById(id);
             if (view?.HasOnClickListeners != true)
             {
@@ -312,7 +311,7 @@ namespace Device
             }
             var item = Argument(row, null);
             var shown = ScreenViewModels().Select(s => s.ViewModel).ToList();
-            var fragments = (top as SupportFragmentActivity)?.SupportFragmentManager.Fragments.ToList() ?? new List<Android.Support.V4.App.Fragment>();
+            var fragments = Fragments(top);
             var hidden = fragments.Where(f => !f.IsVisible || !shown.Contains((f as IMvxView)?.ViewModel)).Select(f => f.View).ToHashSet();
             var (list, helper) = fragments.Select(f => f.View).Where(v => v != null && !hidden.Contains(v)).Reverse().Append(top?.Window.DecorView)
                 .Where(v => v != null).SelectMany(Views).OfType<RecyclerView>().Where(r => !Ancestors(r).Any(hidden.Contains))
@@ -540,7 +539,10 @@ namespace Device
             return false;
         }
 
-        /// <summary>The view models on screen: the top activity's, then its visible fragments' (a tabbed screen: the selected tab's; a pager: the page in front).</summary>
+        /// <summary>
+        /// The view models on screen: the top activity's, then its visible fragments' (a tabbed screen: the selected tab's; a
+        /// pager: the page in front), each followed by its visible child fragments' (the chat tab's chat list).
+        /// </summary>
         private List<(IMvxViewModel ViewModel, string Where)> ScreenViewModels()
         {
             var list = new List<(IMvxViewModel, string)>();
@@ -552,15 +554,28 @@ namespace Device
             }
             var tabs = main is LandingViewModel landing ? landing.TabViewModels.Values.OfType<IMvxViewModel>().ToList() : new List<IMvxViewModel>();
             var selected = main is LandingViewModel shown && shown.TabViewModels.TryGetValue(shown.SelectedTabIndex, out var tab) ? tab : null;
-            foreach (var fragment in (top as SupportFragmentActivity)?.SupportFragmentManager.Fragments.ToList() ?? new List<Android.Support.V4.App.Fragment>())
+            void AddShown(IEnumerable<Android.Support.V4.App.Fragment> fragments, string where)
             {
-                var viewModel = (fragment as IMvxView)?.ViewModel;
-                if (viewModel != null && fragment.IsVisible && fragment.UserVisibleHint && (!tabs.Contains(viewModel) || viewModel == selected))
+                foreach (var fragment in fragments.ToList())
                 {
-                    list.Add((viewModel, fragment.GetType().Name + " in " + top.GetType().Name));
+                    var viewModel = (fragment as IMvxView)?.ViewModel;
+                    if (viewModel != null && fragment.IsVisible && fragment.UserVisibleHint && (!tabs.Contains(viewModel) || viewModel == selected))
+                    {
+                        list.Add((viewModel, fragment.GetType().Name + " in " + where));
+                        AddShown(fragment.ChildFragmentManager.Fragments, fragment.GetType().Name + " in " + where);
+                    }
                 }
             }
+            AddShown((top as SupportFragmentActivity)?.SupportFragmentManager.Fragments ?? new List<Android.Support.V4.App.Fragment>(), top?.GetType().Name);
             return list;
+        }
+
+        /// <summary>The top activity's fragments, each followed by the child fragments of the ones added (nested as on screen).</summary>
+        private static List<Android.Support.V4.App.Fragment> Fragments(Android.App.Activity top, Android.Support.V4.App.Fragment parent = null)
+        {
+            var fragments = parent != null ? parent.ChildFragmentManager.Fragments : (top as SupportFragmentActivity)?.SupportFragmentManager.Fragments;
+            return (fragments ?? new List<Android.Support.V4.App.Fragment>()).ToList()
+                .SelectMany(f => new[] { f }.Concat(f.IsAdded ? Fragments(top, f) : new List<Android.Support.V4.App.Fragment>())).ToList();
         }
 
         private void Describe(IMvxViewModel viewModel, string where, StringBuilder text)
@@ -714,7 +729,7 @@ namespace Device
         private static bool Enabled(IMvxViewModel viewModel, string name, ICommand command, object parameter)
         {
             var top = DeviceHooks.TopActivity;
-            var owners = new object[] { top }.Concat((top as SupportFragmentActivity)?.SupportFragmentManager.Fragments ?? new List<Android.Support.V4.App.Fragment>())
+            var owners = new object[] { top }.Concat(Fragments(top))
                 .OfType<IMvxBindingContextOwner>().Where(o => o.BindingContext?.DataContext == viewModel);
             var views = owners.SelectMany(o => o.BindingContext.Bindings).Where(b => b.SourcePath == name).Select(b => b.Target).OfType<View>().ToList();
             try

@@ -18,8 +18,10 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
     {
         private MvxRecyclerAdapter _adapter;
 
+        /// <summary>Made with an adapter of its own, which the code may replace.</summary>
         public MvxRecyclerView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+            Adapter = new MvxRecyclerAdapter(new MvxAndroidBindingContext(context));
         }
 
         public MvxRecyclerView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
