@@ -30,6 +30,9 @@ namespace Android.App
         /// <summary>The running application (set by the device when it creates it).</summary>
         public static Context Context { get; internal set; }
 
+        /// <summary>The UI thread's context: what is posted to it runs on the app's one UI thread.</summary>
+        public static System.Threading.SynchronizationContext SynchronizationContext => Looper.MainLooper.Context;
+
         public virtual void OnCreate()
         {
         }
@@ -170,7 +173,18 @@ namespace Android.App
 
         public T FindViewById<T>(int id) where T : View => Content.FindViewById<T>(id);
 
-        public void RunOnUiThread(Action action) => action();
+        /// <summary>At once on the UI thread, else posted to it.</summary>
+        public void RunOnUiThread(Action action)
+        {
+            if (Looper.MainLooper.IsCurrentThread)
+            {
+                action();
+            }
+            else
+            {
+                Looper.MainLooper.Post(action);
+            }
+        }
 
         public virtual void Finish() => DeviceHooks.Finish(this);
 

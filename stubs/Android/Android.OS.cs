@@ -1,6 +1,9 @@
-// Stand-in for Mono.Android (not served here): Android.OS; Bundle keeps its values, Build describes the device stand-in.
+// Stand-in for Mono.Android (not served here): Android.OS; Bundle keeps its values, Build describes the device stand-in,
+// the main Looper is the app's one UI thread.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Android.OS
@@ -88,13 +91,86 @@ namespace Android.OS
         }
     }
 
-    /// <summary>Posted work runs on the thread pool after its delay; the device has no UI thread.</summary>
+    /// <summary>Posted work runs on the UI thread (the main looper) after its delay.</summary>
     public class Handler : Java.Lang.Object
     {
         public bool PostDelayed(Action action, long delayMillis)
         {
-            Task.Delay(TimeSpan.FromMilliseconds(Math.Max(0, delayMillis))).ContinueWith(_ => action());
+            Task.Delay(TimeSpan.FromMilliseconds(Math.Max(0, delayMillis))).ContinueWith(_ => Looper.MainLooper.Post(action));
             return true;
+        }
+    }
+
+    /// <summary>
+    /// The app's one UI thread: work posted to it runs one at a time, in order, and its synchronisation context
+    /// (Application.SynchronizationContext) brings an await begun on it back to it. Started on first use.
+    /// </summary>
+    public sealed class Looper : Java.Lang.Object
+    {
+        private static readonly Lazy<Looper> Main = new Lazy<Looper>(() => new Looper());
+        private readonly BlockingCollection<(SendOrPostCallback Callback, object State)> _queue = new BlockingCollection<(SendOrPostCallback, object)>();
+        private readonly Thread _thread;
+
+        private Looper()
+        {
+            Context = new LooperContext(this);
+            _thread = new Thread(Loop) { IsBackground = true, Name = "main" };
+            _thread.Start();
+        }
+
+        public static Looper MainLooper => Main.Value;
+
+        internal SynchronizationContext Context { get; }
+
+        internal bool IsCurrentThread => Thread.CurrentThread == _thread;
+
+        internal void Post(Action action) => _queue.Add((_ => action(), null));
+
+        private void Loop()
+        {
+            SynchronizationContext.SetSynchronizationContext(Context);
+            foreach (var (callback, state) in _queue.GetConsumingEnumerable())
+            {
+                callback(state);
+            }
+        }
+
+        private sealed class LooperContext : SynchronizationContext
+        {
+            private readonly Looper _looper;
+
+            public LooperContext(Looper looper)
+            {
+                _looper = looper;
+            }
+
+            public override void Post(SendOrPostCallback callback, object state) => _looper._queue.Add((callback, state));
+
+            /// <summary>Runs the work on the UI thread and waits for it (at once when called there).</summary>
+            public override void Send(SendOrPostCallback callback, object state)
+            {
+                if (_looper.IsCurrentThread)
+                {
+                    callback(state);
+                    return;
+                }
+                var done = new TaskCompletionSource<bool>();
+                Post(_ =>
+                {
+                    try
+                    {
+                        callback(state);
+                        done.SetResult(true);
+                    }
+                    catch (Exception e)
+                    {
+                        done.SetException(e);
+                    }
+                }, null);
+                done.Task.GetAwaiter().GetResult();
+            }
+
+            public override SynchronizationContext CreateCopy() => this;
         }
     }
 

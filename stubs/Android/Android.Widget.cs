@@ -449,8 +449,12 @@ namespace Android.Widget
 
         public abstract int Count { get; }
 
+        /// <summary>Raised by NotifyDataSetChanged (Android's data set observers).</summary>
+        internal event Action DataSetChanged;
+
         public virtual void NotifyDataSetChanged()
         {
+            DataSetChanged?.Invoke();
         }
 
         public abstract View GetView(int position, View convertView, ViewGroup parent);
@@ -475,6 +479,8 @@ namespace Android.Widget
 
     public class AdapterView : ViewGroup
     {
+        public const int InvalidPosition = -1;
+
         public AdapterView(Context context) : base(context)
         {
         }
@@ -485,6 +491,40 @@ namespace Android.Widget
 
         protected AdapterView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
+        }
+
+        public event EventHandler<ItemSelectedEventArgs> ItemSelected;
+
+        public int SelectedItemPosition { get; private set; } = InvalidPosition;
+
+        /// <summary>A new position is told to ItemSelected afterwards, on the UI thread (Android tells its listener after layout).</summary>
+        public void SetSelection(int position)
+        {
+            if (position == SelectedItemPosition)
+            {
+                return;
+            }
+            SelectedItemPosition = position;
+            if (position != InvalidPosition)
+            {
+                Android.OS.Looper.MainLooper.Post(() => ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, null, position, position)));
+            }
+        }
+
+        public class ItemSelectedEventArgs : EventArgs
+        {
+            public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id)
+            {
+                Parent = parent;
+                View = view;
+                Position = position;
+                Id = id;
+            }
+
+            public AdapterView Parent { get; }
+            public View View { get; }
+            public int Position { get; }
+            public long Id { get; }
         }
     }
 
@@ -538,12 +578,46 @@ namespace Android.Widget
 
     public class Spinner : AdapterView
     {
+        private BaseAdapter _adapter;
+
         public Spinner(Context context) : base(context)
         {
         }
 
         public Spinner(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+        }
+
+        /// <summary>As on Android, a spinner given items selects the first, unless its selection is among them; given none, nothing.</summary>
+        public BaseAdapter Adapter
+        {
+            get => _adapter;
+            set
+            {
+                if (_adapter != null)
+                {
+                    _adapter.DataSetChanged -= ItemsChanged;
+                }
+                _adapter = value;
+                if (value != null)
+                {
+                    value.DataSetChanged += ItemsChanged;
+                }
+                ItemsChanged();
+            }
+        }
+
+        private void ItemsChanged()
+        {
+            var count = _adapter?.Count ?? 0;
+            if (count == 0 || SelectedItemPosition >= count)
+            {
+                SetSelection(InvalidPosition);
+            }
+            if (count > 0 && SelectedItemPosition == InvalidPosition)
+            {
+                SetSelection(0);
+            }
         }
     }
 

@@ -95,11 +95,14 @@ namespace Android.App
         /// <summary>Android's back button: the top activity's OnBackPressed.</summary>
         public static void PressBack() => TopActivity?.OnBackPressed();
 
-        /// <summary>Hands a result to an activity, as when an activity it started for a result ends.</summary>
+        /// <summary>Hands a result to an activity, as when an activity it started for a result ends (on the UI thread).</summary>
         public static void DeliverResult(Activity activity, int requestCode, Result resultCode, Intent data)
         {
-            activity?.OnActivityResult(requestCode, resultCode, data);
-            ResumeTop();
+            Application.SynchronizationContext.Send(_ =>
+            {
+                activity?.OnActivityResult(requestCode, resultCode, data);
+                ResumeTop();
+            }, null);
         }
 
         internal static Activity Start(Context from, Intent intent, int requestCode)

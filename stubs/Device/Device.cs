@@ -89,7 +89,7 @@ namespace Device
         public bool Quit { get; private set; }
 
         /// <summary>Process start: the [Application] class, then the launcher activity with the deep link as the intent's data.</summary>
-        public string Boot(string deepLink = null) => OnPool(async () =>
+        public string Boot(string deepLink = null) => OnUiThread(async () =>
         {
             _appTypes = AppTypes();
             var application = _appTypes.First(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
@@ -147,7 +147,7 @@ namespace Device
         }
 
         /// <summary>One line of the user; returns what the device shows after it.</summary>
-        public string Execute(string line) => OnPool(async () =>
+        public string Execute(string line) => OnUiThread(async () =>
         {
             var (verb, rest) = Split(line ?? "");
             verb = verb.ToLowerInvariant();
@@ -597,6 +597,13 @@ namespace Device
                     text.AppendLine($"  {property.Name} = {Format(value, true)}");
                 }
             }
+            // The field messages that the screen shows under its fields (Helper.Errors), field and message.
+            var errors = Properties(viewModel).Where(p => p.PropertyType == typeof(CyveVia.Core.ViewModels.Base.BaseViewModelCommon))
+                .Select(p => (Value(p, viewModel) as CyveVia.Core.ViewModels.Base.BaseViewModelCommon)?.Errors).FirstOrDefault(e => e != null);
+            foreach (var error in errors?.Where(e => !string.IsNullOrEmpty(e.Value)).ToList() ?? new List<KeyValuePair<string, string>>())
+            {
+                text.AppendLine($"  Message under {error.Key}: {error.Value}");
+            }
             var commands = Properties(viewModel).Where(IsCommand).Select(p => (p.Name, Command: Value(p, viewModel) as ICommand))
                 .Where(c => c.Command != null && Offered(c.Command)).Select(c => c.Name + (Enabled(viewModel, c.Name, c.Command, null) ? "" : " (disabled)"));
             text.AppendLine("  Commands: " + string.Join(", ", commands));
@@ -937,20 +944,25 @@ namespace Device
 
         private void Touch() => _lastChange = DateTime.UtcNow;
 
-        /// <summary>Runs the device's work off the caller's thread (no UI context of a test), then returns the screen.</summary>
-        private string OnPool(Func<Task<string>> work) => Task.Run(async () =>
+        /// <summary>Runs the device's work on the app's UI thread, as a phone hands it a tap, and waits there for the screen it returns.</summary>
+        private string OnUiThread(Func<Task<string>> work)
         {
-            try
+            var shown = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
+            Application.SynchronizationContext.Post(async _ =>
             {
-                var message = await work();
-                return message ?? (Quit ? "" : Screen());
-            }
-            catch (Exception e)
-            {
-                e = e is TargetInvocationException ? e.InnerException : e;
-                return $"Error: {e.GetType().Name}: {e.Message}\n" + Screen();
-            }
-        }).GetAwaiter().GetResult();
+                try
+                {
+                    var message = await work();
+                    shown.SetResult(message ?? (Quit ? "" : Screen()));
+                }
+                catch (Exception e)
+                {
+                    e = e is TargetInvocationException ? e.InnerException : e;
+                    shown.SetResult($"Error: {e.GetType().Name}: {e.Message}\n" + Screen());
+                }
+            }, null);
+            return shown.Task.GetAwaiter().GetResult();
+        }
 
         /// <summary>The app's HTTP requests in flight (HttpClient's diagnostic events), as a phone's network indicator; one per process.</summary>
         private sealed class Network : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>

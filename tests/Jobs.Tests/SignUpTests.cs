@@ -96,7 +96,7 @@ namespace Jobs.Tests
         {
             var device = AccountInfo();
             BusinessInfo(device, "pro@talbeto.test");
-            Set(device, "ProviderSelected #Provider.1");
+            // The provider spinner, never touched, has selected its first row ("Choose a provider").
             device.Execute("run SubmitButtonCommand");
             var business = (SignUpProInfoViewModel)JobHost.TopViewModel;
             Assert.Equal((UiStrings.choose_a_category, UiStrings.choose_a_provider), (business.ChooseCategoryError, business.ProviderSelectedError));

@@ -75,9 +75,10 @@ namespace Jobs.Tests
             Assert.True(create.CreateButton);
 
             device.Execute("set TaskName \"\"");
-            device.Execute("set TaskDescription \"\"");
-            Assert.Equal((false, UiStrings.task_name_empty, UiStrings.task_description_empty),
-                (create.CreateButton, create.Helper.Errors["TaskName"], create.Helper.Errors["TaskDescription"]));
+            var screen = device.Execute("set TaskDescription \"\"");
+            Assert.False(create.CreateButton);
+            Assert.Contains("Message under TaskName: " + UiStrings.task_name_empty, screen);
+            Assert.Contains("Message under TaskDescription: " + UiStrings.task_description_empty, screen);
             device.Execute("set TaskName Gutter");
             device.Execute("set TaskDescription Clean it");
             Assert.True(create.CreateButton);

@@ -18,7 +18,8 @@ namespace LanlaRia.Core.Rest
 
         protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
-            var response = await base.SendAsync(request, cancellationToken);
+            // Not back on the caller's (UI) thread: a caller may wait there for the call to end.
+            var response = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
             if (ConfigurationConstants.EnableHttpLogging)
             {
                 Console.WriteLine($"HTTP {request.Method} {request.RequestUri} -> {(int)response.StatusCode}");

@@ -63,10 +63,12 @@ namespace LanlaRia.Core.Services
         /// <summary>
         /// The task API has no call that returns one task by id: the task is looked up among the
         /// signed-in pro's tasks (a list without a status holds every status). Not found: no message.
+        /// Its caller waits for it on the UI thread (TaskEditViewModel.InitFromBundle), so it does not go on there.
         /// </summary>
         public async Task<DefaultResponseData<ElsaRiaTask>> GetTaskForId(string taskId)
         {
-            var tasks = await GetTasksForStatus(new GetTasksForStatusRequestData { PagingInfo = new PagingInfo() });
+            var tasks = await taskAPI.GetTasksForStatus(_authenticationService.GetAuthToken(),
+                new GetTasksForStatusRequestData { PagingInfo = new PagingInfo() }).ConfigureAwait(false);
             return new DefaultResponseData<ElsaRiaTask> { Status = tasks.Status, Message = tasks.Message?.Tasks?.Find(t => t.TaskId == taskId) };
         }
 

@@ -1,7 +1,8 @@
 // Stand-in for MvvmCross binding (not served here): a binding context holds the data context and keeps the
 // bindings that views describe. No layout is rendered here: a binding only pushes its source value (through its
 // named converter) into a settable C# property of its target, when applied, when the data context changes and when
-// the source path raises PropertyChanged; a binding that cannot be evaluated that way is only recorded.
+// the source path raises PropertyChanged; a binding that cannot be evaluated that way is only recorded. A spinner's
+// SelectedItem goes both ways: its new selection (ItemSelected) is set on the source.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -72,6 +73,10 @@ namespace MvvmCross.Binding.BindingContext
             Bindings.Add(description);
             var binding = new MvxOneWayBinding(description);
             _oneWayBindings.Add(binding);
+            if (description.Target is global::Android.Widget.AdapterView spinner && description.TargetName == "SelectedItem")
+            {
+                spinner.ItemSelected += (s, e) => binding.SetSource(DataContext, spinner.GetType().GetProperty("SelectedItem")?.GetValue(spinner));
+            }
             binding.Update(DataContext);
         }
 
@@ -170,6 +175,29 @@ namespace MvvmCross.Binding.BindingContext
             finally
             {
                 _setting = false;
+            }
+        }
+
+        /// <summary>The target's own change, set on the source path's last property (not while the binding sets the target).</summary>
+        public void SetSource(object dataContext, object value)
+        {
+            lock (_listened)
+            {
+                if (_setting || _listened.Count == 0)
+                {
+                    return;
+                }
+                var names = _description.SourcePath.Split('.', StringSplitOptions.RemoveEmptyEntries);
+                var owner = dataContext;
+                for (var i = 0; i < names.Length - 1 && owner != null; i++)
+                {
+                    owner = FindProperty(owner.GetType(), names[i])?.GetValue(owner);
+                }
+                var property = owner == null ? null : FindProperty(owner.GetType(), names[^1]);
+                if (property?.SetMethod?.IsPublic == true && (value == null || property.PropertyType.IsInstanceOfType(value)))
+                {
+                    property.SetValue(owner, value);
+                }
             }
         }
 

@@ -93,11 +93,12 @@ namespace MvvmCross.ViewModels
         public bool IsStarted => _startHasCommenced != 0;
 
         /// <summary>
-        /// Blocks until the first navigation is done; there is no UI thread here to keep free.
+        /// Begins the start and returns: on the UI thread, its awaits go on there later, as it must not wait for them.
         /// </summary>
         public void Start(object hint = null)
         {
-            StartAsync(hint).GetAwaiter().GetResult();
+            StartAsync(hint).ContinueWith(t => Console.WriteLine($"(MvvmCross) the app start failed: {t.Exception.GetBaseException()}"),
+                TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>

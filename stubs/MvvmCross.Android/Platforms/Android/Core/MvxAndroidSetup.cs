@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross Android (not served here): the Android setup. It runs the core start-up sequence
-// (MvxSetup.Initialize) with the Android parts: the current top activity and the picture chooser, the Android
+// (MvxSetup.Initialize) with the Android parts: the current top activity, the picture chooser, the UI thread for main-thread work, the Android
 // presenter, the binding builder with its target factories and the value converters of ValueConverterAssemblies.
 using System;
 using System.Collections.Generic;
@@ -39,6 +39,7 @@ namespace MvvmCross.Platforms.Android.Core
         {
             Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new MvxAndroidCurrentTopActivity());
             Mvx.IoCProvider.RegisterSingleton<IMvxPictureChooserTask>(new MvxPictureChooserTask());
+            MvvmCross.Base.MvxMainThreadAsyncDispatcher.Instance.UiContext = global::Android.App.Application.SynchronizationContext;
             base.InitializeFirstChance();
         }
 

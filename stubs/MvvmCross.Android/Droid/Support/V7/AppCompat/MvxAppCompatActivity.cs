@@ -1,6 +1,6 @@
 // Stand-in for MvvmCross's AppCompat support (not served here): the activity base of the views. In OnCreate it takes
 // the view model the presenter handed with its intent; its lifecycle tells the view model that the view was created,
-// appears, disappears and is destroyed.
+// appears, disappears and is destroyed. Its layout is inflated with its bindings.
 using Android.OS;
 using Android.Support.V7.App;
 using MvvmCross.Binding.BindingContext;
@@ -37,6 +37,11 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
             ViewModel ??= MvxAndroidViewPresenter.ViewModelFor(this);
             base.OnCreate(bundle);
             ViewModel?.ViewCreated();
+        }
+
+        public override void SetContentView(int layoutResID)
+        {
+            SetContentView(this.BindingInflate(layoutResID, null));
         }
 
         protected override void OnStart()

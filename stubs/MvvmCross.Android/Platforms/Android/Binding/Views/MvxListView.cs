@@ -51,7 +51,17 @@ namespace MvvmCross.Platforms.Android.Binding.Views
 
         protected IMvxAndroidBindingContext BindingContext { get; }
 
-        public IEnumerable ItemsSource { get; set; }
+        private IEnumerable _itemsSource;
+
+        public IEnumerable ItemsSource
+        {
+            get { return _itemsSource; }
+            set
+            {
+                _itemsSource = value;
+                NotifyDataSetChanged();
+            }
+        }
 
         public int ItemTemplateId { get; set; }
 
