@@ -73,9 +73,9 @@ namespace MvvmCross.Binding.BindingContext
             Bindings.Add(description);
             var binding = new MvxOneWayBinding(description);
             _oneWayBindings.Add(binding);
-            if (description.Target is global::Android.Widget.AdapterView spinner && description.TargetName == "SelectedItem")
+            if (description.Target is MvvmCross.Platforms.Android.Binding.Views.MvxSpinner spinner && description.TargetName == "SelectedItem")
             {
-                spinner.ItemSelected += (s, e) => binding.SetSource(DataContext, spinner.GetType().GetProperty("SelectedItem")?.GetValue(spinner));
+                spinner.ItemSelected += (s, e) => binding.SetSource(DataContext, spinner.SelectedItem);
             }
             binding.Update(DataContext);
         }

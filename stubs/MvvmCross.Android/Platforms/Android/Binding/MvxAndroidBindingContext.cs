@@ -53,11 +53,10 @@ namespace MvvmCross.Platforms.Android.Binding.BindingContext
                 var resources = names.Count == 0 ? new Type[0] : assembly.GetTypes().Where(t => t.Name == "Resource" && t.GetNestedType("Layout") != null).ToArray();
                 foreach (var name in names)
                 {
-                    var resource = resources.FirstOrDefault(r => r.GetNestedType("Layout").GetField(Path.GetFileNameWithoutExtension(name)) != null);
-                    if (resource != null)
+                    var field = resources.Select(r => r.GetNestedType("Layout").GetField(Path.GetFileNameWithoutExtension(name))).FirstOrDefault(f => f != null);
+                    if (field != null)
                     {
-                        var id = (int)resource.GetNestedType("Layout").GetField(Path.GetFileNameWithoutExtension(name)).GetValue(null);
-                        layouts[id] = (XElement.Load(assembly.GetManifestResourceStream(name)), resource.GetNestedType("Id"));
+                        layouts[(int)field.GetValue(null)] = (XElement.Load(assembly.GetManifestResourceStream(name)), field.DeclaringType.DeclaringType.GetNestedType("Id"));
                     }
                 }
             }
