@@ -78,7 +78,10 @@ namespace solsanix.Droid.Views
                     Android.Provider.MediaStore.Images.Media.ExternalContentUri);
             i.SetType("*/*");
             // Request code 3 is the gallery case in ChattingView.OnActivityResult.
-            activity.StartActivityForResult(i, 3);
+            if (i.ResolveActivity(activity.PackageManager) != null)
+            {
+                activity.StartActivityForResult(i, 3);
+            }
 
             this.Dismiss();
         }
