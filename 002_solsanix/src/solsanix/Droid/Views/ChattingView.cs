@@ -273,11 +273,18 @@ namespace solsanix.Droid.Views
                         }
                         else if (selectedImage.ToString().Contains("video"))
                         {
-                            var videosPath = getVideoPathFromURI(selectedImage);
+                            try
+                            {
+                                var videosPath = getVideoPathFromURI(selectedImage);
 
 
-                            ms = new MemoryStream(System.IO.File.ReadAllBytes(videosPath));
-                            this.ViewModel.UploadVideo(ms.ToArray());
+                                ms = new MemoryStream(System.IO.File.ReadAllBytes(videosPath));
+                                this.ViewModel.UploadVideo(ms.ToArray());
+                            }
+                            catch (Exception e)
+                            {
+                                Toast.MakeText(this, e.Message, ToastLength.Long).Show();
+                            }
                         }
                     }
                     break;
