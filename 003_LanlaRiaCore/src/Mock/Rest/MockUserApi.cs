@@ -186,13 +186,13 @@ namespace LanlaRia.Core.Mock.Rest
         }
 
         /// <summary>
-        /// The reply text here is not valid JSON, since the "message" object holds a bare string,
-        /// so deserializing it throws instead of returning a result.
+        /// The reply carries an empty "message" object, so the result's Status and Message (the
+        /// preferences) are null.
         /// </summary>
         public async Task<DefaultResponseData<UserPreferencesResponseData>> UpdateUserPreferences([Header("X-Auth-Token")] string authToken, [Body] UserPreferencesData data)
         {
             await Task.Delay(TimeSpan.FromSeconds(3));
-            string json = "{\"status\":\"ok\",\"message\":{\"ok\"}}";
+            string json = "{\"status\":\"ok\",\"message\":{}}";
             return JsonConvert.DeserializeObject<DefaultResponseData<UserPreferencesResponseData>>(json);
         }
     }
