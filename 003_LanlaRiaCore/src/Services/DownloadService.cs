@@ -32,6 +32,7 @@ namespace LanlaRia.Core.Services
                 client.DefaultRequestHeaders.Add("X-Auth-Token", token);
             }
 
+            using (client)
             using (var stream = await client.GetStreamAsync(url))
             {
 
