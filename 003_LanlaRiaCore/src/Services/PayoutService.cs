@@ -95,9 +95,13 @@ namespace LanlaRia.Core.Services
                 {
                     throw new Exception("Cannot save Payout Bank Account. Not Authorised.");
                 }
-                // The conversion runs whatever the status is, so the response must carry
-                // payoutAccount even when the status is not "ok".
+                // The conversion runs only for an "ok" status; any other status throws, so the
+                // caller's catch reports the failure.
                 DefaultResponseData<dynamic> response = await payoutAPI.SaveBankAccount(_authenticationService.GetAuthToken(), data);
+                if (response.Status != "ok")
+                {
+                    throw new Exception("Cannot save Payout Bank Account. Invalid response status " + response.Status);
+                }
                 return ConvertToTypedResponse(response);
                 
             }
