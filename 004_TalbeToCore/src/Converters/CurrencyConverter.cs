@@ -16,12 +16,12 @@ namespace TalbeTo.Core.Converters
         }
 
         /// <summary>
-        /// Parses in the current culture rather than ViewConstants.CultureInfo. Text that is not a
+        /// Parses in ViewConstants.CultureInfo, matching Convert. Text that is not a
         /// valid amount throws.
         /// </summary>
         protected override decimal ConvertBack(string value, Type targetType, object parameter, CultureInfo culture)
         {
-            decimal result = Decimal.Parse(value, NumberStyles.Currency);
+            decimal result = Decimal.Parse(value, NumberStyles.Currency, ViewConstants.CultureInfo);
             return result;
         }
     }
