@@ -318,10 +318,10 @@ namespace TalbeTo.Core.ViewModels
             Helper.Validator.AddRule(nameof(AccountNumber),
                 () =>
                 {
-                    // Not anchored at the start, so any 4 to 17 digit or dash tail passes. The
+                    // Anchored at both ends, so only 4 to 17 digits or dashes pass. The
                     // lookahead rejects values made only of zeros and dashes: "12-3456" passes,
                     // "0000" and "--00" fail.
-                    var result = Regex.Matches(AccountNumber, @"(?![0-]+$)[0-9-]{4,17}$").Count != 0;
+                    var result = Regex.Matches(AccountNumber, @"^(?![0-]+$)[0-9-]{4,17}$").Count != 0;
                     return RuleResult.Assert(result, Resources.UiStrings.account_number_invalid);
                 });
             
