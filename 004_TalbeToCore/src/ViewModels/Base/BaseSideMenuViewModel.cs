@@ -97,7 +97,7 @@ namespace TalbeTo.Core.ViewModels.Base
             ShowSheetCommand = new MvxAsyncCommand(showSheet);
 
             // Each profile update reloads the pro info; the token is kept so the subscription can
-            // be disposed after the first load.
+            // be disposed when the view is destroyed.
             _token = _messenger.Subscribe<UpdateProfileMessage>(DoUpdateProfile);
         }
 
@@ -122,10 +122,17 @@ namespace TalbeTo.Core.ViewModels.Base
             _cacheService.Set(Keys.ProfileType, _proInfo.Message.Pro.ProfileType);
 
             RaiseAllPropertiesChanged();
-            
-            // After the first successful load the subscription is disposed, so later
+        }
+
+        public override void ViewDestroy(bool viewFinishing = true)
+        {
+            // The subscription is disposed when the view is destroyed for good, so later
             // UpdateProfileMessages do not reach this instance.
-            _token.Dispose();
+            if (viewFinishing)
+            {
+                _token?.Dispose();
+            }
+            base.ViewDestroy(viewFinishing);
         }
 
         protected async Task SignOut()
