@@ -241,6 +241,11 @@ namespace TalbeTo.Core.ViewModels.Base
 
 
             await Task.WhenAll(tasks.ToArray());
+            RaisePropertyChanged(() => TabTitle);
+            RaisePropertyChanged(() => NavBarRightText);
+            RaisePropertyChanged(() => NavBarRightActionCommand);
+            RaisePropertyChanged(() => ImageFileName);
+            RaisePropertyChanged(() => BadgeCounter);
             // Runs after all tabs exist so that the selected tab can be looked up.
             SelectTabFromDeepLinkIfRequired();
 
