@@ -101,6 +101,7 @@ namespace TalbeTo.Core.ViewModels.Customers
         /// </summary>
         public override void Prepare(HkInvoice parameter) {
             IsEditMode = true;
+            Invoice = parameter;
             ProCustomer.IsRegisteredUser = parameter.ProCustomer.IsRegisteredUser;
             ProCustomer.ProId = parameter.ProCustomer.ProId;
             ProCustomer.ProCustomerId = parameter.ProCustomer.ProCustomerId;
@@ -116,7 +117,7 @@ namespace TalbeTo.Core.ViewModels.Customers
             ProCustomer.Address.City = _customerCity;
             _customerEmail = parameter.ProCustomer.Email;
             ProCustomer.Email = _customerEmail;
-            _customerStreetAddress = parameter.ProCustomer.Address.Street;
+            _customerStreetAddress = parameter.ProCustomer.Address?.Street;
             ProCustomer.Address.Street = _customerStreetAddress;
             _customerMobileNumber = parameter.ProCustomer.Phone;
             ProCustomer.Phone = _customerMobileNumber;
@@ -125,10 +126,10 @@ namespace TalbeTo.Core.ViewModels.Customers
             ProCustomer.Notes = _notes;
             // Relies on CustomerState having been loaded in the constructor. The stored state code
             // is matched against Item1 to recover the display name that the picker shows.
-            var customer = CustomerState.Find(s => s.Item1 == parameter.ProCustomer.Address.State);
-            var name = customer.Item2;
-            _customerStateSelected = new ElsariaTuple<string, string>(parameter.ProCustomer.Address.State, name);
-            ProCustomer.Address.State = parameter.ProCustomer.Address.State;
+            var customer = CustomerState.Find(s => s.Item1 == parameter.ProCustomer.Address?.State);
+            var name = customer?.Item2;
+            _customerStateSelected = customer == null ? null : new ElsariaTuple<string, string>(parameter.ProCustomer.Address?.State, name);
+            ProCustomer.Address.State = parameter.ProCustomer.Address?.State;
             // Only the first name is validated here. EnableSaveButton then runs ValidateAll, so
             // the button still reflects every rule.
             var result = Helper.Validator.Validate(() => CustomerName);
@@ -226,7 +227,7 @@ namespace TalbeTo.Core.ViewModels.Customers
 
         private void DoCancelCustomer() {
             // Cancel returns the invoice unchanged in new mode. In edit mode it returns the
-            // invoice object created in the constructor, not the one passed in.
+            // invoice object that was passed in.
             _navigationService.Close(this, Invoice);
         }
         
