@@ -91,7 +91,7 @@ namespace TalbeTo.Core.ViewModels.Customers
             var results = await _navigationService.Navigate<CustomerCreateEditViewModel, HkInvoice>();
             // Only a created customer fills the search, so the new entry shows on its own once the
             // list reloads.
-            if (results.ProCustomer != null)
+            if (results?.ProCustomer != null)
             {
                 // Filtering by first name narrows the list to the added customer.
                 TempSearch = results.ProCustomer.FirstName;
@@ -146,8 +146,8 @@ namespace TalbeTo.Core.ViewModels.Customers
                 {
                     // An empty search points back at the full groups and offsets rather than
                     // copying them.
-                    customers = fullList;
-                    _sectionHeaders = fullSectionHeaders;
+                    Customers = fullList;
+                    SectionHeaders = fullSectionHeaders;
                 }
 
                 RaisePropertyChanged(() => SearchQuery);
