@@ -170,6 +170,8 @@ namespace TalbeTo.Core.ViewModels.Customers
 
         public override async void Prepare(ProCustomerData data)
         {
+            try
+            {
             // Without a ProCustomerId the passed data is used as it is. Otherwise the full record
             // is fetched by ProId and ConsumerId.
             if (data.ProCustomerId == null)
@@ -226,6 +228,11 @@ namespace TalbeTo.Core.ViewModels.Customers
                 ChatHelper.ResolvedUserId = CustomerData.ConsumerUserId;
 
                 await RaiseAllPropertiesChanged();
+            }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
             }
             
         }
@@ -513,8 +520,8 @@ namespace TalbeTo.Core.ViewModels.Customers
 
         private async Task ReloadLists()
         {
-            LoadTasks();
-            LoadInvoices();
+            await LoadTasks();
+            await LoadInvoices();
         }
 
         private void RefreshCustomer(RefreshCustomerMessage message)
