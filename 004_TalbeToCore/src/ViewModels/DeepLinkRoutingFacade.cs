@@ -62,8 +62,8 @@ namespace TalbeTo.Core.ViewModels
         }
 
         /// <summary>
-        /// Pairs are split on ';' not '&amp;'; a pair without '=' throws on index 1, a repeated
-        /// name throws in Add, and extra '=' parts after the first value are dropped.
+        /// Pairs are split on ';' not '&amp;'; a pair without '=' is skipped, a repeated
+        /// name keeps its last value, and extra '=' parts after the first value are dropped.
         /// </summary>
         public static Dictionary<string, object> GetQueryStringParameters(Uri urlObj)
         {
@@ -79,7 +79,11 @@ namespace TalbeTo.Core.ViewModels
                 foreach (var paramPairObj in paramPairsList)
                 {
                     var paramNameValueArr = paramPairObj.Split('=');
-                    toReturn.Add(paramNameValueArr[0], paramNameValueArr[1]);
+                    if (paramNameValueArr.Length < 2)
+                    {
+                        continue;
+                    }
+                    toReturn[paramNameValueArr[0]] = paramNameValueArr[1];
                 }
             }
 
