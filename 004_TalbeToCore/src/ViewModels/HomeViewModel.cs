@@ -375,15 +375,15 @@ namespace TalbeTo.Core.ViewModels
         }
 
         /// <summary>
-        /// The three loads start without being awaited, so they run concurrently. The returned task
-        /// completes once they have started, not when they finish, so MyDashboardLandingNotifier
-        /// only tracks the start.
+        /// The three loads start together, so they run concurrently. The returned task completes
+        /// when all of them finish, so MyDashboardLandingNotifier tracks their outcome.
         /// </summary>
         private async Task ReloadListsAndTotals()
         {
-            GetTotals();
-            LoadTasks();
-            LoadInvoices();
+            await Task.WhenAll(
+            GetTotals(),
+            LoadTasks(),
+            LoadInvoices());
         }
 
         private async Task LoadTasks()
