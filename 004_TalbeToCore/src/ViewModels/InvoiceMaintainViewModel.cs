@@ -308,6 +308,7 @@ namespace TalbeTo.Core.ViewModels
             }
             catch (Exception e)
             {
+                IsBusy = false;
                 _dialogService.Alert("Unable to send invoice to " + Invoice.Invoice.CustomerName, "", "Ok");
                 Console.WriteLine(e);
             }
@@ -421,7 +422,7 @@ namespace TalbeTo.Core.ViewModels
             // DateToSave is always produced in MM/dd/yy form by the date setters, so an exact
             // parse with that pattern matches it.
             Invoice.Invoice.Date =
-                DateTime.ParseExact(DateToSave, "MM/dd/yy", CultureInfo.InvariantCulture);
+                DateTime.ParseExact(DateToSave, "MM/dd/yy", CultureInfo.CurrentCulture);
             Invoice.Invoice.Message = Message;
             Invoice.Invoice.Discount = Discount;
             Invoice.Invoice.Total = Total;
@@ -469,6 +470,7 @@ namespace TalbeTo.Core.ViewModels
             catch (Exception e)
             {
                 IsBusy = false;
+                _dialogService.Alert("Unable to save invoice", "", "Ok");
                 Console.WriteLine(e);
             }
         }
@@ -490,6 +492,8 @@ namespace TalbeTo.Core.ViewModels
                     Invoice.Invoice.InvoiceLine = new List<InvoiceLineData>(InvoiceLineBackup.Select(l => l.DeepCopy()));
                     LoadInvoiceServiceAndMaterialList();
                     UpdateServiceTable();
+                    ShowMaterialTable = InvoiceMaterialList.Count > 0;
+                    CalculateTotal();
                     // The action button depends on the invoice type. Resend is used only when
                     // InvoiceType equals "sent"; every other value gives Edit, which enters edit
                     // mode through SaveInvoiceCommand.
@@ -675,6 +679,10 @@ namespace TalbeTo.Core.ViewModels
             CustomerName = Invoice.Invoice.CustomerName;
             ConsumerId = Invoice.Invoice.ConsumerId;
             DateFormatted = Invoice.Date;
+            if (Invoice.Invoice.Date != null)
+            {
+                DateToSave = $"{Invoice.Invoice.Date:MM/dd/yy}";
+            }
             Discount = Invoice.Invoice.Discount;
             IsPercentDiscount = Invoice.Invoice.DiscountType == "AMOUNT" ? false : true;
             Message = Invoice.Invoice.Message;
@@ -1169,8 +1177,8 @@ namespace TalbeTo.Core.ViewModels
             set
             {
                 _discountString = value;
-                // An empty entry or a lone "." is treated as zero so that partial typing does not
-                // reach Convert.ToDecimal. Any other text is parsed with the invariant culture, so
+                // An empty entry, a lone "." or text that does not parse is treated as zero so that
+                // partial typing is accepted. Any other text is parsed with the invariant culture, so
                 // "." is the decimal separator, e.g. "12.5" becomes 12.5.
                 if (string.IsNullOrEmpty(_discountString) || _discountString == ".")
                 {
@@ -1178,7 +1186,8 @@ namespace TalbeTo.Core.ViewModels
                 }
                 else
                 {
-                    Discount = Convert.ToDecimal(_discountString, CultureInfo.InvariantCulture);
+                    Discount = decimal.TryParse(_discountString, NumberStyles.Number,
+                        CultureInfo.InvariantCulture, out var parsed) ? parsed : decimal.Zero;
                 }
                 RaisePropertyChanged(() => DiscountString);
             }
