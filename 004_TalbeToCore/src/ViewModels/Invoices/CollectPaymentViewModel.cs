@@ -157,6 +157,13 @@ namespace TalbeTo.Core.ViewModels.Invoices
 
 						await _navigationService.Close(this, ChosenPaymentMethod);
 					}
+					else
+					{
+						IsBusy = false;
+						_dialogService.ShowToast("Oops, something went wrong",
+												 "Payment unsuccessful");
+						ResetPaymentMethods();
+					}
 				}
 				catch (Exception e)
 				{
