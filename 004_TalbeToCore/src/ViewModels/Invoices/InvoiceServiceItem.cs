@@ -99,7 +99,9 @@ namespace TalbeTo.Core.ViewModels.Invoices
 				}
 				else
 				{
-					InvoiceLineData.Price = Convert.ToDecimal(_servicePriceString, CultureInfo.InvariantCulture);
+					decimal price;
+					decimal.TryParse(_servicePriceString, NumberStyles.Number, CultureInfo.InvariantCulture, out price);
+					InvoiceLineData.Price = price;
 				}
 
 				RaisePropertyChanged(() => ServicePriceString);
@@ -139,8 +141,10 @@ namespace TalbeTo.Core.ViewModels.Invoices
 			get
 			{
 				// Quantity is parsed with invariant culture on every read, so "2" with 12.50 gives
-				// 25.00. A non-numeric quantity throws FormatException.
-				return Convert.ToDecimal(ServiceQuantity, CultureInfo.InvariantCulture) * ServicePrice;
+				// 25.00. A non-numeric quantity gives 0.
+				decimal quantity;
+				decimal.TryParse(ServiceQuantity, NumberStyles.Number, CultureInfo.InvariantCulture, out quantity);
+				return quantity * ServicePrice;
 			}
 		}
 
@@ -148,7 +152,9 @@ namespace TalbeTo.Core.ViewModels.Invoices
 		{
 			get
 			{
-				decimal ServiceTotal = Convert.ToDecimal(ServiceQuantity, CultureInfo.InvariantCulture) * ServicePrice;
+				decimal quantity;
+				decimal.TryParse(ServiceQuantity, NumberStyles.Number, CultureInfo.InvariantCulture, out quantity);
+				decimal ServiceTotal = quantity * ServicePrice;
 				// Same product as ServiceTotal, but with a literal "$" and two decimals: "1.5" x
 				// 10 gives "$15.00".
 				return "$" + ServiceTotal.ToString("0.00", CultureInfo.InvariantCulture);
