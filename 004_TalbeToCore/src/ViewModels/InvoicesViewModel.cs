@@ -29,6 +29,7 @@ namespace TalbeTo.Core.ViewModels
     public class InvoicesViewModel : InvoiceListViewModel<HkInvoice, HkInvoice>, Pager, INavigationBarViewModel
     {
         private string _status;
+        private int _loadGeneration;
 
         public string TabTitle => UiStrings.invoices;
 
@@ -307,6 +308,7 @@ namespace TalbeTo.Core.ViewModels
 
         public override async Task LoadInvoicesFromServer()
         {
+            var generation = ++_loadGeneration;
             try
             {
                 var proId = _cacheService.Get<string>(Keys.ProId); //ElsaRia Api ID for this business
@@ -345,6 +347,11 @@ namespace TalbeTo.Core.ViewModels
                 List<HkInvoice> invoiceList = (from ElsaRiaInvoice result in results.Message.Invoices select new HkInvoice(result, deleteCommand)).ToList();
                 // NextId from the response is handed to the pager so the next page request
                 // continues from there.
+                // A later load (tab switch, refresh) replaces this one.
+                if (generation != _loadGeneration)
+                {
+                    return;
+                }
                 Paging.UpdateViewItems(Invoices, invoiceList, results.Message.NextId);
             }
             catch (Exception e)
@@ -362,8 +369,15 @@ namespace TalbeTo.Core.ViewModels
 
         public override async Task LoadInvoices()
         {    
-            GetTotals();
-           LoadInvoicesFromServer();
+            try
+            {
+                await GetTotals();
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+            }
+            await LoadInvoicesFromServer();
         }
     }
 }
