@@ -215,6 +215,7 @@ namespace TalbeTo.Core.ViewModels
 
             if (!Helper.IsValidInput(_dialogService, UiStrings.Default_login_alert))
             {
+                IsBusy = false;
                 return;
             }
 
@@ -288,7 +289,18 @@ namespace TalbeTo.Core.ViewModels
                 return;
             }
 
-            DefaultResponseData<GetProfessionalResponseData> proInfo = await _proService.GetProfessional(proId);
+            DefaultResponseData<GetProfessionalResponseData> proInfo;
+            try
+            {
+                proInfo = await _proService.GetProfessional(proId);
+            }
+            catch (Exception ex)
+            {
+                var errorResponse = ApiClient.Instance.HandleApiException(ex);
+                IsBusy = false;
+                ShowLoginFailedAlert(errorResponse.GetFormattedString());
+                return;
+            }
             
             SignedCookieUrl avatarURL;
             // When no avatar URL exists, one is built from the generated-avatar prefix plus both
@@ -297,7 +309,7 @@ namespace TalbeTo.Core.ViewModels
                 avatarURL = proInfo.Message.Pro.AvatarMedia;
             else
                 avatarURL = new
-                    SignedCookieUrl {Url = LanlaRia.Core.Constants.ViewConstants.GeneratedAvatar_NavDrawer + firstName.Substring(0, 1) + surname.Substring(0, 1)};
+                    SignedCookieUrl {Url = LanlaRia.Core.Constants.ViewConstants.GeneratedAvatar_NavDrawer + (string.IsNullOrEmpty(firstName) ? string.Empty : firstName.Substring(0, 1)) + (string.IsNullOrEmpty(surname) ? string.Empty : surname.Substring(0, 1))};
 
             // Keys.ProId holds the ProId. InvoicesViewModel reads it for its totals and invoice
             // queries.
