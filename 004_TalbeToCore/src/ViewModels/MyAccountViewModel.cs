@@ -174,26 +174,40 @@ namespace TalbeTo.Core.ViewModels
 
         public async void LoadUserData()
         {
-            userProfileData = await _userService.GetUserProfile();
-            // Called after the profile loads; a null Email here would throw. The trimmed copy is
-            // the baseline for spotting an email change.
-            existingEmployeeEmail = userProfileData.Email.Trim();
-            this.RaiseAllPropertiesChanged();
+            try
+            {
+                userProfileData = await _userService.GetUserProfile();
+                // Called after the profile loads; a null Email here would throw. The trimmed copy is
+                // the baseline for spotting an email change.
+                existingEmployeeEmail = userProfileData.Email.Trim();
+                this.RaiseAllPropertiesChanged();
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+            }
         }
 
         public async void LoadProData()
         {
-            DefaultResponseData<GetProfessionalResponseData> proResponse = await _proService.GetProfessional(_proId);
-            // When the response has no message, the empty defaults are kept. Note that
-            // proData.address and ContactInfo are used by the bound properties regardless.
-            if (proResponse.Message != null)
+            try
             {
-                proData = proResponse.Message.Pro;
-                proCats = proResponse.Message.Categories;
-                proMedia = proResponse.Message.Media;
-            }
+                DefaultResponseData<GetProfessionalResponseData> proResponse = await _proService.GetProfessional(_proId);
+                // When the response has no message, the empty defaults are kept. Note that
+                // proData.address and ContactInfo are used by the bound properties regardless.
+                if (proResponse.Message != null)
+                {
+                    proData = proResponse.Message.Pro;
+                    proCats = proResponse.Message.Categories;
+                    proMedia = proResponse.Message.Media;
+                }
 
-            this.RaiseAllPropertiesChanged();
+                this.RaiseAllPropertiesChanged();
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+            }
         }
 
         private void EnableSave()
@@ -210,6 +224,11 @@ namespace TalbeTo.Core.ViewModels
 
         public async Task ConfirmSaveData()
         {
+            if (existingEmployeeEmail == null)
+            {
+                return;
+            }
+
             if (existingEmployeeEmail.Equals(userProfileData.Email.Trim()))
             {
                 await SaveData(false);
@@ -281,11 +300,15 @@ namespace TalbeTo.Core.ViewModels
             {
                 ErrorResponse errorResponse = ApiClient.Instance.HandleApiException(exception);
                 var error = errorResponse.GetErrorMessage();
-                // Only an invalid phone number gets its own message. Any other API error just
-                // brings back the Save button with no alert.
+                // Only an invalid phone number gets its own message. Any other API error gets a
+                // general alert.
                 if (errorResponse.GetErrorMessage() == "com.elsaria.phone.invalid")
                 {
                     _dialogService.Alert("Please enter a valid phone number", string.Empty, "Ok");
+                }
+                else
+                {
+                    _dialogService.Alert("Your changes could not be saved. Please try again.", string.Empty, "Ok");
                 }
 
                 // Busy and Save are reset on both the success path and the failure path, so the
@@ -452,7 +475,7 @@ namespace TalbeTo.Core.ViewModels
                     // finds a match here; this getter runs before the dropdowns load and relies on
                     // AllStates being set by then. If proData is null, the fallback below is the
                     // first entry, which is the hint.
-                    var name = AllStates.Find(s => s.Item1 == proData.address.State).Item2;
+                    var name = AllStates?.Find(s => s.Item1 == proData.address.State)?.Item2;
                     return new ElsariaTuple<string, string>(proData.address.State, name);
                 }
 
@@ -493,7 +516,7 @@ namespace TalbeTo.Core.ViewModels
                     // needs at least one element before this runs. A pro whose id is not in the
                     // list makes this return null, which the validation rule reports as a missing
                     // provider type.
-                    var providerTypeSelected = AllProviders.Find(s => s.ProviderTypeId == proData.ProviderTypeIds[0]);
+                    var providerTypeSelected = AllProviders?.Find(s => s.ProviderTypeId == proData.ProviderTypeIds[0]);
 
                     return providerTypeSelected;
                 }
