@@ -36,6 +36,7 @@ namespace TalbeTo.Core.ViewModels.Quotes
         public readonly IMvxMessenger _messenger;
         readonly MvxSubscriptionToken _token;
         private int IndexOfItem;
+        private int _loadGeneration;
 
         public string StringReceived => "RECEIVED";
         public string StringSent => "SENT";
@@ -156,8 +157,8 @@ namespace TalbeTo.Core.ViewModels.Quotes
 
         public async Task UndoRemoveItem(HkQuote item)
         {
-            // Reinserts at the index saved by the last RemoveItem call.
-            InvokeOnMainThread(() => Quotes.Insert(IndexOfItem, item));
+            // Reinserts at the index saved by the last RemoveItem call, or at the end if the list has since shrunk.
+            InvokeOnMainThread(() => Quotes.Insert(Math.Min(IndexOfItem, Quotes.Count), item));
             RaisePropertyChanged(() => Quotes);
         }
 
@@ -172,7 +173,7 @@ namespace TalbeTo.Core.ViewModels.Quotes
 
         /// <summary>
         /// "sent" switches to the Sent tab. Any other payload, including "updated" from
-        /// DoQuoteSelected, reloads the current status without clearing the list.
+        /// DoQuoteSelected, clears the list and reloads the current status.
         /// </summary>
         void RefreshQuoteList(RefreshQuoteListMessage message)
         {
@@ -184,7 +185,7 @@ namespace TalbeTo.Core.ViewModels.Quotes
                         DoSentRequest();
                         break;
                     default:
-                        LoadQuotes();
+                        RefreshQuotes();
                         break;
                 }
             }
@@ -414,6 +415,7 @@ namespace TalbeTo.Core.ViewModels.Quotes
         public async Task LoadQuotesFromServer()
         {
             IsBusy = true;
+            var generation = _loadGeneration;
             try
             {
                 var proId = _cacheService.Get<string>(Keys.ProId);
@@ -431,7 +433,7 @@ namespace TalbeTo.Core.ViewModels.Quotes
                     PagingInfo = Paging.PagingInfo
                 });
 
-                if (pagingResults.Status == ResponseStatus.STATUS_OK)
+                if (pagingResults.Status == ResponseStatus.STATUS_OK && generation == _loadGeneration)
                 {
                     HkQuote fromServerItem;
 
@@ -448,8 +450,8 @@ namespace TalbeTo.Core.ViewModels.Quotes
                     // NextId from the response is passed on so the next page continues after this
                     // one.
                     Paging.UpdateViewItems(Quotes, items, pagingResults.Message.NextId);
-                    IsBusy = false;
                 }
+                IsBusy = false;
 
             }
             catch (Exception e)
@@ -485,6 +487,7 @@ namespace TalbeTo.Core.ViewModels.Quotes
         /// </summary>
         public async Task RefreshQuotes()
         {
+            _loadGeneration++;
             Quotes.Clear();
             Paging.PagingInfo.NextId = "";
             await GetLoadMethod();
