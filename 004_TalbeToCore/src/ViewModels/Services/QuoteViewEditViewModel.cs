@@ -450,7 +450,7 @@ namespace TalbeTo.Core.ViewModels.Services
             try
             {
                var result = await _quoteService.SaveQuote(QuoteData);
-               // On a non-OK status IsBusy stays true and no message is shown.
+               // On a non-OK status the screen stays in edit mode and a failure message is shown.
                if (result.Status == ResponseStatus.STATUS_OK)
                {
                   _messenger.Publish(new RefreshQuoteListMessage(this, "saved"));
@@ -459,6 +459,11 @@ namespace TalbeTo.Core.ViewModels.Services
                   ViewMode = true;
                   EditMode = false;
                   IsBusy = false;
+               }
+               else
+               {
+                  IsBusy = false;
+                  InvokeOnMainThread(() => _dialogService.Alert(UiStrings.save_quote_failed, string.Empty, UiStrings.Ok));
                }
             }
             catch (Exception e)
@@ -500,6 +505,11 @@ namespace TalbeTo.Core.ViewModels.Services
                _messenger.Publish(new RefreshQuoteListMessage(this, "sent"));
                // The screen closes after a successful send, so IsBusy is not reset on that path.
                await _navigationService.Close(this);
+            }
+            else
+            {
+               IsBusy = false;
+               InvokeOnMainThread(() => _dialogService.Alert(UiStrings.error, string.Empty, UiStrings.Ok));
             }
          }
          catch (Exception e)
