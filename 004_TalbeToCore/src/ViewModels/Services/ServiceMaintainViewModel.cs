@@ -132,10 +132,16 @@ namespace TalbeTo.Core.ViewModels.Services
             //Set Data
             ProService.ProService.Details = TaskDescription;
             ProService.ProService.Description = TaskName;
-            // Throws FormatException on an empty or "." field; that happens before the try blocks,
-            // so IsBusy stays true.
-            ProService.ProService.Quantity = Convert.ToDecimal(Quantity, CultureInfo.InvariantCulture);
-            ProService.ProService.Price = Convert.ToDecimal(UnitPrice, CultureInfo.InvariantCulture);
+            // An empty or "." field cannot be read as a number, so nothing is saved and the busy
+            // flag is cleared.
+            if (!decimal.TryParse(Quantity ?? "0", NumberStyles.Number, CultureInfo.InvariantCulture, out decimal quantity)
+                || !decimal.TryParse(UnitPrice ?? "0", NumberStyles.Number, CultureInfo.InvariantCulture, out decimal price))
+            {
+                IsBusy = false;
+                return;
+            }
+            ProService.ProService.Quantity = quantity;
+            ProService.ProService.Price = price;
             ProService.ProService.Status = "ACTIVE";
 
             // The fields are copied onto the model before this mode check, so in view mode they
