@@ -276,6 +276,7 @@ namespace TalbeTo.Core.ViewModels.SignUp
          {
             ErrorResponse errorResponse = ApiClient.Instance.HandleApiException(ex);
             IsBusy = false;
+            EnableSave();
             _dialogService.Alert("Payment Info Saving Failed", errorResponse.GetFormattedString(), "OK");
             return;
          }
