@@ -290,32 +290,51 @@ namespace TalbeTo.Core.ViewModels.SignUp
 
         async void LoadDropdownsAsync()
         {
-            var categories = await _staticService.GetAllCategories();
-
-            // Sorted by name for display. The picker receives this whole list.
-            List<Category> categoryList = categories.OrderBy(x => x.Name).ToList();
-            AllCategories = categoryList;
-
-            var providerTypes = await _staticService.GetAllProviderTypes();
-
-            // Placeholder row for the picker. Its ProviderTypeId equals UiStrings.Zero, which
-            // SubmitSignUpRequest treats as "no provider chosen".
-            var providerHint = new ProviderType
+            try
             {
-                ProviderTypeId = UiStrings.Zero,
-                Code = UiStrings.Zero,
-                Description = UiStrings.choose_a_provider
-            };
+                var categories = await _staticService.GetAllCategories();
 
-            var providerList = providerTypes.OrderBy(x => x.Description).ToList();
-            // Inserts the hint entry only once, so a list that already starts with it gets no
-            // second copy. An empty provider list would make the index throw inside this async
-            // void method.
-            if (providerList[0].Description != UiStrings.choose_a_provider)
-            {
-                providerList.Insert(0, providerHint);
+                // Sorted by name for display. The picker receives this whole list.
+                List<Category> categoryList = categories.OrderBy(x => x.Name).ToList();
+                AllCategories = categoryList;
+
+                var providerTypes = await _staticService.GetAllProviderTypes();
+
+                // Placeholder row for the picker. Its ProviderTypeId equals UiStrings.Zero, which
+                // SubmitSignUpRequest treats as "no provider chosen".
+                var providerHint = new ProviderType
+                {
+                    ProviderTypeId = UiStrings.Zero,
+                    Code = UiStrings.Zero,
+                    Description = UiStrings.choose_a_provider
+                };
+
+                var providerList = providerTypes.OrderBy(x => x.Description).ToList();
+                // Inserts the hint entry only once, so a list that already starts with it gets no
+                // second copy. An empty provider list would make the index throw, which the catch
+                // below handles.
+                if (providerList[0].Description != UiStrings.choose_a_provider)
+                {
+                    providerList.Insert(0, providerHint);
+                }
+                Provider = providerList;
+
+                // Restores a saved provider when Prepare ran before the list was loaded.
+                if (_signUpRequestData?.ProviderTypeId != null)
+                {
+                    var savedProvider = providerList.Find(
+                    s => s.ProviderTypeId == _signUpRequestData.ProviderTypeId);
+                    if (savedProvider != null)
+                    {
+                        ProviderSelected = savedProvider;
+                    }
+                }
             }
-            Provider = providerList;
+            catch (Exception ex)
+            {
+                ErrorResponse errorResponse = ApiClient.Instance.HandleApiException(ex);
+                InvokeOnMainThread(() => _dialogService.Alert(UiStrings.SignUp_failed, errorResponse.GetFormattedString(), UiStrings.Ok));
+            }
         }
 
         public string ChooseCategoryError
@@ -428,11 +447,14 @@ namespace TalbeTo.Core.ViewModels.SignUp
                 if (_signUpRequestData.ProviderTypeId != null)
                 {
                     // Provider is filled by LoadDropdownsAsync, which is started in the
-                    // constructor and not awaited. If the list is still null here, Find throws. If
-                    // no entry matches, ProviderSelected becomes null and the setter dereferences
-                    // it.
-                    ProviderSelected = Provider.Find(
+                    // constructor and not awaited. If the list is still null here, the loader
+                    // restores the selection once it finishes. No match leaves the selection as is.
+                    var savedProvider = Provider?.Find(
                     s => s.ProviderTypeId == _signUpRequestData.ProviderTypeId);
+                    if (savedProvider != null)
+                    {
+                        ProviderSelected = savedProvider;
+                    }
                 }
 
                 if (_signUpRequestData.ProCategories != null)
