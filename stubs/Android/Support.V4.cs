@@ -425,6 +425,9 @@ namespace Android.Support.V4.Content
         /// <summary>Colours are not read from resources here: black.</summary>
         public static int GetColor(Context context, int id) => Android.Graphics.Color.Black.ToArgb();
 
+        /// <summary>Drawables are not read from resources either: a transparent colour, as View.SetBackgroundResource gives.</summary>
+        public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id) => new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent);
+
     }
 }
 

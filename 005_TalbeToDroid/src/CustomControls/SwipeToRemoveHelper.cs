@@ -65,17 +65,16 @@ namespace TalbeTo.Droid.CustomControls
             {
                 var itemView = viewHolder.ItemView;
                 int itemHeight = itemView.Bottom - itemView.Top;
-                itemView.SetBackgroundColor(new Android.Graphics.Color(ContextCompat.GetColor(itemView.Context, color)));
+                var background = new Android.Graphics.Drawables.ColorDrawable(new Android.Graphics.Color(ContextCompat.GetColor(itemView.Context, color)));
                 // dX is negative on a left swipe, so the coloured strip runs from Right + dX to
                 // the right edge, widening as the row moves.
-                itemView.Background.SetBounds(itemView.Right + (int)dX, itemView.Top, itemView.Right, itemView.Bottom);
-                itemView.Background.Draw(canvas);
-                // The row background is swapped for the icon so its intrinsic size can be read and
+                background.SetBounds(itemView.Right + (int)dX, itemView.Top, itemView.Right, itemView.Bottom);
+                background.Draw(canvas);
+                // The icon is loaded as its own drawable so its intrinsic size can be read and
                 // drawn over the strip.
-                itemView.SetBackgroundResource(deleteIcon);
 
 
-                var icon = itemView.Background;
+                var icon = ContextCompat.GetDrawable(itemView.Context, deleteIcon);
                 // Centres the icon vertically, 40 px in from the right edge; for example a 120 px
                 // row and 48 px icon give a 36 px top margin.
                 int iconMargin = (itemView.Height - icon.IntrinsicHeight) / 2;
@@ -83,9 +82,9 @@ namespace TalbeTo.Droid.CustomControls
                 int iconTop = itemView.Top + iconMargin;
                 int iconRight = itemView.Right - 40;
                 int iconBottom = itemView.Top + iconMargin + icon.IntrinsicHeight;
-                itemView.Background.SetBounds(iconLeft, iconTop, iconRight, iconBottom);
+                icon.SetBounds(iconLeft, iconTop, iconRight, iconBottom);
 
-                itemView.Background.Draw(canvas);
+                icon.Draw(canvas);
                 base.OnChildDraw(canvas, recyclerView, viewHolder, dX, dY, actionState, isCurrentlyActive);
             }
         }
