@@ -343,6 +343,7 @@ namespace Android.Support.V7.Widget.Helper
         public const int Down = 2;
 
         private readonly Callback _callback;
+        private RecyclerView _recyclerView;
 
         public ItemTouchHelper(Callback callback)
         {
@@ -350,12 +351,16 @@ namespace Android.Support.V7.Widget.Helper
         }
 
         /// <summary>As on Android, the helper goes on the recycler view as one of its item decorations.</summary>
-        public void AttachToRecyclerView(RecyclerView recyclerView) => recyclerView?.AddItemDecoration(this);
+        public void AttachToRecyclerView(RecyclerView recyclerView)
+        {
+            _recyclerView = recyclerView;
+            recyclerView?.AddItemDecoration(this);
+        }
 
         /// <summary>Stand-in addition for the device: the user swipes the row of this holder (at this position) away, if the callback allows the direction.</summary>
         public bool Swipe(RecyclerView.ViewHolder holder, int position, int direction)
         {
-            if (((_callback as SimpleCallback)?.SwipeDirs & direction) == 0)
+            if (((_callback as SimpleCallback)?.GetSwipeDirs(_recyclerView, holder) & direction) == 0)
             {
                 return false;
             }
@@ -397,6 +402,8 @@ namespace Android.Support.V7.Widget.Helper
 
             public int DragDirs { get; }
             public int SwipeDirs { get; }
+
+            public virtual int GetSwipeDirs(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => SwipeDirs;
         }
     }
 }

@@ -25,12 +25,20 @@ namespace TalbeTo.Droid.CustomControls
             return false;
         }
 
+        public override int GetSwipeDirs(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder)
+        {
+            var invoiceVM = ((MvxRecyclerViewHolder)viewHolder).DataContext as HkInvoice;
+            if (invoiceVM.InvoiceBadgeString != "invoice_draft_badge")
+                return 0;
+            return base.GetSwipeDirs(recyclerView, viewHolder);
+        }
+
         public override void OnSwiped(RecyclerView.ViewHolder viewHolder, int direction)
         {
             var vmHolder = (MvxRecyclerViewHolder)viewHolder;
             var invoiceVM = vmHolder.DataContext as HkInvoice;
-            // Every swiped invoice is deleted, even one whose row was not drawn as swipeable
-            // below.
+            // Only draft invoices can be swiped (see GetSwipeDirs), so the swiped invoice is
+            // deleted.
             invoiceVM.Delete();
         }
 
@@ -46,24 +54,23 @@ namespace TalbeTo.Droid.CustomControls
             {
             var itemView = viewHolder.ItemView;
             int itemHeight = itemView.Bottom - itemView.Top;
-            itemView.SetBackgroundColor(new Android.Graphics.Color(ContextCompat.GetColor(itemView.Context, color)));
+            var background = new Android.Graphics.Drawables.ColorDrawable(new Android.Graphics.Color(ContextCompat.GetColor(itemView.Context, color)));
             // Same as for tasks: a negative dX on a left swipe sets how wide the strip behind the
             // row is.
-            itemView.Background.SetBounds(itemView.Right + (int)dX, itemView.Top, itemView.Right, itemView.Bottom);
-            itemView.Background.Draw(canvas);
-            itemView.SetBackgroundResource(deleteIcon);
+            background.SetBounds(itemView.Right + (int)dX, itemView.Top, itemView.Right, itemView.Bottom);
+            background.Draw(canvas);
 
 
-            var icon = itemView.Background;
+            var icon = ContextCompat.GetDrawable(itemView.Context, deleteIcon);
             // Vertically centres the delete icon and keeps it 40 px inside the right edge.
             int iconMargin = (itemView.Height - icon.IntrinsicHeight) / 2;
             int iconLeft = itemView.Right - icon.IntrinsicWidth - 40;
             int iconTop = itemView.Top + iconMargin;
             int iconRight = itemView.Right - 40;
             int iconBottom = itemView.Top + iconMargin + icon.IntrinsicHeight;
-            itemView.Background.SetBounds(iconLeft, iconTop, iconRight, iconBottom);
+            icon.SetBounds(iconLeft, iconTop, iconRight, iconBottom);
 
-            itemView.Background.Draw(canvas);
+            icon.Draw(canvas);
             base.OnChildDraw(canvas, recyclerView, viewHolder, dX, dY, actionState, isCurrentlyActive);
             }
         }
