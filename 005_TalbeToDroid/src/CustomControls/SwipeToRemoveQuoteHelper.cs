@@ -1,5 +1,6 @@
 using System;
 using Android.Graphics;
+using Android.Graphics.Drawables;
 using Android.Support.V4.Content;
 using Android.Support.V4.View;
 using Android.Support.V7.Widget;
@@ -59,15 +60,14 @@ namespace TalbeTo.Droid.CustomControls
 			var itemView = viewHolder.ItemView;
 			var itemHeight = itemView.Bottom - itemView.Top;
 
-			itemView.SetBackgroundColor(new Color(ContextCompat.GetColor(itemView.Context,swipeBackground)));
+			var background = new ColorDrawable(new Color(ContextCompat.GetColor(itemView.Context,swipeBackground)));
 
 			// While swiping left dX is negative, so the coloured band runs from the right edge
 			// leftward by the swiped distance.
-			itemView.Background.SetBounds(itemView.Right + (int)dX, itemView.Top, itemView.Right, itemView.Bottom);
-			itemView.Background.Draw(canvas);
+			background.SetBounds(itemView.Right + (int)dX, itemView.Top, itemView.Right, itemView.Bottom);
+			background.Draw(canvas);
 
-			itemView.SetBackgroundResource(deleteIcon);
-            var icon = itemView.Background;
+            var icon = ContextCompat.GetDrawable(itemView.Context, deleteIcon);
 			// Centres the icon vertically: a 120 px row with a 48 px icon gives a top offset of
 			// 36.
 			var iconTop = (itemView.Height - icon.IntrinsicHeight) / 2;
@@ -78,8 +78,8 @@ namespace TalbeTo.Droid.CustomControls
 			var iconRight = itemView.Right - 0 - iconMargin;
 			var iconTopBounds = itemView.Top + iconTop;
 
-			itemView.Background.SetBounds(iconLeft, iconTopBounds, iconRight, itemView.Top + iconBottom);
-			itemView.Background.Draw(canvas);
+			icon.SetBounds(iconLeft, iconTopBounds, iconRight, itemView.Top + iconBottom);
+			icon.Draw(canvas);
 			// The base call moves the item by dX after the background has been painted underneath
 			// it.
 			base.OnChildDraw(canvas, recyclerView, viewHolder, dX, dY, actionState, isCurrentlyActive);
