@@ -31,9 +31,9 @@ namespace TalbeTo.Droid.Views.Authentication
         {
             base.OnCreate(bundle);
 
-            // AdjustPan and AdjustResize are two modes of one setting, so OR-ing them sets bits
-            // from both and gives a combined value.
-            Window.SetSoftInputMode(SoftInput.AdjustPan | SoftInput.AdjustResize);
+            // AdjustPan and AdjustResize are two modes of one setting and cannot be combined,
+            // so only AdjustResize is set.
+            Window.SetSoftInputMode(SoftInput.AdjustResize);
             InitControls();
             InitFonts();
             IsPlayServicesAvailable();
