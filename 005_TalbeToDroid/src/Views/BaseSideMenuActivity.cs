@@ -74,7 +74,7 @@ namespace TalbeTo.Droid.Views
             // Inflated with the drawer as the parent only for layout params; the result is then
             // added under the header's image layout.
             LinearLayout linearLayout = (LinearLayout)LayoutInflater.Inflate(Resource.Layout.listview_header_left_menu,
-                (LinearLayout)FindViewById(Resource.Id.drawer));
+                (LinearLayout)FindViewById(Resource.Id.drawer), false);
 
             RelativeLayout profileImageSub = (RelativeLayout)headerView.FindViewById(Resource.Id.image_sub_layout);
             profileImageSub.AddView(linearLayout);
