@@ -178,17 +178,16 @@ namespace TalbeTo.Droid.Views.Customer
 				.InvokeZoomControlsEnabled(true)
 				.InvokeCompassEnabled(true);
 
-			// The fragment is created only once; later updates reuse the map from OnMapReady. This
-			// assumes _map has been set by then, since GetMapAsync delivers it asynchronously
-			// after the fragment is added.
-			if (_mapFragment != null)
+			// The fragment is created only once; later updates reuse the map from OnMapReady. Until
+			// GetMapAsync has delivered _map, the pending OnMapReady places the marker instead.
+			if (_mapFragment != null && _map != null)
 			{
 				_map.Clear();
 				var mapPoint = _map.AddMarker(new MarkerOptions().SetPosition(new LatLng(_latitude, _longitude))
 										   .SetIcon(BitmapDescriptorFactory.FromResource(CyveVia.Droid.Resource.Drawable.marker_icon)));
 				_map.MoveCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(_latitude, _longitude), zoom));
 			}
-			else
+			else if (_mapFragment == null)
 			{
 				_mapFragment = SupportMapFragment.NewInstance(options);
 				_mapFragment.GetMapAsync(this);
