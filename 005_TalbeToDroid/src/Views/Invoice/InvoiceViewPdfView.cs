@@ -41,11 +41,11 @@ namespace TalbeTo.Droid.Views.Invoice
             WebSettings settings = _pdfWebView.Settings;
             settings.JavaScriptEnabled = true;
             settings.LoadWithOverviewMode = true;
-            // Lets file-scheme pages read other local files and reach any origin, which matters
-            // only when the invoice is loaded from a file URL.
+            // Lets file-scheme pages read other local files, which matters only when the invoice
+            // is loaded from a file URL.
             settings.AllowFileAccessFromFileURLs = true;
             settings.SetLayoutAlgorithm(WebSettings.LayoutAlgorithm.SingleColumn);
-            settings.AllowUniversalAccessFromFileURLs = true;
+            settings.AllowUniversalAccessFromFileURLs = false;
             settings.BuiltInZoomControls = true;
 
             _pdfWebView.SetWebChromeClient(new WebChromeClient());
