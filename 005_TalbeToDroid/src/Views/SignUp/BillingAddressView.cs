@@ -120,9 +120,9 @@ namespace TalbeTo.Droid.Views.SignUp
                     try
                     {
                         var imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
-                        // CurrentFocus is null when no view has focus; the resulting exception is
-                        // caught below and PerformClick does not run for that touch.
-                        imm.HideSoftInputFromWindow(CurrentFocus.WindowToken, HideSoftInputFlags.NotAlways);
+                        // The touched view's window token is used so this works even when no view
+                        // has focus.
+                        imm.HideSoftInputFromWindow(v.WindowToken, HideSoftInputFlags.NotAlways);
                         v.PerformClick();
                         break;
                     }
