@@ -134,10 +134,10 @@ namespace TalbeTo.Droid.Views.Task
 			set
 			{
 				// The setter ignores the value; any change to PerformScroll refreshes the whole
-				// media list and scrolls to the last item. With an empty list the scroll target
-				// would be position -1.
+				// media list and scrolls to the last item. With an empty list no scroll is made.
 				_adapter.NotifyDataSetChanged();
-				_taskMediaRecyclerView.SmoothScrollToPosition(_adapter.ItemCount - 1);
+				if (_adapter.ItemCount > 0)
+					_taskMediaRecyclerView.SmoothScrollToPosition(_adapter.ItemCount - 1);
 			}
 		}
 	}
