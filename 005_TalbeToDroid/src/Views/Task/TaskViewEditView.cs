@@ -154,9 +154,12 @@ namespace TalbeTo.Droid.Views.Task
                     try
                     {
                         InputMethodManager imm = (InputMethodManager)this.GetSystemService(Context.InputMethodService);
-                        // CurrentFocus is null when no view has focus. The resulting exception is
-                        // caught below, which also skips PerformClick for that touch.
-                        imm.HideSoftInputFromWindow(this.CurrentFocus.WindowToken, HideSoftInputFlags.NotAlways);
+                        // CurrentFocus is null when no view has focus; the keyboard is then left
+                        // alone and the click still runs.
+                        if (this.CurrentFocus != null)
+                        {
+                            imm.HideSoftInputFromWindow(this.CurrentFocus.WindowToken, HideSoftInputFlags.NotAlways);
+                        }
                         v.PerformClick();
                     }
                     catch (Exception ex)
