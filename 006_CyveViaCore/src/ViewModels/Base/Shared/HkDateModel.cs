@@ -100,8 +100,10 @@ namespace CyveVia.Core.ViewModels.Base.Shared
             set
             {
                 _time = value;
-                // Time-only text parses onto the current date, so the previous day is replaced.
-                Date = DateTime.Parse(_time);
+                // Time-only text parses onto the current date, so only its time of day is kept and
+                // applied to the day already held.
+                var parsedTime = DateTime.Parse(_time);
+                Date = Date.HasValue ? Date.Value.Date + parsedTime.TimeOfDay : parsedTime;
                 RaisePropertyChanged(() => Date);
                 RaisePropertyChanged(() => Time);
             }
