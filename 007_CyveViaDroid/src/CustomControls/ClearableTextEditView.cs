@@ -51,11 +51,13 @@ namespace CyveVia.Droid.CustomControls
         }
 
         /// <summary>
-        /// Handlers are added on every attach, so a view re-attached without detaching gets them
-        /// twice.
+        /// Handlers are removed before being added on every attach, so a re-attached view holds
+        /// them only once.
         /// </summary>
         protected override void OnAttachedToWindow()
         {
+            Touch -= ClearableTextEditView_Touch;
+            FocusChange -= ClearableTextEditView_FocusChange;
             Touch += ClearableTextEditView_Touch;
             FocusChange += ClearableTextEditView_FocusChange;
             base.OnAttachedToWindow();
