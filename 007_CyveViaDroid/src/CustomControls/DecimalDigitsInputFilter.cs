@@ -22,7 +22,7 @@ namespace CyveVia.Droid.CustomControls
             int dend)
         {
             // Checks the text as it would look after the edit; returning "" drops the typed chars.
-            var text = dest.ToString().Insert(dstart, source.ToString());
+            var text = dest.ToString().Remove(dstart, dend - dstart).Insert(dstart, source.ToString());
             var dissect = text.Split('.');
             if (dissect.Length == 1) return new Java.Lang.String(source.ToString());
 
