@@ -20,8 +20,11 @@ namespace CyveVia.Droid.CustomControls
         public override bool OnStartNestedScroll(CoordinatorLayout coordinatorLayout, Java.Lang.Object child, View directTargetChild, View target, int nestedScrollAxes)
         {
             var fab = child.JavaCast<FloatingActionButton>();
-            // Hides before checking the axis, so horizontal scrolls hide it too.
-            fab.Hide();
+            // Hides only for vertical scrolls, which get the stop callback that shows it again.
+            if (nestedScrollAxes == ViewCompat.ScrollAxisVertical)
+            {
+                fab.Hide();
+            }
             // Returns true for vertical scrolls so OnNestedScroll and OnStopNestedScroll are
             // called.
             return nestedScrollAxes == ViewCompat.ScrollAxisVertical || base.OnStartNestedScroll(coordinatorLayout, child, directTargetChild, target, nestedScrollAxes);
