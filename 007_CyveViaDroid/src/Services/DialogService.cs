@@ -170,6 +170,7 @@ namespace CyveVia.Droid.Services
 
             builder.SetNegativeButton(firstButtonText, (sender, e) =>
             {
+                firstButtonCallBack?.Invoke();
                 // Cancels through the shared field, which always points at the dialog created
                 // last.
                 dialog.Cancel();
