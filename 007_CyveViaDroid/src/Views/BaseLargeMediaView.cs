@@ -91,16 +91,26 @@ namespace CyveVia.Droid.Views
         }
 
         /// <summary>
-        /// Called without await, so an exception from EnsureSuccessStatusCode or the network goes
-        /// unobserved and IsBusy stays true.
+        /// Called without await, so an exception from EnsureSuccessStatusCode or the network is
+        /// handled here: IsBusy is cleared and a message is shown.
         /// </summary>
         private async Task DownloadImage()
         {
-            var response = await this._client.GetAsync(this.ViewModel.LargeImageUrl);
+            byte[] bytes;
+            try
+            {
+                var response = await this._client.GetAsync(this.ViewModel.LargeImageUrl);
 
-            response.EnsureSuccessStatusCode();
+                response.EnsureSuccessStatusCode();
 
-            var bytes = await response.Content.ReadAsByteArrayAsync();
+                bytes = await response.Content.ReadAsByteArrayAsync();
+            }
+            catch (Exception)
+            {
+                this.ViewModel.IsBusy = false;
+                Toast.MakeText(this, "Unable to load image.", ToastLength.Long).Show();
+                return;
+            }
 
             // An empty body leaves IsBusy set.
             if (bytes != null && bytes.Length > 0)
