@@ -30,7 +30,7 @@ namespace CyveVia.Droid.Views
     /// </summary>
     public class BaseMapActivity<TViewModel> : BaseMediaActivity<TViewModel> where TViewModel : MvvmCross.ViewModels.MvxViewModel, IMapViewModel, IBaseViewModel
     {
-        private int PLACE_PICKER_REQUEST = 1;
+        private int PLACE_PICKER_REQUEST = 10;
         private LinearLayout addressLayout;
 
         protected override int LayoutResource => Resource.Layout.base_large_media_view;
@@ -81,8 +81,7 @@ namespace CyveVia.Droid.Views
 
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
-            // Results for other request codes are not handled here; note that request code 1 is
-            // also RequestVideoCapture in the base class.
+            // Other results, including the base class's codes, are passed to the base class.
             if (requestCode == PLACE_PICKER_REQUEST)
             {
                 if (resultCode == Result.Ok && data != null)
@@ -157,6 +156,14 @@ namespace CyveVia.Droid.Views
                         this.ViewModel.IsNavigating = false;
                     }
                 }
+                else
+                {
+                    this.ViewModel.IsNavigating = false;
+                }
+            }
+            else
+            {
+                base.OnActivityResult(requestCode, resultCode, data);
             }
         }
 
