@@ -211,10 +211,15 @@ namespace CyveVia.Droid.Views
 
         /// <summary>
         /// Only grantResults[0] is checked, so with two permissions requested the second one's
-        /// answer is ignored; an empty result array would throw.
+        /// answer is ignored; an empty result array is ignored.
         /// </summary>
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
         {
+            if (grantResults == null || grantResults.Length == 0)
+            {
+                return;
+            }
+
             switch (requestCode)
             {
                 case RequestCameraPermission:
