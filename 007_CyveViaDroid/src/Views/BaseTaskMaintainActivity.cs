@@ -83,10 +83,17 @@ namespace CyveVia.Droid.Views
                         }
                         else if (uri.ToString().Contains("video"))
                         {
-                            // The video branch has no size check and no exception handling.
+                            // The video branch checks the file size but has no exception handling.
                             var filePath = GetVideoPathFromURI(uri);
-                            memoryStream = new MemoryStream(File.ReadAllBytes(filePath));
-                            ViewModel.UploadVideo(memoryStream.ToArray());
+                            if (ViewModel.IsValidFileSize(new FileInfo(filePath).Length))
+                            {
+                                memoryStream = new MemoryStream(File.ReadAllBytes(filePath));
+                                ViewModel.UploadVideo(memoryStream.ToArray());
+                            }
+                            else
+                            {
+                                Toast.MakeText(this, "Cannot upload video bigger than the allowed size", ToastLength.Long).Show();
+                            }
                         }
                     }
                     break;
