@@ -206,7 +206,11 @@ namespace CyveVia.Droid.Views
             // Picks from external image storage while the type asks for both images and videos.
             Intent getContentIntent = new Intent(Intent.ActionPick, MediaStore.Images.Media.ExternalContentUri);
             getContentIntent.SetType(type);
-            StartActivityForResult(getContentIntent, RequestPickImage);
+
+            if (getContentIntent.ResolveActivity(PackageManager) != null)
+            {
+                StartActivityForResult(getContentIntent, RequestPickImage);
+            }
         }
 
         /// <summary>

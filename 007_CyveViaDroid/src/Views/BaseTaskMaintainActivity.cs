@@ -83,16 +83,24 @@ namespace CyveVia.Droid.Views
                         }
                         else if (uri.ToString().Contains("video"))
                         {
-                            // The video branch checks the file size but has no exception handling.
-                            var filePath = GetVideoPathFromURI(uri);
-                            if (ViewModel.IsValidFileSize(new FileInfo(filePath).Length))
+                            // The video branch checks the file size; any failure is shown to the
+                            // user as a toast instead of crashing.
+                            try
                             {
-                                memoryStream = new MemoryStream(File.ReadAllBytes(filePath));
-                                ViewModel.UploadVideo(memoryStream.ToArray());
+                                var filePath = GetVideoPathFromURI(uri);
+                                if (ViewModel.IsValidFileSize(new FileInfo(filePath).Length))
+                                {
+                                    memoryStream = new MemoryStream(File.ReadAllBytes(filePath));
+                                    ViewModel.UploadVideo(memoryStream.ToArray());
+                                }
+                                else
+                                {
+                                    Toast.MakeText(this, "Cannot upload video bigger than the allowed size", ToastLength.Long).Show();
+                                }
                             }
-                            else
+                            catch (System.Exception ex)
                             {
-                                Toast.MakeText(this, "Cannot upload video bigger than the allowed size", ToastLength.Long).Show();
+                                Toast.MakeText(this, ex.Message, ToastLength.Long).Show();
                             }
                         }
                     }

@@ -278,8 +278,11 @@ namespace solsanix.Droid.Views
                                 var videosPath = getVideoPathFromURI(selectedImage);
 
 
-                                ms = new MemoryStream(System.IO.File.ReadAllBytes(videosPath));
-                                this.ViewModel.UploadVideo(ms.ToArray());
+                                if (this.ViewModel.IsValidFileSize((int)Math.Min(new FileInfo(videosPath).Length, int.MaxValue)))
+                                {
+                                    ms = new MemoryStream(System.IO.File.ReadAllBytes(videosPath));
+                                    this.ViewModel.UploadVideo(ms.ToArray());
+                                }
                             }
                             catch (Exception e)
                             {
