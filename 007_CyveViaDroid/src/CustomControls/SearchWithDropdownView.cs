@@ -40,6 +40,8 @@ namespace CyveVia.Droid.CustomControls
 
         protected override void OnAttachedToWindow()
         {
+            Touch -= ClearableTextEditView_Touch;
+            TextChanged -= ClearableTextEditView_TextChanged;
             Touch += ClearableTextEditView_Touch;
             TextChanged += ClearableTextEditView_TextChanged;
             base.OnAttachedToWindow();
