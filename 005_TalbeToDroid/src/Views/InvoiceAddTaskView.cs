@@ -129,8 +129,9 @@ namespace TalbeTo.Droid.Views
             {
                 _tasksAdapter.NotifyDataSetChanged();
                 // The last index is ItemCount - 1; with 3 tasks the list scrolls to position 2.
-                // With no tasks this gives -1.
-                _addTaskRecyclerView.SmoothScrollToPosition(_tasksAdapter.ItemCount - 1);
+                // With no tasks no scroll is made.
+                if (_tasksAdapter.ItemCount > 0)
+                    _addTaskRecyclerView.SmoothScrollToPosition(_tasksAdapter.ItemCount - 1);
             }
         }
 

@@ -27,13 +27,13 @@ namespace TalbeTo.Droid.Views
             ProgressBar progressBar = FindViewById<ProgressBar>(Resource.Id.progressbar);
 
             var webSettings = _pdfWebView.Settings;
-            // JavaScript and file-URL access are switched on for the content loaded here; changing
-            // them affects what pages loaded into this view can reach.
+            // JavaScript is switched on and file-scheme pages may read other local files, but not
+            // reach any origin; changing these affects what pages loaded into this view can reach.
             webSettings.JavaScriptEnabled = true;
             webSettings.LoadWithOverviewMode = true;
             webSettings.AllowFileAccessFromFileURLs = true;
             webSettings.SetLayoutAlgorithm(WebSettings.LayoutAlgorithm.SingleColumn);
-            webSettings.AllowUniversalAccessFromFileURLs = true;
+            webSettings.AllowUniversalAccessFromFileURLs = false;
             _pdfWebView.SetWebChromeClient(new WebChromeClient());
             webSettings.BuiltInZoomControls = true;
 

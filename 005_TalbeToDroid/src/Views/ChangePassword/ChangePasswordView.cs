@@ -101,10 +101,9 @@ namespace TalbeTo.Droid.Views.ChangePassword
                     try
                     {
                         InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
-                        // CurrentFocus is null when no view holds focus; the
-                        // NullReferenceException is caught and logged, so the click is skipped as
-                        // well.
-                        imm.HideSoftInputFromWindow(this.CurrentFocus.WindowToken, HideSoftInputFlags.NotAlways);
+                        // The touched view's window token is used so this works even when no view
+                        // holds focus.
+                        imm.HideSoftInputFromWindow(v.WindowToken, HideSoftInputFlags.NotAlways);
                         v.PerformClick();
                         break;
                     }

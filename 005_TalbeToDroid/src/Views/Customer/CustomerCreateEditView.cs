@@ -165,9 +165,9 @@ namespace TalbeTo.Droid.Views.Customer
                     {
                         // Hide the Keyboard
                         var inputManager = (InputMethodManager)GetSystemService(InputMethodService);
-                        // CurrentFocus can be null when no view has focus; the catch below absorbs
-                        // that failure, so the click would not fire in that case.
-                        inputManager.HideSoftInputFromWindow(CurrentFocus.WindowToken, HideSoftInputFlags.NotAlways);
+                        // The touched view's window token is used so this works even when no view
+                        // has focus.
+                        inputManager.HideSoftInputFromWindow(v.WindowToken, HideSoftInputFlags.NotAlways);
                         v.PerformClick();
                     }
                     catch (Exception ex)

@@ -248,9 +248,9 @@ namespace TalbeTo.Droid.Views.Quote
                         try
                         {
                             InputMethodManager inputMethodManager = (InputMethodManager)GetSystemService(Activity.InputMethodService);
-                            // CurrentFocus can be null when nothing has focus. The resulting
-                            // exception is caught and only its stack trace is logged.
-                            inputMethodManager.HideSoftInputFromWindow(this.CurrentFocus.WindowToken, HideSoftInputFlags.NotAlways);
+                            // The touched view's window token is used so this works even when
+                            // nothing has focus.
+                            inputMethodManager.HideSoftInputFromWindow(v.WindowToken, HideSoftInputFlags.NotAlways);
                             v.PerformClick();
                         }
                         catch (System.Exception exc)

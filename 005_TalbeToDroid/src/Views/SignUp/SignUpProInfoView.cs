@@ -96,9 +96,9 @@ namespace TalbeTo.Droid.Views.SignUp
                     try
                     {
                         InputMethodManager imm = (InputMethodManager)this.GetSystemService(Context.InputMethodService);
-                        // A null CurrentFocus throws here and is caught, so that touch produces no
-                        // click.
-                        imm.HideSoftInputFromWindow(this.CurrentFocus.WindowToken, HideSoftInputFlags.NotAlways);
+                        // The touched view's window token is used so this works even when no view
+                        // has focus.
+                        imm.HideSoftInputFromWindow(v.WindowToken, HideSoftInputFlags.NotAlways);
                         v.PerformClick();
                     }
                     catch (Exception ex)

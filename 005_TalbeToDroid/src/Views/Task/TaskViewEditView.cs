@@ -138,7 +138,8 @@ namespace TalbeTo.Droid.Views.Task
                 // before the scroll target is worked out. With 3 items the scroll goes to position
                 // 2.
                 this._adapterEdit.NotifyDataSetChanged();
-                this._taskMediaRecyclerViewEdit.SmoothScrollToPosition (this._adapterEdit.ItemCount - 1);
+                if (this._adapterEdit.ItemCount > 0)
+                    this._taskMediaRecyclerViewEdit.SmoothScrollToPosition (this._adapterEdit.ItemCount - 1);
             }
         }
 
