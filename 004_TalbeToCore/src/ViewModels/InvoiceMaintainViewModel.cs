@@ -289,7 +289,7 @@ namespace TalbeTo.Core.ViewModels
 
         /// <summary>
         /// The screen closes only when the service reports "ok". Any other status leaves the screen
-        /// open and IsBusy set.
+        /// open, clears IsBusy and shows an alert.
         /// </summary>
         private async Task DoSendInvoiceEmail()
         {
@@ -304,6 +304,11 @@ namespace TalbeTo.Core.ViewModels
                     _messenger.Publish(new RefreshHomeInvoicesMessage(this));
                     _messenger.Publish(new RefreshCustomerMessage(this, null));
                     await _navigationService.Close<HkInvoice>(this, Invoice);
+                }
+                else
+                {
+                    IsBusy = false;
+                    _dialogService.Alert("Unable to send invoice to " + Invoice.Invoice.CustomerName, "", "Ok");
                 }
             }
             catch (Exception e)

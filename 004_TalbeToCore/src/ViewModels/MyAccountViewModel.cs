@@ -555,23 +555,30 @@ namespace TalbeTo.Core.ViewModels
             RaisePropertyChanged(() => AllStates);
             RaisePropertyChanged(() => AddressStateSelected);
 
-            List<ProviderType> providerTypes = await _staticService.GetAllProviderTypes();
-            // The empty ProviderTypeId is what the provider rule treats as "nothing chosen".
-            ProviderType providerHint = new ProviderType
-                {ProviderTypeId = string.Empty, Code = string.Empty, Description = UiStrings.choose_a_provider};
-
-            List<ProviderType> providerList = providerTypes.OrderBy(x => x.Description).ToList();
-
-            // Same rule as for states: the provider hint goes first, at most once, and an empty
-            // list is not handled.
-            if (providerList[0].Description != UiStrings.choose_a_provider)
+            try
             {
-                providerList.Insert(0, providerHint);
-            }
+                List<ProviderType> providerTypes = await _staticService.GetAllProviderTypes();
+                // The empty ProviderTypeId is what the provider rule treats as "nothing chosen".
+                ProviderType providerHint = new ProviderType
+                    {ProviderTypeId = string.Empty, Code = string.Empty, Description = UiStrings.choose_a_provider};
 
-            AllProviders = providerList;
-            RaisePropertyChanged(() => AllProviders);
-            RaisePropertyChanged(() => ProviderSelected);
+                List<ProviderType> providerList = providerTypes.OrderBy(x => x.Description).ToList();
+
+                // Same rule as for states: the provider hint goes first, at most once. An empty
+                // list throws into the catch below, like a failed load.
+                if (providerList[0].Description != UiStrings.choose_a_provider)
+                {
+                    providerList.Insert(0, providerHint);
+                }
+
+                AllProviders = providerList;
+                RaisePropertyChanged(() => AllProviders);
+                RaisePropertyChanged(() => ProviderSelected);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+            }
         }
 
 

@@ -40,6 +40,7 @@ namespace TalbeTo.Core.ViewModels
         private IMvxCommand _toDoCommand;
         private IMvxCommand _completeCommand;
         private int IndexOfItem;
+        private int _loadGeneration;
 
         public TasksViewModel(
             IMvxNavigationService navigationService,
@@ -100,6 +101,7 @@ namespace TalbeTo.Core.ViewModels
             // ProId is read from the memory cache on every call, so it must be cached before any
             // load or update.
             string proId = _cacheService.Get<string>(Keys.ProId);
+            var generation = ++_loadGeneration;
             DefaultResponseData<GetTasksResponseData> taskData = await _taskService.GetTasksForStatus(
                            new GetTasksForStatusRequestData
                            {
@@ -107,6 +109,13 @@ namespace TalbeTo.Core.ViewModels
                                Status = _status,
                                PagingInfo = Paging.PagingInfo
                            });
+
+            // A later load (tab switch, refresh) replaces this one, so these results are dropped
+            // instead of being appended to the new tab's list.
+            if (generation != _loadGeneration)
+            {
+                return;
+            }
 
             var responseData = taskData;
             // One set of commands is built per page load and shared by every task on that page.
@@ -292,7 +301,8 @@ namespace TalbeTo.Core.ViewModels
 
         public async Task UndoRemoveItem(HkTask item)
         {
-            InvokeOnMainThread(() => Tasks.Insert(IndexOfItem, item), true);
+            // Reinserts at the index saved by the last RemoveItem call, or at the end if the list has since shrunk.
+            InvokeOnMainThread(() => Tasks.Insert(Math.Min(IndexOfItem, Tasks.Count), item), true);
             RaisePropertyChanged(() => Tasks);
         }
 

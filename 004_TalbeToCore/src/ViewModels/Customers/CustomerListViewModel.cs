@@ -190,7 +190,7 @@ namespace TalbeTo.Core.ViewModels.Customers
                     // Name is "First Last" and Address is street and city on two lines; the chat
                     // icon shows only for registered users when chat is not turned off.
                     lstCustomers = dbCustomers
-                                         .Select(x => new CustomerViewModel(x, x.FirstName + " " + x.LastName, x.Address.Street + "\n" + x.Address.City, x.AvatarMedia?.Url, !DontDisplayChat && x.IsRegisteredUser))
+                                         .Select(x => new CustomerViewModel(x, x.FirstName + " " + x.LastName, x.Address?.Street + "\n" + x.Address?.City, x.AvatarMedia?.Url, !DontDisplayChat && x.IsRegisteredUser))
                                          .ToList();
 
                     UpdateCustomers(lstCustomers);

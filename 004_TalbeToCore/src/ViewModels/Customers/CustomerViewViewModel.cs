@@ -214,7 +214,7 @@ namespace TalbeTo.Core.ViewModels.Customers
                 // The street and city are shown only when LocationData is set; otherwise a fixed
                 // message takes their place.
                 CustomerAddress = CustomerData.LocationData != null
-                    ? CustomerData.Address.Street + "\n " + CustomerData.Address.City
+                    ? CustomerData.Address?.Street + "\n " + CustomerData.Address?.City
                     : "Unable to resolve map";
 
                 await LoadTasksAndInvoices();
@@ -533,7 +533,7 @@ namespace TalbeTo.Core.ViewModels.Customers
                     CustomerData = message.Data;
                     CustomerName = CustomerData.FirstName + " " + CustomerData.LastName;
                     CustomerAddress = CustomerData.LocationData != null
-                        ? CustomerData.Address.Street + "\n " + CustomerData.Address.City
+                        ? CustomerData.Address?.Street + "\n " + CustomerData.Address?.City
                         : "Unable to resolve map";
                     CustomerNotes = CustomerData.Notes;
                     DisplayNotes =

@@ -83,7 +83,7 @@ namespace TalbeTo.Core.ViewModels.Invoices
 				_materialPriceString = value;
 				// An empty string or a lone "." counts as zero, so partial typing doesn't throw.
 				// Other text is parsed with invariant culture, and input such as "-" or "1.2.3"
-				// throws FormatException.
+				// also counts as zero.
 				if (string.IsNullOrEmpty(_materialPriceString) ||
 					(_materialPriceString == "."))
 				{
@@ -91,7 +91,9 @@ namespace TalbeTo.Core.ViewModels.Invoices
 				}
 				else
 				{
-					InvoiceLineData.Price = Convert.ToDecimal(_materialPriceString, CultureInfo.InvariantCulture);
+					decimal price;
+					decimal.TryParse(_materialPriceString, NumberStyles.Number, CultureInfo.InvariantCulture, out price);
+					InvoiceLineData.Price = price;
 				}
 
 				RaisePropertyChanged(() => MaterialPriceString);

@@ -471,13 +471,12 @@ namespace TalbeTo.Core.ViewModels.Quotes
         static public new string Tag => "task";
 
         /// <summary>
-        /// Neither call is awaited. Totals and the page load run side by side, and this task
-        /// completes before either finishes.
+        /// Totals and the page load run side by side, and this task completes when both have
+        /// finished. A totals failure surfaces through the returned task.
         /// </summary>
         public async Task LoadQuotes()
         {
-            GetTotals();
-            LoadQuotesFromServer();
+            await Task.WhenAll(GetTotals(), LoadQuotesFromServer());
         }
    
 

@@ -291,13 +291,18 @@ namespace TalbeTo.Core.ViewModels.Services
             }
             else if (string.IsNullOrEmpty(_quantity))
             {
-                return Convert.ToDecimal(UnitPrice, CultureInfo.InvariantCulture) * Convert.ToDecimal("0", CultureInfo.InvariantCulture);
+                decimal.TryParse(UnitPrice, NumberStyles.Number, CultureInfo.InvariantCulture, out var price);
+                return price * Convert.ToDecimal("0", CultureInfo.InvariantCulture);
             }       
             else if (string.IsNullOrEmpty(_unitPrice))
             {
-                return Convert.ToDecimal(Quantity, CultureInfo.InvariantCulture) * Convert.ToDecimal("0", CultureInfo.InvariantCulture);
+                decimal.TryParse(Quantity, NumberStyles.Number, CultureInfo.InvariantCulture, out var qty);
+                return qty * Convert.ToDecimal("0", CultureInfo.InvariantCulture);
             }
-            return Convert.ToDecimal(Quantity, CultureInfo.InvariantCulture) * Convert.ToDecimal(UnitPrice, CultureInfo.InvariantCulture);
+            // Text that is not a number (e.g. "-" or "1.2.3") counts as 0 instead of throwing.
+            decimal.TryParse(Quantity, NumberStyles.Number, CultureInfo.InvariantCulture, out var quantity);
+            decimal.TryParse(UnitPrice, NumberStyles.Number, CultureInfo.InvariantCulture, out var unitPrice);
+            return quantity * unitPrice;
         }
 
         private string _quantity = "1.00";

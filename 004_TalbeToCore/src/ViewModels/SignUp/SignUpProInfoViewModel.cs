@@ -178,8 +178,7 @@ namespace TalbeTo.Core.ViewModels.SignUp
                         }
 
                         // Disables the button before the await so a second tap cannot submit
-                        // twice. It is re-enabled only in the catch block. After a non-OK status
-                        // it stays disabled.
+                        // twice. It is re-enabled in the catch block and after a non-OK status.
                         SubmitSignupButton = false;
                         SubmitSignupButtonColor = ViewConstants.ColorCarnationDisabled;
 
@@ -200,17 +199,16 @@ namespace TalbeTo.Core.ViewModels.SignUp
                         successResponse = await _userService.SignUp(_signUpRequestData);
                         Console.WriteLine(_signUpRequestData.LocationData.Latitude + _signUpRequestData.LocationData.Longitude);
 
-                        // A non-OK status neither navigates nor shows a message. It only clears
-                        // IsBusy below.
+                        // A non-OK status neither navigates nor shows a message. It re-enables
+                        // the button and clears IsBusy below.
                         if (successResponse.Status == ResponseStatus.STATUS_OK)
                         {
                             //Store acquired firstname and avatarurl to cache.
                             string firstName = successResponse.Message.UserProfile.FirstName;
                             string surname = successResponse.Message.UserProfile.LastName;
                             // Takes the first letter of each name, e.g. "Ann" and "Lee" give the
-                            // suffix "AL". An empty first or last name would make Substring throw,
-                            // and that lands in the catch block as a sign-up failure.
-                            string avatarURL = ApiViewConstants.GeneratedAvatar_NavDrawer + firstName.Substring(0, 1) + surname.Substring(0, 1);
+                            // suffix "AL". An empty first or last name adds no letter.
+                            string avatarURL = ApiViewConstants.GeneratedAvatar_NavDrawer + (string.IsNullOrEmpty(firstName) ? string.Empty : firstName.Substring(0, 1)) + (string.IsNullOrEmpty(surname) ? string.Empty : surname.Substring(0, 1));
                             _cacheService.Set(Keys.ProId, successResponse.Message.UserProfile.ProId);
                             _cacheService.Set(Keys.ProDisplayName, firstName);
                             _cacheService.Set(Keys.ProBusinessName, CompanyName);
@@ -220,6 +218,11 @@ namespace TalbeTo.Core.ViewModels.SignUp
                             // The new ProId is passed on, and the cache entries above are written
                             // before plan selection opens.
                             await _navigationService.Navigate<ChoosePlanViewModel, string>(successResponse.Message.UserProfile.ProId);
+                        }
+                        else
+                        {
+                            SubmitSignupButton = true;
+                            SubmitSignupButtonColor = ViewConstants.ColorCarnation;
                         }
                         IsBusy = false;
                     }
