@@ -65,6 +65,7 @@ namespace Jobs.Tests
             Assert.True(navigation.CanNavigate(Link + "myaccount").Result);
             Assert.False(navigation.CanNavigate("elsariaapp://elsariaapp.com/directchat?userid=c1").Result);
             Assert.Equal("{\"tabselected\":\"chat\",\"alert\":\"Hi there\"}", DeepLinkRoutingFacade.FormatQueryParamsAsJson(Link + "landing?tabselected=chat;alert=Hi%20there"));
+            Assert.Equal("{\"tabselected\":\"quotes\"}", DeepLinkRoutingFacade.FormatQueryParamsAsJson(Link + "landing?tabselected=chat;x;tabselected=quotes;"));
 
             navigation.Navigate(Link + "MyAccount").Wait();
             Assert.IsType<SignUpLandingViewModel>(JobHost.TopViewModel);

@@ -140,6 +140,28 @@ namespace Jobs.Tests
             phone.Execute("swipe #Invoices.1");
             Assert.True(JobHost.WaitFor(() => list.Invoices.Count == 10 && list.DraftCount == "10"));
             Assert.DoesNotContain(pro.Invoices("draft"), i => (string)i["invoiceId"] == gone.Invoice.InvoiceId);
+
+            pro.Post("/v1/invoice/save", new { consumerId = pro.Customer, sendDate = DateTime.Now, total = 30, invoiceLines = new[] { new { description = "Fix", price = 30 } } });
+            phone.Execute("run ShowSentCommand");
+            Assert.True(JobHost.WaitFor(() => list.Invoices.Count == 1));
+            Assert.Contains("The row does not move left", phone.Execute("swipe #Invoices.1"));
+            Assert.Single(pro.Invoices("sent"));
+        }
+
+        [Fact]
+        public void AnInvoiceEditedAndSavedKeepsItsDate()
+        {
+            var pro = Pro.SignUp();
+            pro.Post("/v1/invoice/save", new { consumerId = pro.Customer, date = new DateTime(2026, 1, 5), total = 30, invoiceLines = new[] { new { description = "Fix", price = 30, proServiceId = "s1" } } });
+            var phone = SignIn(pro);
+            var list = (InvoicesViewModel)((LandingViewModel)JobHost.TopViewModel).TabViewModels[3];
+            phone.Execute("set SelectedTabIndex 3");
+            Assert.True(JobHost.WaitFor(() => list.Invoices.Count == 1));
+            phone.Execute("run InvoiceSelectedCommand #Invoices.1");
+            phone.Execute("run SaveOrSendInvoiceEmailCommand");
+            phone.Execute("run SaveOrSendInvoiceEmailCommand");
+
+            Assert.Equal(new DateTime(2026, 1, 5), DateTimeOffset.FromUnixTimeMilliseconds((long)Assert.Single(pro.Invoices("draft"))["date"]).LocalDateTime.Date);
         }
 
         /// <summary>Lines: 2 x 12.50 of a service, a task at 0, a 25.00 material: 50.00 before the discount.</summary>

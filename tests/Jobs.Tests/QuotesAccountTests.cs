@@ -221,6 +221,9 @@ namespace Jobs.Tests
             device.Execute("set FirstName Pat");
             device.Execute("set LastName Quinn");
             device.Execute("set AccountPurposeSelected #AccountPurposeTypes.2");
+            device.Execute("set AccountNumber abc1234");
+            device.Execute("set BranchCode 123456789");
+            Assert.False(banking.SaveButton);
             device.Execute("set AccountNumber 12-3456");
             device.Execute("set BranchCode 12345678");
             Assert.False(banking.SaveButton);
