@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Issue 22: the pro chats with a registered customer from its screen; the chat tab lists the conversation.</summary>
+    /// <summary>The pro chats with a registered customer from its screen; the chat tab lists the conversation.</summary>
     public class ChatTests
     {
         [Fact]

@@ -19,7 +19,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Issue 18: deep links (the app's route to DeepLinkRoutingFacade) and push notifications.</summary>
+    /// <summary>Deep links (the app's route to DeepLinkRoutingFacade) and push notifications.</summary>
     public class DeepLinkPushTests
     {
         private const string Link = "talbetoapp://deeplink.example/";

@@ -13,8 +13,8 @@ using Xunit;
 namespace Jobs.Tests
 {
     /// <summary>
-    /// Issues 9 (landing, home, side menu) and 10 (customers): a pro made on the API stand-in signs in
-    /// on the phone and works on its screens.
+    /// Landing, home, side menu and customers: a pro made on the API stand-in signs in on the phone
+    /// and works on its screens.
     /// </summary>
     public class HomeCustomersTests
     {

@@ -23,7 +23,7 @@ using Xunit;
 namespace Jobs.Tests
 {
     /// <summary>
-    /// Issue 12: a pro made on the API stand-in (a customer, a priced service, a done task) invoices on the phone.
+    /// A pro made on the API stand-in (a customer, a priced service, a done task) invoices on the phone.
     /// </summary>
     public class InvoiceTests
     {

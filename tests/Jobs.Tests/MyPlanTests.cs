@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Issue 16: my plan (subscription, payment details, history and its PDF, upgrade, cancel).</summary>
+    /// <summary>My plan (subscription, payment details, history and its PDF, upgrade, cancel).</summary>
     public class MyPlanTests
     {
         [Fact]

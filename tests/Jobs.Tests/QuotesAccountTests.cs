@@ -19,7 +19,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Issue 14: quotes of a pro on a paid plan, requested by the seed consumer.</summary>
+    /// <summary>Quotes of a pro on a paid plan, requested by the seed consumer.</summary>
     public class QuotesTests
     {
         [Fact]
@@ -123,7 +123,7 @@ namespace Jobs.Tests
         }
     }
 
-    /// <summary>Issue 15: my account, change password, terms and privacy, banking info.</summary>
+    /// <summary>My account, change password, terms and privacy, banking info.</summary>
     public class MyAccountTests
     {
         [Fact]

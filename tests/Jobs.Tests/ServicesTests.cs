@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Issue 13: the seed pro's services catalogue, on the phone.</summary>
+    /// <summary>The seed pro's services catalogue, on the phone.</summary>
     public class ServicesTests
     {
         [Fact]

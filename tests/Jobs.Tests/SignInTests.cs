@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Issue 7: sign in, stay signed in, forgot password, sign out.</summary>
+    /// <summary>Sign in, stay signed in, forgot password, sign out.</summary>
     public class SignInTests
     {
         private static Device.Device LoginScreen()

@@ -12,7 +12,7 @@ using UiStrings = TalbeTo.Core.Resources.UiStrings;
 
 namespace Jobs.Tests
 {
-    /// <summary>Issue 8: sign up (account, business, plan, payment).</summary>
+    /// <summary>Sign up (account, business, plan, payment).</summary>
     public class SignUpTests
     {
         private static Device.Device AccountInfo()

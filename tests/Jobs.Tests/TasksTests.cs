@@ -19,7 +19,7 @@ using UiStrings = CyveVia.Core.Resources.UiStrings;
 
 namespace Jobs.Tests
 {
-    /// <summary>Issue 11: the seed pro's tasks, on the phone.</summary>
+    /// <summary>The seed pro's tasks, on the phone.</summary>
     public class TasksTests
     {
         [Fact]
