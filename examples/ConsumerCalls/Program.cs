@@ -1,4 +1,4 @@
-// Example: the consumer side of LanlaRia.Core (003) against the API stand-in, through 003's own services.
+// Example: the consumer side of LanlaRia.Core against the API stand-in, through LanlaRia.Core's own services.
 // Start the stand-in:  dotnet run --project stubs/ApiServer -- --urls http://127.0.0.1:5080
 // Then:                dotnet run --project examples/ConsumerCalls
 // TALBETO_API_URL names the stand-in's API root (default http://127.0.0.1:5080/api).

@@ -1,4 +1,4 @@
-// Stand-in for MvvmValidation (not served here): rules kept per target and really checked, written from the callers in 004/006.
+// Stand-in for MvvmValidation (not served here): rules kept per target and really checked, written from the callers in TalbeTo.Core/CyveVia.Core.
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;

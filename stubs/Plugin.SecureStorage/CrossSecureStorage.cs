@@ -1,4 +1,4 @@
-// Stand-in for Plugin.SecureStorage (not served here): values kept in secure-storage.json (see PluginFileStore), written from the callers in 004.
+// Stand-in for Plugin.SecureStorage (not served here): values kept in secure-storage.json (see PluginFileStore), written from the callers in TalbeTo.Core.
 using Plugin.SecureStorage.Abstractions;
 
 namespace Plugin.SecureStorage
@@ -8,7 +8,7 @@ namespace Plugin.SecureStorage
         public static ISecureStorage Current { get; } = new FileSecureStorage();
     }
 
-    /// <summary>The Android part's password setting (005's SplashScreen sets it); kept, not used by the file store.</summary>
+    /// <summary>The Android part's password setting (TalbeTo.Droid's SplashScreen sets it); kept, not used by the file store.</summary>
     public static class ProtectedFileImplementation
     {
         public static string StoragePassword { get; set; }

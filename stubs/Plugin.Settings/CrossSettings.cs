@@ -1,4 +1,4 @@
-// Stand-in for Plugin.Settings (not served here): values kept in settings.json (see PluginFileStore), written from the callers in 006.
+// Stand-in for Plugin.Settings (not served here): values kept in settings.json (see PluginFileStore), written from the callers in CyveVia.Core.
 using Plugin.Settings.Abstractions;
 
 namespace Plugin.Settings

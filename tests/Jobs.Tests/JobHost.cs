@@ -15,7 +15,7 @@ using Xunit;
 namespace Jobs.Tests
 {
     /// <summary>
-    /// Shared plumbing of the job tests: one API stand-in for the whole process (003's ApiClient reads its
+    /// Shared plumbing of the job tests: one API stand-in for the whole process (LanlaRia.Core's ApiClient reads its
     /// URL once), a new phone (empty store) per test, and the app booted on the device as a phone does.
     /// </summary>
     public static class JobHost

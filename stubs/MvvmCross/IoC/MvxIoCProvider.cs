@@ -136,7 +136,7 @@ namespace MvvmCross.IoC
         }
     }
 
-    /// <summary>Named by 005's LinkerPleaseInclude only.</summary>
+    /// <summary>Named by TalbeTo.Droid's LinkerPleaseInclude only.</summary>
     public class MvxPropertyInjector
     {
     }

@@ -1,5 +1,5 @@
-// Resource ids that 002 uses (no resource build here); the values are those of the app's merged designer
-// (005_TalbeToDroid/src/Resource*.Designer.cs).
+// Resource ids that solsanix.Droid uses (no resource build here); the values are those of the app's merged designer
+// (TalbeTo.Droid/src/Resource*.Designer.cs).
 namespace solsanix
 {
     public partial class Resource

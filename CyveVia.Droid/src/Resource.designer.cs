@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 // Resource ids of this library, as the app's build would generate them: the values are the app's
-// (005_TalbeToDroid's designer files); the drawables, which those files lack, are numbered here.
+// (TalbeTo.Droid's designer files); the drawables, which those files lack, are numbered here.
 
 namespace CyveVia.Droid
 {
