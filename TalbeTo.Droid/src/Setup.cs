@@ -149,9 +149,9 @@ namespace TalbeTo.Droid
 
             protected override void SetValueImpl(object target, object value)
             {
-                var imageView = (VideoView)target;
+                var videoView = (VideoView)target;
 
-                imageView.SetVideoURI(Android.Net.Uri.Parse((string)value));
+                videoView.SetVideoURI(Android.Net.Uri.Parse((string)value));
             }
         }
     }

@@ -19,8 +19,8 @@ namespace CyveVia.Core.Utils
                 // by this reflection call.
                 if (property.PropertyType == typeof(MvxSubscriptionToken))
                 {
-                    var governor = (MvxSubscriptionToken)property.GetValue(viewModel);
-                    governor?.Dispose();
+                    var token = (MvxSubscriptionToken)property.GetValue(viewModel);
+                    token?.Dispose();
                 }
             }
 
@@ -29,8 +29,8 @@ namespace CyveVia.Core.Utils
             {
                 if (field.FieldType == typeof(MvxSubscriptionToken))
                 {
-                    var governor = (MvxSubscriptionToken)field.GetValue(viewModel);
-                    governor?.Dispose();
+                    var token = (MvxSubscriptionToken)field.GetValue(viewModel);
+                    token?.Dispose();
                 }
             }
         }

@@ -192,11 +192,11 @@ namespace CyveVia.Droid.Views
 
         private void DispatchTakeCameraIntent()
         {
-            Intent takeVideoIntent = new Intent(MediaStore.ActionImageCapture);
+            Intent takePictureIntent = new Intent(MediaStore.ActionImageCapture);
 
-            if (takeVideoIntent.ResolveActivity(PackageManager) != null)
+            if (takePictureIntent.ResolveActivity(PackageManager) != null)
             {
-                StartActivityForResult(takeVideoIntent, RequestImageCapture);
+                StartActivityForResult(takePictureIntent, RequestImageCapture);
             }
         }
 

@@ -101,11 +101,11 @@ namespace TalbeTo.Droid.Views
 
             TextView upgradePlanTextView = (TextView)this.FindViewById(Resource.Id.upgrade_plan_textview);
 
-            var claricoMediumTypefaces = new List<TextView>() { textView20, textView21, textViewPlan99, textViewPlan249, textViewPlan999 };
-            var claricoNarrowTypeFaces = new List<TextView> { textView18, textViewPlan49, upgradePlanTextView };
+            var heavyTextViews = new List<TextView>() { textView20, textView21, textViewPlan99, textViewPlan249, textViewPlan999 };
+            var romanTextViews = new List<TextView> { textView18, textViewPlan49, upgradePlanTextView };
 
-            SetFont(claricoMediumTypefaces, ViewConstants.Fonts.Avenir_LT_Std_Heavy);
-            SetFont(claricoNarrowTypeFaces, ViewConstants.Fonts.Avenir_LT_Std_Roman);
+            SetFont(heavyTextViews, ViewConstants.Fonts.Avenir_LT_Std_Heavy);
+            SetFont(romanTextViews, ViewConstants.Fonts.Avenir_LT_Std_Roman);
 
 
           
