@@ -23,13 +23,13 @@ namespace CyveVia.Droid.CustomControls
         {
             // Checks the text as it would look after the edit; returning "" drops the typed chars.
             var text = dest.ToString().Remove(dstart, dend - dstart).Insert(dstart, source.ToString());
-            var dissect = text.Split('.');
-            if (dissect.Length == 1) return new Java.Lang.String(source.ToString());
+            var parts = text.Split('.');
+            if (parts.Length == 1) return new Java.Lang.String(source.ToString());
 
-            if (dissect.Length > 2) return new Java.Lang.String(string.Empty);
+            if (parts.Length > 2) return new Java.Lang.String(string.Empty);
 
             // Example: "12.34" plus "5" becomes "12.345" and is rejected.
-            if (dissect[dissect.Length - 1].Length > 2)
+            if (parts[parts.Length - 1].Length > 2)
                 return new Java.Lang.String(string.Empty);
 
             return new Java.Lang.String(source.ToString());

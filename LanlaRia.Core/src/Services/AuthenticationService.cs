@@ -42,17 +42,17 @@ namespace LanlaRia.Core.Services
 
                 var requestParams = new LoginRequestData(userName, password, deviceData);
 
-                var responseDAta = await userAPI.AttemptLoginAsync(requestParams);
+                var responseData = await userAPI.AttemptLoginAsync(requestParams);
                      
                 // Only a successful status persists the token and expiry; any other status is
                 // returned to the caller unchanged with nothing stored.
-                if (responseDAta.Status == ResponseStatus.STATUS_OK)
+                if (responseData.Status == ResponseStatus.STATUS_OK)
                 {
-                            PersistAuthDetails(responseDAta.Message.AuthInfo.AuthToken,
-                                responseDAta.Message.AuthInfo.ExpiresOn.ToString());
+                            PersistAuthDetails(responseData.Message.AuthInfo.AuthToken,
+                                responseData.Message.AuthInfo.ExpiresOn.ToString());
                         }
 
-                return responseDAta;
+                return responseData;
             }
             catch (Exception exception)
             {

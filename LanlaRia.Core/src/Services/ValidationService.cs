@@ -9,12 +9,12 @@ namespace LanlaRia.Core.Services
     /// </summary>
     public class ValidationService : IValidationService
     {
-        public bool IsValidUsername(string username, out ValidationErrorEnum errorMessge)
+        public bool IsValidUsername(string username, out ValidationErrorEnum error)
         {
-            errorMessge = string.IsNullOrEmpty(username) ? ValidationErrorEnum.EmailEmpty
+            error = string.IsNullOrEmpty(username) ? ValidationErrorEnum.EmailEmpty
                 : Regex.IsMatch(username, ViewConstants.Email_RegexPattern) ? ValidationErrorEnum.NoError
                 : ValidationErrorEnum.EmailInvalid;
-            return errorMessge == ValidationErrorEnum.NoError;
+            return error == ValidationErrorEnum.NoError;
         }
 
         public bool IsPasswordProvided(string password, out ValidationErrorEnum errorMessage)
@@ -23,12 +23,12 @@ namespace LanlaRia.Core.Services
             return errorMessage == ValidationErrorEnum.NoError;
         }
 
-        public bool IsValidPassword(string password, out ValidationErrorEnum errorMessge)
+        public bool IsValidPassword(string password, out ValidationErrorEnum error)
         {
-            errorMessge = string.IsNullOrEmpty(password) ? ValidationErrorEnum.PasswordEmpty
+            error = string.IsNullOrEmpty(password) ? ValidationErrorEnum.PasswordEmpty
                 : Regex.IsMatch(password, ViewConstants.Password_RegexPattern) ? ValidationErrorEnum.NoError
                 : ValidationErrorEnum.PasswordInvalid;
-            return errorMessge == ValidationErrorEnum.NoError;
+            return error == ValidationErrorEnum.NoError;
         }
     }
 }

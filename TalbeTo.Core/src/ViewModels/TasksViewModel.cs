@@ -35,7 +35,7 @@ namespace TalbeTo.Core.ViewModels
         private bool _isToDo = true;
         private bool _isComplete;
         private string _toDobottomBorder = UiStrings.button_bottom_border;
-        private string _filerIcon = UiStrings.filter_default_icon;
+        private string _filterIcon = UiStrings.filter_default_icon;
         private string _completeBottomBorder = "";
         private IMvxCommand _toDoCommand;
         private IMvxCommand _completeCommand;
@@ -258,10 +258,10 @@ namespace TalbeTo.Core.ViewModels
 
         public string FilterIcon
         {
-            get { return _filerIcon; }
+            get { return _filterIcon; }
             set
             {
-                _filerIcon = value;
+                _filterIcon = value;
                 RaisePropertyChanged(() => FilterIcon);
             }
         }

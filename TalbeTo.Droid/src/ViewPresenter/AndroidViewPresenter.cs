@@ -27,7 +27,7 @@ namespace TalbeTo.Droid.ViewPresenter
 		{
 		}
 
-		#region Pubic Methods
+		#region Public Methods
 
 		public async Task CloseAll(bool includeLanding)
 		{

@@ -7,8 +7,8 @@ namespace LanlaRia.Core.Services.Interfaces
     public interface IValidationService
     {
 
-        bool IsValidUsername(string username, out ValidationErrorEnum errorMessge);
+        bool IsValidUsername(string username, out ValidationErrorEnum error);
         bool IsPasswordProvided(string password, out ValidationErrorEnum errorMessage);
-        bool IsValidPassword(string password, out ValidationErrorEnum errorMessge);
+        bool IsValidPassword(string password, out ValidationErrorEnum error);
     }
 }

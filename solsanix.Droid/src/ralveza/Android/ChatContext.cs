@@ -35,9 +35,9 @@ namespace ralveza.Android
         }
 
         /// <summary>
-        /// The tt parameter is not read.
+        /// The chatViewType parameter is not read.
         /// </summary>
-        public void InitializeViewLookup(IMvxViewsContainer container, Type tt)
+        public void InitializeViewLookup(IMvxViewsContainer container, Type chatViewType)
         {
             var viewLookup = new Dictionary<Type, Type>
             {

@@ -48,22 +48,22 @@ namespace TalbeTo.Droid.Views
             }
         }
 
-        private void SetVideoUri(VideoView VideoView)
+        private void SetVideoUri(VideoView videoView)
         {
             var videoUrl = ViewModel.VideoUrl;
             // A link carrying HkCookie= is split so the cookie travels as a request header instead
             // of in the URL.
             if (videoUrl.Contains("HkCookie="))
             {
-                MassageRequestIfNeeded(VideoView);
+                MassageRequestIfNeeded(videoView);
             }
             else
             {
-                VideoView.SetVideoURI(Android.Net.Uri.Parse(videoUrl));
+                videoView.SetVideoURI(Android.Net.Uri.Parse(videoUrl));
             }
         }
 
-        private void MassageRequestIfNeeded(VideoView VideoView)
+        private void MassageRequestIfNeeded(VideoView videoView)
         {
             var videoUrl = ViewModel.VideoUrl;
             var delimiter = "HkCookie=";
@@ -78,7 +78,7 @@ namespace TalbeTo.Droid.Views
             {
                 { "Cookie", cookie}
             };
-            VideoView.SetVideoURI(Android.Net.Uri.Parse(videoUrl), headers);
+            videoView.SetVideoURI(Android.Net.Uri.Parse(videoUrl), headers);
         }
 
         public void PlayVideo()
