@@ -96,7 +96,6 @@ namespace FCMClient
             var notificationManager = (NotificationManager)GetSystemService(Context.NotificationService);
             var linkAction = new Intent(Intent.ActionView, Android.Net.Uri.Parse(urlString));
 
-            linkAction = new Intent(Intent.ActionView, Android.Net.Uri.Parse(urlString));
             linkAction.AddFlags(ActivityFlags.ClearTop);
 
             int iconId = Android.App.Application.Context.ApplicationInfo.Icon;

@@ -28,7 +28,7 @@ namespace CyveVia.Droid.Views
             {
                 // Code 1: a video chosen elsewhere; the whole file is read into memory before
                 // upload.
-                case 1:
+                case RequestVideoCapture:
                     if (resultCode == Result.Ok)
                     {
                         var uri = data.Data;
@@ -39,7 +39,7 @@ namespace CyveVia.Droid.Views
                     break;
                 // Code 2: the camera's small thumbnail in the "data" extra, not a full-size photo,
                 // encoded as JPEG at quality 100.
-                case 2:
+                case RequestImageCapture:
                     if (resultCode == Result.Ok)
                     {
                         var extras = data.Extras;
@@ -50,7 +50,7 @@ namespace CyveVia.Droid.Views
                     break;
                 // Code 3: gallery pick; images and videos are told apart by whether the URI text
                 // contains "image" or "video".
-                case 3:
+                case RequestPickImage:
                     if (resultCode == Result.Ok)
                     {
                         var uri = data.Data;

@@ -574,10 +574,10 @@ namespace TalbeTo.Core.ViewModels
             // number. For example, 0 gives null, 5 gives "5", 9 gives "9+" and 14 gives "9+".
             switch (countTotal.Message.QuoteReceivedNotViewedCount)
             {
-                case var expression when countTotal.Message.QuoteReceivedNotViewedCount == 0:
+                case var _ when countTotal.Message.QuoteReceivedNotViewedCount == 0:
                     BadgeCounter = null;
                     break;
-                case var expvar when countTotal.Message.QuoteReceivedNotViewedCount >= 9:
+                case var _ when countTotal.Message.QuoteReceivedNotViewedCount >= 9:
                     BadgeCounter = "9+";
                     break;
                 default:

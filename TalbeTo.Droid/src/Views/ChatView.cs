@@ -25,8 +25,7 @@ namespace TalbeTo.Droid.Views
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var v = base.OnCreateView(inflater, container, savedInstanceState);
-            return v;
+            return base.OnCreateView(inflater, container, savedInstanceState);
         }
         public override void OnAttach(Android.Content.Context context)
         {

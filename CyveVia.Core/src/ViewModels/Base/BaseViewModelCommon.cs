@@ -44,7 +44,7 @@ namespace CyveVia.Core.ViewModels.Base
 
         public BaseViewModelCommon()
         {
-            this._validationWrapper = (IValidationWrapper)new ValidationWrapper();
+            this._validationWrapper = new ValidationWrapper();
         }
 
         /// <summary>

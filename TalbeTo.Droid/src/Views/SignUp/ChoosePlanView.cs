@@ -65,7 +65,7 @@ namespace TalbeTo.Droid.Views.SignUp
                 MvxViewPagerFragmentInfo mvxViewPagerFragmentInfo = new MvxViewPagerFragmentInfo(string.Empty, string.Empty, typeof(PaymentPlanFragment), subVM, null);
                 list.Add(mvxViewPagerFragmentInfo);
             }
-            this._pagerAdapter = new ChoosePlanPagerAdapter(((Activity)this), ((FragmentActivity)this).SupportFragmentManager, list);
+            this._pagerAdapter = new ChoosePlanPagerAdapter(this, SupportFragmentManager, list);
             // Keeping every page alive off screen stops cards from being recreated during swipes.
             // With 4 plans, all 4 fragments stay in memory.
             pager.OffscreenPageLimit = this.ViewModel.PaymentPlans.Count;

@@ -128,8 +128,7 @@ namespace jalretor.Droid.Controls
 
         protected override int GetItemsSourcePosition(int viewPosition)
         {
-            var p = base.GetItemsSourcePosition(viewPosition);
-            return p;
+            return base.GetItemsSourcePosition(viewPosition);
         }
 
         protected override void SetupRecyclerView(View view)
