@@ -289,15 +289,10 @@ namespace TalbeTo.Core.ViewModels.Services
                 // Both fields empty: the total is 0.
                 return Convert.ToDecimal("0", CultureInfo.InvariantCulture) * Convert.ToDecimal("0", CultureInfo.InvariantCulture);
             }
-            else if (string.IsNullOrEmpty(_quantity))
+            else if (string.IsNullOrEmpty(_quantity) || string.IsNullOrEmpty(_unitPrice))
             {
-                decimal.TryParse(UnitPrice, NumberStyles.Number, CultureInfo.InvariantCulture, out var price);
-                return price * Convert.ToDecimal("0", CultureInfo.InvariantCulture);
-            }       
-            else if (string.IsNullOrEmpty(_unitPrice))
-            {
-                decimal.TryParse(Quantity, NumberStyles.Number, CultureInfo.InvariantCulture, out var qty);
-                return qty * Convert.ToDecimal("0", CultureInfo.InvariantCulture);
+                // The other field times an empty one is 0, whatever the other field holds.
+                return decimal.Zero;
             }
             // Text that is not a number (e.g. "-" or "1.2.3") counts as 0 instead of throwing.
             decimal.TryParse(Quantity, NumberStyles.Number, CultureInfo.InvariantCulture, out var quantity);
