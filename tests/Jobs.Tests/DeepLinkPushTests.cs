@@ -55,6 +55,10 @@ namespace Jobs.Tests
             phone.Execute($"push deeplink={Link}nosuchtag alert=Other");
             phone.Execute("open");
             Assert.Same(landing, JobHost.TopViewModel);
+
+            phone.Execute($"push deeplink={Link}taskdetail?taskId=nosuchtask alert=\"Task due\"");
+            Assert.Contains("Dialog (AlertDialog): Error", phone.Execute("open"));
+            Assert.Same(landing, JobHost.TopViewModel);
         }
 
         [Fact]

@@ -275,16 +275,17 @@ namespace TalbeTo.Core.ViewModels.Tasks
                     {
 
                         // .Result blocks this thread until the task has been fetched. Any failure,
-                        // including a missing id or bad JSON, is swallowed by the catch below, and
-                        // the screen stays unprepared.
+                        // including an unknown id or bad JSON, is reported by the catch below.
                         var result = _taskService.GetTaskForId(taskId);
 
                         Prepare(new HkTask(result.Result.Message, null,null,null,null));
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    // Thrown on, so the navigation fails and the screen is not shown without a task.
+                    InvokeOnMainThread(() => _dialogService.Alert(UiStrings.error, ApiClient.Instance.HandleApiException(ex.GetBaseException()).GetFormattedString(), UiStrings.Ok));
+                    throw;
                 }
 
             }

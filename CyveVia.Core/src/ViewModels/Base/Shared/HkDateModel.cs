@@ -1,6 +1,7 @@
 using MvvmCross.ViewModels;
 using CyveVia.Core.ViewModels;
 using System;
+using System.Linq;
 
 namespace CyveVia.Core.ViewModels.Base.Shared
 {
@@ -73,7 +74,10 @@ namespace CyveVia.Core.ViewModels.Base.Shared
             set
             {
                 _dayName = value;
-                Date = DateTime.Parse(_dayName);
+                // A day name holds no date, so it picks that day in the week (Sunday first) of the
+                // day already held, keeping the time; a name that is no day throws.
+                var held = Date ?? DateTime.Now;
+                Date = Enumerable.Range(0, 7).Select(day => held.AddDays(day - (int)held.DayOfWeek)).First(day => day.ToString("dddd").Equals(_dayName, StringComparison.CurrentCultureIgnoreCase));
                 RaisePropertyChanged(() => Date);
                 RaisePropertyChanged(() => DayName);
             }
@@ -86,7 +90,9 @@ namespace CyveVia.Core.ViewModels.Base.Shared
             set
             {
                 _shortDayName = value;
-                Date = DateTime.Parse(_shortDayName);
+                // As DayName, with the short day name.
+                var held = Date ?? DateTime.Now;
+                Date = Enumerable.Range(0, 7).Select(day => held.AddDays(day - (int)held.DayOfWeek)).First(day => day.ToString("ddd").Equals(_shortDayName, StringComparison.CurrentCultureIgnoreCase));
                 RaisePropertyChanged(() => Date);
                 RaisePropertyChanged(() => ShortDayName);
             }
