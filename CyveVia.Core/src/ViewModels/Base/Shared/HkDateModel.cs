@@ -74,10 +74,7 @@ namespace CyveVia.Core.ViewModels.Base.Shared
             set
             {
                 _dayName = value;
-                // A day name holds no date, so it picks that day in the week (Sunday first) of the
-                // day already held, keeping the time; a name that is no day throws.
-                var held = Date ?? DateTime.Now;
-                Date = Enumerable.Range(0, 7).Select(day => held.AddDays(day - (int)held.DayOfWeek)).First(day => day.ToString("dddd").Equals(_dayName, StringComparison.CurrentCultureIgnoreCase));
+                Date = DayOfHeldWeek(_dayName, "dddd");
                 RaisePropertyChanged(() => Date);
                 RaisePropertyChanged(() => DayName);
             }
@@ -90,12 +87,20 @@ namespace CyveVia.Core.ViewModels.Base.Shared
             set
             {
                 _shortDayName = value;
-                // As DayName, with the short day name.
-                var held = Date ?? DateTime.Now;
-                Date = Enumerable.Range(0, 7).Select(day => held.AddDays(day - (int)held.DayOfWeek)).First(day => day.ToString("ddd").Equals(_shortDayName, StringComparison.CurrentCultureIgnoreCase));
+                Date = DayOfHeldWeek(_shortDayName, "ddd");
                 RaisePropertyChanged(() => Date);
                 RaisePropertyChanged(() => ShortDayName);
             }
+        }
+
+        /// <summary>
+        /// A day name holds no date, so it picks that day in the week (Sunday first) of the day
+        /// already held, keeping the time; a name that is no day throws.
+        /// </summary>
+        private DateTime DayOfHeldWeek(string dayName, string format)
+        {
+            var held = Date ?? DateTime.Now;
+            return Enumerable.Range(0, 7).Select(day => held.AddDays(day - (int)held.DayOfWeek)).First(day => day.ToString(format).Equals(dayName, StringComparison.CurrentCultureIgnoreCase));
         }
 
         private string _time;
